@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component. Attaching it has no effect.
+/// </summary>
+public class CameraFollowForCampSceneCamera : MonoBehaviour {
+}

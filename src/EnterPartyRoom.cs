@@ -1,0 +1,12 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// End step only yields one frame.
+/// </summary>
+public class EnterPartyRoom : DefaultEventSequence {
+	
+	public override IEnumerator SequenceEnd (){
+				yield return null;
+	}
+}

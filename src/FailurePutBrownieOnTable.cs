@@ -1,0 +1,17 @@
+using UnityEngine;
+using System.Collections;
+
+
+/// <summary>
+/// Sequence whose end step does nothing.
+/// </summary>
+public class FailurePutBrownieOnTable : DefaultEventSequence {	
+	
+	
+	public override IEnumerator SequenceEnd(){
+		
+		yield return null;
+		
+	}
+	
+}

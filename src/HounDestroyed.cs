@@ -1,0 +1,24 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Sequence with no steps of its own; its work is in AfterExit.
+/// </summary>
+public class HounDestroyed : DefaultEventSequence {
+	
+	IEnumerator placeholder()
+	{
+		yield return null;
+	}
+	
+	
+	/// <summary>
+	/// Hides Houn and then checks whether both guards are now gone.
+	/// </summary>
+	public override void AfterExit(){
+		
+		AO.TurnOffSpriteAndCollider("Houn"); 
+		StartCoroutine(GameObject.Find("Sequences").GetComponent<CheckIfBothHounsDestroyed>().check());	
+		
+	}
+}

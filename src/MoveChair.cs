@@ -1,0 +1,18 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class MoveChair : DefaultEventSequence
+{
+    
+   
+        
+    /// <summary>
+    /// No end actions; this sequence only yields one frame.
+    /// </summary>
+    public override IEnumerator SequenceEnd()
+    {
+        yield return null;
+    }
+    
+}

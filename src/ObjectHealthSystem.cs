@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Hull points with an added modifier; the explosion spawns at zero, and non-player objects are
+/// destroyed.
+/// </summary>
+public class ObjectHealthSystem : MonoBehaviour
+{
+
+    public GameObject explosionPrefab;
+
+    public float InitialHullStrength;
+    float hullStrength;
+
+    float hullMod;
+    // Use this for initialization
+    public void Start()
+    {
+        hullStrength = InitialHullStrength;
+    }
+
+    public void SetHullMod(float amnt)
+    {
+        hullMod = amnt;
+    }
+
+
+    public float GetHullStrength()
+    {
+        // The modifier is added every time strength is read and never changes hullStrength itself.
+        return hullStrength + hullMod;
+    }
+
+    public void CauseHullDamage(float dmg)
+    {
+        hullStrength -= dmg;
+
+        // The damage is subtracted again here, so an object reads as destroyed when strength minus
+        // dmg reaches zero.
+        var newHullStrenth = GetHullStrength() - dmg;
+
+        if(newHullStrenth <= 0)
+        {
+            Instantiate(explosionPrefab, transform.position, transform.rotation);
+            // The player object is kept; its own damage handler runs the restart.
+            if (tag != "Player") Destroy(gameObject);
+        }
+    }
+}

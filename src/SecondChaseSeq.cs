@@ -1,0 +1,15 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class SecondChaseSeq : DefaultEventSequence
+{
+    
+    /// <summary>
+    /// No end actions; this sequence only yields one frame.
+    /// </summary>
+    public override IEnumerator SequenceEnd()
+    {
+        yield return null;
+    }
+}

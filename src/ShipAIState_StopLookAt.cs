@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Stop-and-look state with no behaviour yet beyond the base hooks.
+/// </summary>
+public class ShipAIState_StopLookAt : ShipAIClassParent 
+{
+	public override void EnterState ()
+	{
+		base.EnterState ();
+	}
+	
+	public override void DoState()
+	{
+	}
+	
+	public override void ExitState ()
+	{
+		base.ExitState ();
+	}
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Has no steps of its own; it only supplies an empty end so the sequence can finish.
+/// </summary>
+public class SuccessWaterCoolerAfterPush : DefaultEventSequence
+{
+    public override System.Collections.IEnumerator SequenceEnd()
+	{
+		yield return null;
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Adds only an empty SequenceEnd to the base sequence.
+/// </summary>
+public class TalkRaylanWhileSearching : DefaultEventSequence {
+
+
+	public override IEnumerator SequenceEnd() 
+	{
+		yield return null; 
+	}
+}

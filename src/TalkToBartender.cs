@@ -1,0 +1,11 @@
+public class TalkToBartender : DefaultEventSequence 
+{
+ 
+	
+	
+	public override System.Collections.IEnumerator SequenceEnd()
+	{
+
+		yield return null;
+	}
+}

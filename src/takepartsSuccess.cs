@@ -1,0 +1,8 @@
+public class takepartsSuccess : DefaultEventSequence 
+{
+	public override System.Collections.IEnumerator SequenceEnd()
+	{
+
+		yield return null;
+	}
+}
