@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class CameraFacing : MonoBehaviour
+public class CameraFace : MonoBehaviour
 {
 	public enum Axis {up, down, left, right, forward, back};
 	public Camera referenceCamera;
