@@ -13,7 +13,7 @@ public class ComputerPlanetButton : MonoBehaviour {
 	/// </summary>
 	private void OnInputDown()
 	{
-		if (GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.PC) {
+		if (GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default) {
 			PushButton();
 		}
 	}

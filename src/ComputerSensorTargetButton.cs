@@ -14,7 +14,7 @@ public class ComputerSensorTargetButton : MonoBehaviour {
 	
 	private void OnInputDown()
 	{
-		if (GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.PC) {
+		if (GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default) {
 			PushButton();
 		}
 	}

@@ -4,7 +4,7 @@ public class ComputerSystemBackToSystemsListButton : MonoBehaviour {
 
 	private void OnInputDown()
 	{
-		if (GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.PC) {
+		if (GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default) {
 			PushButton();
 		}
 	}

@@ -454,9 +454,9 @@ public class OpenFridgeGetSandwichMeat : DefaultEventSequence {
 
 	
 	public override IEnumerator SequenceEnd () {
-		// The inventory tutorial only plays in Combat state and only once; the flag is set after
+		// The inventory tutorial only plays in the Default state and only once; the flag is set after
 		// it, so an interrupted tutorial plays again.
-		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioStates.Combat && !GlobalVariablesHolder.Instance.GetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.readIntroInvInstructions)){
+		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioState.Default && !GlobalVariablesHolder.Instance.GetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.readIntroInvInstructions)){
 			yield return StartCoroutine(SequenceController.Instance.StartInnerSequence("InvInstruc"));
 			GlobalVariablesHolder.Instance.SetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.readIntroInvInstructions,true);
 		}
@@ -514,8 +514,8 @@ public class OpeningCamShake : DefaultEventSequence {
 	}
 	
 	public override IEnumerator SequenceEnd () {
-		// Ex2DPlayback shows the PC instructions; every other platform gets the mobile version.
-		if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.PlatformsEnum.Ex2DPlayback){
+		// The default (desktop) platform shows the PC instructions; mobile gets the mobile version.
+		if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default){
 			yield return StartCoroutine(SequenceController.Instance.StartInnerSequence("RevealPCInstruc"));
 		} else {
 			yield return StartCoroutine(SequenceController.Instance.StartInnerSequence("RevealInstrucMobile"));
@@ -645,7 +645,7 @@ public class PickUpBreadSlice : DefaultEventSequence {
 		Inventory.Instance.pickupInv("BreadSlice","BreadSlice");
 		GlobalVariablesHolder.Instance.SetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.hasBreadSlice,true);
 		yield return null;
-		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioStates.Combat && !GlobalVariablesHolder.Instance.GetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.readIntroInvInstructions)){
+		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioState.Default && !GlobalVariablesHolder.Instance.GetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.readIntroInvInstructions)){
 			yield return StartCoroutine(SequenceController.Instance.StartInnerSequence("InvInstruc"));
 			GlobalVariablesHolder.Instance.SetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.readIntroInvInstructions,true);
 		}
@@ -745,7 +745,7 @@ public class PickUpMetalTray : DefaultEventSequence {
 		GlobalVariablesHolder.Instance.SetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.hasMetalTray,true);
 		Inventory.Instance.pickupInv("metalTray","metalTray");
 		yield return null;
-		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioStates.Combat && !GlobalVariablesHolder.Instance.GetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.readIntroInvInstructions)){
+		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioState.Default && !GlobalVariablesHolder.Instance.GetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.readIntroInvInstructions)){
 			yield return StartCoroutine(SequenceController.Instance.StartInnerSequence("InvInstruc"));
 			GlobalVariablesHolder.Instance.SetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.readIntroInvInstructions,true);
 		}

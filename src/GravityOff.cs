@@ -17,9 +17,9 @@ public class GravityOff: DefaultEventSequence {
 		
 		yield return new WaitForSeconds(0.3f);
 		
-		// The camera pan to the control-room area and the fire colour change only happen while
-		// exploring; in other states the camera is left where it is.
-		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.AllLateroursStates.Exploring){
+		// The camera pan to the control-room area and the fire colour change only happen in the
+		// Default state; in other states the camera is left where it is.
+		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioState.Default){
 			yield return StartCoroutine(AO.Instance.MoveMainCameraToPosOverTime(new Vector2(700,-536),1.0f));
 			if (ObjectstatesBriberio.Instance.fireStarted == true){
 				AO.controlcenter.GetComponent<BriberioFunctions>().TurnFireBlue();
@@ -61,7 +61,7 @@ public class GravityOff: DefaultEventSequence {
 		
 		
 		// Mirrors the pan above: the camera is handed back only if it was moved away.
-		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.AllLateroursStates.Exploring){
+		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioState.Default){
 			yield return StartCoroutine(AO.Instance.ReturnCameraToFollowTarget(1.0f));	
 		}
 		

@@ -12,7 +12,7 @@ public class GravityOn: DefaultEventSequence {
 		ObjectstatesBriberio.Instance.floating = false;
 		
 		
-		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.AllLateroursStates.Exploring){
+		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioState.Default){
 			// Same camera position and duration as GravityOff, so the on and off events frame the
 			// same view.
 			yield return StartCoroutine(AO.Instance.MoveMainCameraToPosOverTime(new Vector2(700,-536),1.0f));
@@ -36,9 +36,9 @@ public class GravityOn: DefaultEventSequence {
 		}
 		yield return null;
 		
-		// While exploring, the camera holds two seconds on the landing before returning; in other
+		// In the Default state, the camera holds two seconds on the landing before returning; in other
 		// states it snaps back at once with zero duration.
-		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.AllLateroursStates.Exploring){
+		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioState.Default){
 			yield return new WaitForSeconds(2.0f);
 			yield return StartCoroutine(AO.Instance.ReturnCameraToFollowTarget(1.0f));	
 		}else{

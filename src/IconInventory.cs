@@ -184,7 +184,7 @@ public class IconInventory : MonoBehaviour
         if(AO.waiting)
             return;
 
-        if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.PC){
+        if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default){
             OnInputExit();
         }else{
             OnInputEnter();

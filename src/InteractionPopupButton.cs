@@ -114,7 +114,7 @@ public class InteractionPopupButton : MonoBehaviour {
 		case "InventoryPopOut":
 			//Hack for Briberio + inventory
 			if ( (Application.loadedLevelName == "Briberio") 
-				&& (GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.LateroursStates.firstArrival)
+				&& (GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioState.Default)
 				&& (! (GlobalVariablesHolder.Instance.GetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.readInventoryInstructions)))
 			) {
 				SequenceController.Instance.StartSequence("InventoryInstructions");

@@ -15,7 +15,7 @@ public class IntroScrolldown : DefaultEventSequence {
 		float camZposInCamp = -185 + ((camTop - camBot)/2);
 		
 		iTween.MoveTo(Camera.main.gameObject, iTween.Hash("time", 30, "easetype", iTween.EaseType.easeOutSine, "position",new Vector3(724, 387.89f, camZposInCamp)));
-		AO.Instance.fadingText.StartFadingText("Planet Earth", 4f, 2f);
+		AO.Instance.fadingText.StartFadingText("Planet Earth", 4f, 2f, TextButtonBase.HorzAlignment.Left, TextButtonBase.VertAlignment.Bottom, 15f, 15f);
 		Animation mainLogo = GameObject.Find("MainLogo").animation;
 		yield return new WaitForSeconds(5f);
 		

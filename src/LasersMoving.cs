@@ -17,7 +17,7 @@ public class LasersMoving : DefaultEventSequence
 		yield return null;
 		
 		// This platform uses faster speeds; right limits match across platforms.
-		if( GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.DeckPlayer )
+		if( GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default )
 		{
 			lasers[0] = new MoveLaser( GameObject.Find("laser1"), 125f, 15583f);
 			lasers[1] = new MoveLaser( GameObject.Find("laser2"), 155f, 15596f);

@@ -50,7 +50,7 @@ public class PlasmaConButton : MonoBehaviour {
 	//button press
 	void OnInputDown()
 	{
-		if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.PC)
+		if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default)
 		{
 			Push();
 		}

@@ -59,10 +59,10 @@ public class PlasmaConControl : MonoBehaviour {
 			currentOrder++;
 			currentMoveSpeed++;
 			float newMoveSpeed;
-			if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.PC)
+			if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default)
 			{
 				// With 4 steps the speed is mapped from the range 1..5 onto 1.0..0.45 seconds per
-				// sweep, so the last sweep on PC takes 0.45 s; on Mobile it ends at 0.75 s.
+				// sweep, so the last sweep on Default takes 0.45 s; on Mobile it ends at 0.75 s.
 				newMoveSpeed = AO.ConvertScale(currentMoveSpeed, 1, indicatorOrder.Length+1, 1.0f, 0.45f);
 			}
 			else

@@ -21,7 +21,7 @@ public class ProbeHackFireButton : MonoBehaviour {
 
 	void OnInputDown()
 	{
-		if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.PC)
+		if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default)
 		{
 			Fire();
 		}

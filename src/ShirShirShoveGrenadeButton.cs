@@ -23,7 +23,7 @@ public class ShirShirShoveGrenadeButton : MonoBehaviour {
 
 	void OnInputDown()
 	{
-		if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Desktop)
+		if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default)
 		{
 			if(ShirShirShoveGrenadeDetect.clearToShove)
 			{

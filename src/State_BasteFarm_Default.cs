@@ -27,7 +27,7 @@ public class State_BasteFarm_Default : DefaultSceneStateClass
 		AO.Instance.SetNewCameraFollowConstraints(970f, -3514f, 679f, -124f, true);
 		ClippingPlanesController.Instance.MatchCamFollowLimits();
 		
-		if(GlobalVariablesHolder.Instance.CurrentBasteFarmState == GlobalVariablesHolder.BasteFarmState.BasteFarmDefault)
+		if(GlobalVariablesHolder.Instance.CurrentBasteFarmState == GlobalVariablesHolder.BasteFarmState.Default)
 		{
 			yield return StartCoroutine(Default());	
 			notDefaultState = false;
@@ -56,7 +56,7 @@ public class State_BasteFarm_Default : DefaultSceneStateClass
 		AO.Instance.SwitchPlayerControl("Ammut");
 		
 		if(!SaveSystemV1.Instance.saveLoaded)
-			StartCoroutine(AO.Instance.ChangeCamFollowTarget(GameObject.Find("BasteFarmer").transform));
+			StartCoroutine(AO.Instance.ChangeCamFollowTarget(GameObject.Find("BasteFarmer").transform, 0));
 		
 		yield return null;
 		Inventory.Instance.addinvSTART("mop,blaster");

@@ -24,7 +24,7 @@ public class State_BasteFarm_LookingOverLedge : DefaultSceneStateClass
 		AO.Instance.SwitchPlayerControl(AO.Players.Bik);
 		AO.Instance.SetNewCameraFollowConstraints(-6807f, -7753f, 531f, -124f, true);
 		ClippingPlanesController.Instance.MatchCamFollowLimits();
-		StartCoroutine(AO.Instance.ChangeCamFollowTarget(GameObject.Find("BikLedgeFollowPoint").transform));
+		StartCoroutine(AO.Instance.ChangeCamFollowTarget(GameObject.Find("BikLedgeFollowPoint").transform, 0));
 		
 		ClippingPlanesController.Instance.MatchCamFollowLimits();
 		AO.Instance.Face("UFO_Alien", AO.FacingDir.Top);

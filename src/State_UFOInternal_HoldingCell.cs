@@ -75,7 +75,7 @@ public class State_UFOInternal_HoldingCell : DefaultSceneStateClass
 		ammut.GetComponent<SpriteTranslator>().scale = new Vector2(-1, ammut.GetComponent<SpriteTranslator>().scale.y);
 		
 		AO.Instance.Face("Ammut","Left");
-		AO.Instance.SetNewCameraFollowConstraints(3067,2515,1322,1000);
+		AO.Instance.SetNewCameraFollowConstraints(3067,2515,1322,1000, true);
 		ClippingPlanesController.Instance.MatchCamFollowLimits();
 		AO.Instance.EnableCameraFollow();
 		// Waits one frame so the warps and camera settings apply before the blocker is moved and

@@ -26,7 +26,7 @@ public class State_UFOInternal_Quadrant1 : DefaultSceneStateClass
 			AO.Instance.FadeOut(2);
 			yield return new WaitForSeconds(2);
 		}
-		AO.Instance.SetNewCameraFollowConstraints(4927,-658,879,667);
+		AO.Instance.SetNewCameraFollowConstraints(4927,-658,879,667, true);
 		ClippingPlanesController.Instance.MatchCamFollowLimits();
 		
 		AO.WarpMoveGlobalPlayerCharacter(new Vector3(-547,3.4f,750.5f));

@@ -56,15 +56,15 @@ public class State_UFOInternal_RoomsEnter : DefaultSceneStateClass
         switch (subState)
         {
             case "Door1":
-				AO.Instance.SetNewCameraFollowConstraints(327,-194,1845,1010);
+				AO.Instance.SetNewCameraFollowConstraints(327,-194,1845,1010, true);
 				ClippingPlanesController.Instance.MatchCamFollowLimits();
                 break;
 				case "Door2":
-				AO.Instance.SetNewCameraFollowConstraints(1059f,665f,1355f,1010f);
+				AO.Instance.SetNewCameraFollowConstraints(1059f,665f,1355f,1010f, true);
 					ClippingPlanesController.Instance.MatchCamFollowLimits();
                 break;
 				case "Door3":
-					AO.Instance.SetNewCameraFollowConstraints(2402,2010,1355,1010);
+					AO.Instance.SetNewCameraFollowConstraints(2402,2010,1355,1010, true);
 					ClippingPlanesController.Instance.MatchCamFollowLimits();
                 break;
 				case "Door4":

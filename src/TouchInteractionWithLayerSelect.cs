@@ -86,7 +86,7 @@ public class TouchInteractionWithLayerSelect : MonoBehaviour
 		}
 		
 		// Mouse
-		if (GlobalVariablesHolder.currentPlatform == Platform.Mac_OSX_51)
+		if (GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default)
         {
             RaycastHit mouseHit;
 			if (Physics.Raycast(cam.ScreenPointToRay(CustomCursor.ScreenPos), out mouseHit, raycastLength, layerMask.value)){

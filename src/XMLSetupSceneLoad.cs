@@ -36,7 +36,7 @@ public class XMLSetupSceneLoad : MonoBehaviour {
 	IEnumerator FixResolution(){
 		// Waits one frame before checking the screen so startup settings have been applied.
 		yield return null;
-		if(Screen.fullScreen && GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.PC){
+		if(Screen.fullScreen && GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default){
 			Screen.SetResolution(854,480,false);
 			yield return null;
 			// Integer division: width / height is a whole number, so a 1920x1080 screen gives 1,

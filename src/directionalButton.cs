@@ -42,7 +42,7 @@ public class directionalButton : MonoBehaviour {
 	}
 	
 	void OnInputDown(){
-		if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.PC){
+		if(GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default){
 			masterCon.pushButton(name);
 		}
 	}

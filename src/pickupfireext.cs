@@ -7,8 +7,8 @@ public class pickupfireext : DefaultEventSequence {
         yield return null;
         Inventory.Instance.pickupInv("FireExtinguisher","FireExtinguisher");
         GlobalVariablesHolder.Instance.SetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.hasFireExt, true);
-		// The inventory instructions play once, and only in the Comm state.
-		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.LateroursState.Comm &&
+		// The inventory instructions play once, and only in the Default state.
+		if(GlobalVariablesHolder.Instance.CurrentLateroursState == GlobalVariablesHolder.BriberioState.Default &&
 			 !GlobalVariablesHolder.Instance.GetGlobalBoolVar(GlobalVariablesHolder.GLBoolVarsEnums.readIntroInvInstructions))
 		{
 			yield return StartCoroutine(SequenceController.Instance.StartInnerSequence("InvInstruc"));

@@ -129,15 +129,13 @@ public class cInput : MonoBehaviour
 		if (!isScanning)
 			return;
 		string found = null;
-		foreach (KeyCode k in Enum.GetValues(typeof(KeyCode))) {
-			string n = k.ToString();
-			if (n == "None" || n.StartsWith("Mouse"))
-				continue;
-			if ((n.StartsWith("Joystick") ? scanJoyButtons : scanKeyboard) && Input.GetKeyDown(k)) {
-				found = n;
-				break;
-			}
-		}
+		if (scanKeyboard)
+			foreach (KeyCode k in Enum.GetValues(typeof(KeyCode)))
+				if (found == null && k != KeyCode.None && !k.ToString().StartsWith("Mouse") && Input.GetKeyDown(k))
+					found = k.ToString();
+		for (int i = 0; found == null && scanJoyButtons && i < 20; i++)
+			if (Input.GetKeyDown("joystick button " + i))
+				found = "JoystickButton" + i;
 		for (int i = 0; found == null && scanMouseButtons && i < 3; i++)
 			if (Input.GetMouseButtonDown(i))
 				found = "Mouse" + i;
@@ -210,6 +208,10 @@ public class cInput : MonoBehaviour
 		if (key.Length == 6 && key.StartsWith("Mouse") && char.IsDigit(key[5])) {
 			int button = key[5] - '0';
 			return mode == 0 ? Input.GetMouseButton(button) : mode == 1 ? Input.GetMouseButtonDown(button) : Input.GetMouseButtonUp(button);
+		}
+		if (key.StartsWith("JoystickButton")) {
+			string name = "joystick button " + key.Substring(14);
+			return mode == 0 ? Input.GetKey(name) : mode == 1 ? Input.GetKeyDown(name) : Input.GetKeyUp(name);
 		}
 		KeyCode code;
 		if (!Enum.TryParse(key, out code))
