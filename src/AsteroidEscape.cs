@@ -172,7 +172,7 @@ using System.Collections;
             
             while(exploding)
             {
-                exps[Random.Range(0,3)].Play();
+                exps[Random.Range(0,4)].Play();
                 yield return new WaitForSeconds(Random.Range(0.2f,0.7f));
             }
         }

@@ -128,12 +128,11 @@ public class BikLooksBossComputer : DefaultEventSequence {
 	}
 	/// <summary>
 	/// Appends one character per delayTime and plays a blip for each non-space character when
-	/// playsound is set. The loop stops at Length-1, so the last character is never typed: "_ _ _"
-	/// shows as "_ _ ".
+	/// playsound is set.
 	/// </summary>
 	IEnumerator typeText(string text, float delayTime,SpriteFontTranslator spFont,bool playsound){
 			int i = 0;
-			while(i < text.Length-1){
+			while(i < text.Length){
 				spFont.text+= text[i];
 				if(text[i]!=' '&&playsound){
 					AO.PlayAudioClip("Sounds/blip",0.4f);

@@ -170,12 +170,10 @@ public class ComputerSystem : MonoBehaviour {
 	IEnumerator blipsound () {
 		while(blink == true) {
 			
-			// Random.Range with ints excludes the upper bound, so this yields 0 to 5 and case 6 is
-			// never taken.
-			var randomNumber = Random.Range(0,6);
+			var randomNumber = Random.Range(0,7);
 			// Rerolls until the value differs from the last one, so no two pauses in a row come
 			// from the same case.
-			while(randomNumber == oldRandomNum){ randomNumber = Random.Range(0,6); }
+			while(randomNumber == oldRandomNum){ randomNumber = Random.Range(0,7); }
 	        oldRandomNum = randomNumber;
 
 			switch (randomNumber) {

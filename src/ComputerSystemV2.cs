@@ -281,10 +281,8 @@ public class ComputerSystemV2 : MonoBehaviour
                     isBlocked = true;
                 }
             }
-            // This exits the whole method, so the first hidden system stops every later system
-            // from getting a button.
             if(isBlocked){
-                return;
+                continue;
             }
             GameObject newButton = Instantiate(Resources.Load("PreFabs/briberio/Computer/ComputerPlanetButtons")) as GameObject;
             newButton.GetComponent<ComputerPlanetButton>().SetupButton(pl.longname, pl.longname);
@@ -397,13 +395,12 @@ public class ComputerSystemV2 : MonoBehaviour
 		int oldRandomNum = 0;
 		float randomnum = 0f;
 		while(blink == true){
-			// Range(0,6) on ints excludes 6, so case 6 below never runs. The gap before the next
-			// blip is 0.1, 0.3 or 0.6 s.
-			int num = UnityEngine.Random.Range(0,6);
+			// The gap before the next blip is 0.1, 0.3, 0.6 or 1 s.
+			int num = UnityEngine.Random.Range(0,7);
 			// Rerolls so the same value never repeats twice in a row. On the first pass it also
 			// rejects 0.
 			while(num == oldRandomNum) {
-				num = UnityEngine.Random.Range(0,6);
+				num = UnityEngine.Random.Range(0,7);
 			}
 			oldRandomNum = num;
 			switch(num){

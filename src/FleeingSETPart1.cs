@@ -791,10 +791,7 @@ public class FleeingSETPart1 : DefaultEventSequence
 	/// </summary>
 	public override IEnumerator SequenceEnd(){
 		explosionsRunning = false; // turns it off in case it hasn't been turned off yet.
-		// StopCoroutine by name only stops a coroutine started with that same string. The loop
-		// started in waitTillOrbit is named "randomexplosions", so what ends it is
-		// explosionsRunning going false, checked on its next pass.
-		StopCoroutine("explosionsRunning");
+		StopCoroutine("randomexplosions");
 		StopRandomShipWeaponsFire();
 		yield return null;
 	}

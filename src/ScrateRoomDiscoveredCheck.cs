@@ -41,8 +41,7 @@ public class ScrateRoomDiscoveredCheck : MonoBehaviour
         {
             canSeeBik = true;
         }
-        // The "down" test uses the same >= comparison as "up", but without the 8-unit slack.
-        if (bikPos.y >= workerPos.y &&bikSp.enabled  && workerWalkScript.currentFacing == "down")
+        if (bikPos.y <= workerPos.y &&bikSp.enabled  && workerWalkScript.currentFacing == "down")
         {
             canSeeBik = true;
         }

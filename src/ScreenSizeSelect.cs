@@ -20,9 +20,7 @@ public class ScreenSizeSelect : MonoBehaviour
         {
             if (!Screen.fullScreen)
             {
-                // Both sizes are ints, so this ratio is integer division. 1920/1080 gives 1, which
-                // is never above 1.78, so every display below 2:1 takes the fullscreen branch.
-                if (Screen.currentResolution.width / Screen.currentResolution.height > 1.78f)
+                if ((float)Screen.currentResolution.width / Screen.currentResolution.height > 1.78f)
                 {
                     Screen.SetResolution(1280, 720, false);
                 }

@@ -1409,9 +1409,7 @@ public class SequenceController : MonoBehaviour
         string[] states = AO.splitStringToArray(node.Attributes["lookingforstate"].Value, ',');
         bool posSeq = true;
         string seqToRun = string.Empty;
-        // The loop stops at Length - 1, so the last listed object is never compared. With "a,b"
-        // only "a" is checked.
-        for (int i = 0; i < objects.Length -1 ; i++)
+        for (int i = 0; i < objects.Length ; i++)
         {
             string objName = objects[i];
             string objState = states[i];

@@ -39,9 +39,7 @@ public class XMLSetupSceneLoad : MonoBehaviour {
 		if(Screen.fullScreen && GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Default){
 			Screen.SetResolution(854,480,false);
 			yield return null;
-			// Integer division: width / height is a whole number, so a 1920x1080 screen gives 1,
-			// not 1.78.
-			if(Screen.currentResolution.width / Screen.currentResolution.height > 1.78f){
+			if((float)Screen.currentResolution.width / Screen.currentResolution.height > 1.78f){
 				Screen.SetResolution(1280,720,false);
 			}else{
 				Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
