@@ -172,6 +172,7 @@ public class Achievements : MonoBehaviour
 		}
 		nodeList = root.SelectNodes("//Achievement");
 		
+		achievementsList.Clear();
 		// A node is kept only when its id attribute equals its position, such as the third node
 		// needing id "2". A mismatched node is skipped, and list indexes then no longer equal ids
 		// for the nodes after it. Child nodes are read by position 0 to 7, so element order in the
@@ -225,8 +226,7 @@ public class Achievements : MonoBehaviour
 	public void SetAchievement(int ach, bool silent)
 	{
 		Debug.Log("Setting Achievement: "+ach.ToString());
-		// An out-of-range id triggers a rebuild. A second miss returns quietly. The rebuild
-		// appends rather than clears, so if the list was partly filled it gets duplicates.
+		// An out-of-range id triggers a rebuild. A second miss returns quietly.
 		if(achievementsList == null || ach >= achievementsList.Count)
 		{
 			if(achievementsList == null){
@@ -284,7 +284,7 @@ public class Achievements : MonoBehaviour
 	public void ClearAchievements(){
 		// Only the in-memory state is reset. The platform service keeps what it already has, and
 		// ProcessLoadedAchievements can merge it back later.
-		System.IO.File.Delete(SaveSystemV1.saveDirectory+"/"+saveFile);
+		ES2.Delete(saveFile);
 		achieved.Clear() ;
 		for(int i = 0; i < achievementsList.Count ;i++)
 		{

@@ -2,11 +2,11 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-//Breaks text into lines of at most width characters, on word boundaries, for the exSpriteFont on this object
+//Breaks text into lines no wider than width, on word boundaries, as the exSpriteFont on this object measures them
 public class Ex2dWrapText : MonoBehaviour 
 {
-	//characters per line
-	public int width = 30;
+	//widest line in the font's units
+	public int width = 240;
 	
 	public string WrapText(string text)
 	{
@@ -27,7 +27,7 @@ public class Ex2dWrapText : MonoBehaviour
 				{
 					line = word;
 				}
-				else if (line.Length + 1 + word.Length <= width)
+				else if (LineWidth(line + " " + word) <= width)
 				{
 					line += " " + word;
 				}
@@ -42,6 +42,16 @@ public class Ex2dWrapText : MonoBehaviour
 		}
 		
 		return string.Join("\n", lines.ToArray());
+	}
+	
+	float LineWidth(string line)
+	{
+		exSpriteFont font = GetComponent<exSpriteFont>();
+		string oldText = font.text;
+		font.text = line;
+		float lineWidth = font.boundingRect.width;
+		font.text = oldText;
+		return lineWidth;
 	}
 	
 	public void displayWrapTextThisObject(string text)

@@ -179,7 +179,7 @@ public class SaveSystemV1 : MonoBehaviour
 	}
 	
 	public bool SaveExists(string fileName){
-		if(ES2.Exists(fileName + ".sav")){
+		if(ES2.Exists(saveDirectory + "/" + fileName + ".sav")){
 			return(true);
 		}else{
 			return(false);

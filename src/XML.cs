@@ -185,7 +185,7 @@ public class DialogueXmlReader : MonoBehaviour {
 		// sequence by that name after ending.
 		if(id == "exitconv" || dialoguebox.tempFunction == "exitconv"){
 			dialoguebox.ForceEnd();
-			if(dialoguebox.tempFunction != "exitconv" && dialoguebox.tempFunction != string.Empty){
+			if(dialoguebox.tempFunction != "exitconv" && dialoguebox.tempFunction != "none"){
 				SequenceController.Instance.StartSequence(dialoguebox.tempFunction);
 			}
 		}else{

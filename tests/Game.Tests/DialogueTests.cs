@@ -1,0 +1,121 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class DialogueTests
+{
+	// The Campsite level with the framework and Tatenen to talk to; his lines are in
+	// Data/StreamingAssets/XML Files/Campsite/TatenenCampsite_BikControl.xml.
+	static void Campsite()
+	{
+		Framework.Fresh();
+		Runtime.LevelLoader = level =>
+		{
+			Framework.Boot();
+			Framework.AutoSaved();
+			Framework.Level("Bik");
+			new GameObject("Tatenen");
+		};
+		Application.LoadLevel("Campsite");
+		Runtime.Run(3);
+	}
+
+	static string Line()
+	{
+		exSpriteFont text = GameObject.Find("SpeakingText").GetComponent<exSpriteFont>();
+		return text.enabled ? GameObject.Find("CharacterName").GetComponent<exSpriteFont>().text + ": " + text.text : null;
+	}
+
+	// The player reads what is shown for a frame before clicking.
+	static bool Says(string line)
+	{
+		bool said = Runtime.RunUntil(() => Line() == line, 10);
+		Runtime.Step();
+		return said;
+	}
+
+	static void Click()
+	{
+		GameObject.Find("CancelWaiting").SendMessage("OnInputDown");
+		Runtime.Step();
+	}
+
+	static List<GameObject> Questions()
+	{
+		List<GameObject> shown = new List<GameObject>();
+		foreach (Transform q in GameObject.Find("Questions").transform)
+			if (q.GetComponent<DialogueQuestionText>() != null)
+				shown.Add(q.gameObject);
+		return shown;
+	}
+
+	static bool Offers(params string[] questions)
+	{
+		bool offered = Runtime.RunUntil(() => string.Join("|", Questions().ConvertAll(q => q.GetComponent<exSpriteFont>().text)) == string.Join("|", questions), 10);
+		Runtime.Step();
+		return offered;
+	}
+
+	static void Choose(string question)
+	{
+		Questions().Find(q => q.GetComponent<exSpriteFont>().text.EndsWith(question)).SendMessage("OnInputDown");
+	}
+
+	[Fact]
+	public void AConversationSpeaksALineAClickThenOffersItsPageAndAnAnsweredQuestionGoesAway()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Campsite();
+			AO.dialoguebox.startoverlay("Tatenen", "start");
+			Assert.True(Says("Tatenen: Welcome to the camp."));
+			Runtime.Run(5);
+			Assert.Equal("Tatenen: Welcome to the camp.", Line());
+			Assert.True(AO.dialoguebox.inDialogue);
+			Click();
+			Assert.True(Says("Bik: Thanks."));
+			Click();
+			Assert.True(Offers("1: Why the fire?", "2: Whose tent is that?", "3: Bye."));
+			Assert.Null(Line());
+
+			Choose("Why the fire?");
+			Assert.True(Says("Tatenen: It keeps the bugs away."));
+			Assert.Empty(Questions());
+			Click();
+			Assert.True(Offers("1: Whose tent is that?", "2: Bye."));
+			Assert.Empty(errors);
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void TalkingAgainAfterLeavingPlaysTheTriggeredEntryAndTheSaveKeepsWhoWasMet()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Campsite();
+			AO.dialoguebox.startoverlay("Tatenen", "start");
+			Assert.True(Says("Tatenen: Welcome to the camp."));
+			Click();
+			Assert.True(Says("Bik: Thanks."));
+			Click();
+			Assert.True(Offers("1: Why the fire?", "2: Whose tent is that?", "3: Bye."));
+			Choose("Bye.");
+			Assert.True(Says("Tatenen: See you."));
+			Click();
+			Assert.True(Runtime.RunUntil(() => !AO.dialoguebox.inDialogue && Questions().Count == 0, 10));
+
+			AO.dialoguebox.startoverlay("Tatenen", "start");
+			Assert.True(Says("Tatenen: Back again?"));
+			Click();
+			Assert.True(Offers("1: What now?", "2: Bye."));
+
+			SaveSystemV1.Instance.MenuSave("Slot");
+			Assert.Equal(new[] { "Tatenen" }, ES2.LoadList<string>(SaveSystemV1.Instance.saveFile + "?tag=DialogueBoxtiggeredList"));
+			Assert.Empty(errors);
+		}
+		finally { Framework.Done(); }
+	}
+}
