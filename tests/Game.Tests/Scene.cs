@@ -3,6 +3,8 @@ using System.IO;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
+using System.Collections.Generic;
+using Boxit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -29,5 +31,182 @@ static class Scene
 	public static void SetStatic(Type type, string field, object value)
 	{
 		type.GetField(field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, value);
+	}
+}
+
+// The framework's persistent objects and the pieces of its prefabs that the save, achievement, sync and
+// dialogue tests need, plus the test data folder (tests/Game.Tests/Data, laid out as Unity's Assets).
+static class Framework
+{
+	public static string DataPath
+	{
+		get
+		{
+			for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+				if (File.Exists(Path.Combine(d.FullName, "Game.sln")))
+					return Path.Combine(d.FullName, "tests", "Game.Tests", "Data");
+			throw new DirectoryNotFoundException("Game.sln not found above " + AppContext.BaseDirectory);
+		}
+	}
+
+	/// <summary>A fresh engine reading its data from the test data folder, saving into a new folder or, to play a
+	/// restart of the game, into the given one; call Done in finally.</summary>
+	public static string Fresh(string keepSave = null)
+	{
+		string save = Scene.Fresh();
+		if (keepSave != null)
+		{
+			Directory.Delete(save);
+			Runtime.PersistentDataPath = save = keepSave;
+		}
+		Runtime.DataPath = DataPath;
+		Scene.SetStatic(typeof(SaveSystemV1), "EasySaveObjcreated", false);
+		Scene.SetStatic(typeof(SaveSystemV1), "instance", null);
+		foreach (string e in new[] { "SaveEarly", "SaveLate", "SaveRealLate", "LoadEarly", "LoadLate", "LoadRealLate", "doneLoadingObjects" })
+			Scene.SetStatic(typeof(SaveSystemV1), e, null);
+		Scene.SetStatic(typeof(GlobalVariablesHolder), "loadedGlVH", false);
+		Scene.SetStatic(typeof(GlobalVariablesHolder), "instance", null);
+		Scene.SetStatic(typeof(GenericSaveController), "instance", null);
+		Scene.SetStatic(typeof(SoundEffects), "Instance", null);
+		Scene.SetStatic(typeof(BackgroundMusic), "instance", null);
+		Scene.SetStatic(typeof(Achievements), "loadedAchievements", false);
+		Scene.SetStatic(typeof(Achievements), "instance", null);
+		Scene.SetStatic(typeof(Achievements), "AchievementMade", null);
+		Scene.SetStatic(typeof(Achievements), "AchievementsChanged", null);
+		foreach (Inventory.CharacterInventory c in Inventory.GetInventoriesList)
+			c.SetNewInventory(new List<string>());
+		LoadAdventureFramework.adventureFrameWorkLoaded = false;
+		AO.cursor = null;
+		AO.player = null;
+		return save;
+	}
+
+	public static void Done()
+	{
+		Runtime.LogHandler = null;
+		Runtime.DataPath = null;
+		BoxitClient.RemoteFolder = null;
+	}
+
+	/// <summary>Collects the errors and exceptions logged from now on.</summary>
+	public static List<string> Errors()
+	{
+		List<string> errors = new List<string>();
+		Runtime.LogHandler = (type, text) => { if (type == LogType.Exception || type == LogType.Error) errors.Add(text); };
+		return errors;
+	}
+
+	/// <summary>What the boot scene leaves alive for the whole game: the save system and the global variables.</summary>
+	public static void Boot()
+	{
+		GameObject save = new GameObject("SaveSystem");
+		save.AddComponent<SaveSystemV1>();
+		save.AddComponent<GenericSaveController>();
+		new GameObject("Global Variable Holder").AddComponent<GlobalVariablesHolder>();
+	}
+
+	/// <summary>The autosave notice that every level but the loading screen holds.</summary>
+	public static void AutoSaved()
+	{
+		Text("AutoSaved", null).enabled = false;
+	}
+
+	/// <summary>The adventure framework of a level as LoadAdventureFramework and the level's prefabs build it:
+	/// control center, player, pointer camera with its click catcher, cursor, hover text, fast-forward button,
+	/// dialogue box, inventory, AO with the objects it looks up, and the sequence controller with the level's
+	/// sequence classes.</summary>
+	public static void Level(string player, params Type[] sequences)
+	{
+		GameObject center = new GameObject("Control Center");
+		center.AddComponent<GameManager>();
+		center.AddComponent<SceneStatesController>();
+		center.AddComponent<InteractionDialogue>().defaultcharacterspeaking = player;
+		new GameObject(player).tag = "Player";
+
+		new GameObject("Pointer").AddComponent<Camera>();
+		GameObject cancel = Child("CancelWaiting", GameObject.Find("Pointer").transform);
+		cancel.AddComponent<BoxCollider>();
+		cancel.AddComponent<CancelWait>();
+
+		Sprite("PointerArrow", null, "arrow_Bik");
+		Sprite("NoInteraction", null);
+		Sprite("MouseWaitIcon", null);
+		SpriteTranslator cursor = Sprite("MouseCursor", null, "mousePointer_Bik", "mouseWait_Bik", "mouseWalking_Bik", "mouseTalk_Bik",
+			"mouseHande_Bik", "mouseLook_Bik", "mouseHide_Bik", "mouseDoor_Bik", "combineInv_Bik");
+		cursor.gameObject.AddComponent<CustomCursor>().mouseCursorAtlas = cursor.spriteAtlas;
+
+		Child("InteractWithTextBorder", null).AddComponent<exSpriteBorder>();
+		SpriteFontTranslator hover = Text("InteractWithText", null);
+		hover.gameObject.AddComponent<AlignObjectBase>();
+		Child("DoorArrowAni", hover.transform);
+		center.AddComponent<InteractorController>();
+		Text("FastForward", null).gameObject.AddComponent<BoxCollider>();
+		GameObject.Find("FastForward").AddComponent<FastForward>();
+
+		DialogueBox();
+
+		GameObject items = new GameObject("InventoryItems");
+		Text("Description", Child("InventoryMenuButtons", items.transform).transform);
+		GameObject inventory = Child("Inventory", items.transform);
+		inventory.AddComponent<Camera>();
+		inventory.AddComponent<TouchInteractionWithLayerSelect>();
+		inventory.AddComponent<Inventory>();
+
+		foreach (string name in new[] { "MouseTarget", "Camera2d", "Front Camera", "NarrationTextBox", "NarrationSpriteBorder", "NarrationFade", "FadeOutToBlack", "FadingText" })
+			new GameObject(name);
+		new GameObject("AO").AddComponent<AO>();
+
+		GameObject sequenceClasses = Child("Sequences", center.transform);
+		foreach (Type sequence in sequences)
+			sequenceClasses.AddComponent(sequence);
+		center.AddComponent<SequenceController>();
+	}
+
+	static void DialogueBox()
+	{
+		GameObject box = new GameObject("DialogueBox");
+		box.AddComponent<AudioSource>();
+		Transform area = Child("InteractiveDialogueArea", box.transform).transform;
+		SpriteFontTranslator speaking = Text("SpeakingText", area);
+		speaking.gameObject.AddComponent<Ex2dWrapText>();
+		Child("Box", speaking.transform).AddComponent<exSpriteBorder>();
+		GameObject back = Child("QuestionsBak", Child("Questions", area).transform);
+		back.AddComponent<exSpriteBorder>();
+		back.AddComponent<QuestionBakResize>();
+		Sprite("BigHeadBox", box.transform, "bikBig", "tatenenBig");
+		Child("BigHeadBoxBak", box.transform).AddComponent<exSpriteBorder>();
+		Child("Box", Text("CharacterName", area).transform).AddComponent<exSpriteBorder>();
+
+		GameObject question = new GameObject("Question");
+		question.AddComponent<exSpriteFont>();
+		question.AddComponent<SpriteFontTranslator>();
+		question.AddComponent<BoxCollider>();
+		question.AddComponent<DialogueQuestionText>();
+		Runtime.RegisterPrefab("PreFabs/Question", question);
+		box.AddComponent<DialogueDisplay>().questionPrefab = question;
+		box.AddComponent<DialogueXmlReader>();
+	}
+
+	public static GameObject Child(string name, Transform parent)
+	{
+		GameObject g = new GameObject(name);
+		g.transform.parent = parent;
+		return g;
+	}
+
+	public static SpriteFontTranslator Text(string name, Transform parent)
+	{
+		GameObject g = Child(name, parent);
+		g.AddComponent<exSpriteFont>();
+		return g.AddComponent<SpriteFontTranslator>();
+	}
+
+	public static SpriteTranslator Sprite(string name, Transform parent, params string[] atlasNames)
+	{
+		GameObject g = Child(name, parent);
+		exAtlas atlas = new exAtlas();
+		atlas.elements = Array.ConvertAll(atlasNames, n => new exAtlas.Element { name = n });
+		g.AddComponent<exSprite>().atlas = atlas;
+		return g.AddComponent<SpriteTranslator>();
 	}
 }
