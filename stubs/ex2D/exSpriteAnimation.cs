@@ -97,11 +97,6 @@ public class exSpriteAnimation : MonoBehaviour
 		}
 	}
 
-	public bool IsPlaying()
-	{
-		return playing;
-	}
-
 	public bool IsPlaying(string name)
 	{
 		return playing && current != null && current.name == name;

@@ -108,7 +108,7 @@ public class MovementTests : System.IDisposable
 
 		Assert.True(Runtime.RunUntil(() => done, 100));
 		Assert.InRange(100f - ammut.transform.position.x, 0.5f, 3f);
-		Assert.False(animation.IsPlaying());
+		Assert.False(ammut.GetComponent<SpriteAnimationTranslator>().IsPlaying());
 		Assert.Equal("Ammut-Side", SpriteName(ammut));
 		Assert.Empty(errors);
 	}
