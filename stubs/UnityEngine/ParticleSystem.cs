@@ -4,7 +4,6 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public int particleCount { get; private set; }
 		public bool enableEmission { get; set; } = true;
 		public float emissionRate { get; set; } = 10f;
 		public Color startColor { get; set; } = Color.white;
@@ -14,7 +13,7 @@ namespace UnityEngine
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void Clear() { particleCount = 0; }
-		public void Emit(int count) { particleCount += count; }
+		public void Clear() { }
+		public void Emit(int count) { }
 	}
 }

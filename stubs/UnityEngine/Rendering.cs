@@ -24,17 +24,10 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-
 		public Texture mainTexture { get; set; }
 		public Shader shader { get; set; }
 
-		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
-		public float GetFloat(string propertyName)
-		{
-			float v;
-			return floats.TryGetValue(propertyName, out v) ? v : 0f;
-		}
+		public void SetFloat(string propertyName, float value) { }
 	}
 
 	public class Shader : Object

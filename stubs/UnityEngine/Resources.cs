@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: Resources (registered prefabs and Assets/Resources files), TextAsset, PlayerPrefs, WWW.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -102,26 +101,24 @@ namespace UnityEngine
 		public string text { get; private set; }
 	}
 
-	// Kept in persistentDataPath/playerprefs.txt, one "kind<TAB>key<TAB>value" line each, written on every change.
+	// Kept in persistentDataPath/playerprefs.txt, one "key<TAB>value" line each, written on every change. Strings
+	// only: the Easy Save stand-in is the only caller.
 	public static class PlayerPrefs
 	{
-		internal static Dictionary<string, object> prefs;
+		internal static Dictionary<string, string> prefs;
 
 		static string FilePath { get { return Path.Combine(Runtime.PersistentDataPath, "playerprefs.txt"); } }
-		static Dictionary<string, object> Prefs
+		static Dictionary<string, string> Prefs
 		{
 			get
 			{
 				if (prefs != null) return prefs;
-				prefs = new Dictionary<string, object>();
+				prefs = new Dictionary<string, string>();
 				if (!File.Exists(FilePath)) return prefs;
 				foreach (string line in File.ReadAllLines(FilePath))
 				{
 					string[] f = line.Split('\t');
-					if (f.Length != 3) continue;
-					string key = Regex.Unescape(f[1]), v = Regex.Unescape(f[2]);
-					prefs[key] = f[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture)
-						: f[0] == "f" ? (object)float.Parse(v, CultureInfo.InvariantCulture) : v;
+					if (f.Length == 2) prefs[Regex.Unescape(f[0])] = Regex.Unescape(f[1]);
 				}
 				return prefs;
 			}
@@ -132,32 +129,20 @@ namespace UnityEngine
 		public static void Save()
 		{
 			StringBuilder sb = new StringBuilder();
-			foreach (KeyValuePair<string, object> p in Prefs)
-			{
-				string kind = p.Value is int ? "i" : p.Value is float ? "f" : "s";
-				string v = p.Value is float ? ((float)p.Value).ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(p.Value, CultureInfo.InvariantCulture);
-				sb.Append(kind).Append('\t').Append(Esc(p.Key)).Append('\t').Append(Esc(v)).Append('\n');
-			}
+			foreach (KeyValuePair<string, string> p in Prefs)
+				sb.Append(Esc(p.Key)).Append('\t').Append(Esc(p.Value)).Append('\n');
 			Directory.CreateDirectory(Runtime.PersistentDataPath);
 			File.WriteAllText(FilePath, sb.ToString());
 		}
 
-		static T Get<T>(string key, T defaultValue)
+		public static string GetString(string key, string defaultValue = "")
 		{
-			object v;
-			return Prefs.TryGetValue(key, out v) && v is T ? (T)v : defaultValue;
+			string v;
+			return Prefs.TryGetValue(key, out v) ? v : defaultValue;
 		}
-		static void Set(string key, object value) { Prefs[key] = value; Save(); }
-
-		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
-		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
-		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
-		public static void SetString(string key, string value) { Set(key, value ?? ""); }
+		public static void SetString(string key, string value) { Prefs[key] = value ?? ""; Save(); }
 		public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
 		public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
 	}
 
 	// file:// URLs read the file at once; there is no network.
