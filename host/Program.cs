@@ -7,7 +7,13 @@ using UnityEngine;
 // runs the player loop and prints the log, until the game quits or the given number of frames has run.
 public static class Program
 {
-	public static readonly string[] Levels = { "XMLSetupScene", "LoadingScreen", "Bik_MainMenu", "Briberio" };
+	// The build's levels, the boot scene first.
+	public static readonly string[] Levels = { "XMLSetupScene", "LoadingScreen", "Bik_MainMenu", "Briberio", "AbductionRoom",
+		"AbductionRoomInteractive", "UFOInternal", "AsteroidTest", "CampScene", "BasteFarm", "BasteOrbitingStation", "SETRuralArea",
+		"SETCityOne", "SETCityTwo" };
+	// The project's script execution order: the sprite translators wake before the scripts that use them.
+	static readonly string[] RunFirst = { "SpriteTranslator", "SpriteFontTranslator", "SpriteBorderTranslator",
+		"SpriteClippingTranslator", "SpriteAnimationTranslator" };
 
 	public static int Main(string[] args)
 	{
@@ -26,10 +32,18 @@ public static class Program
 		Runtime.Reset();
 		Directory.CreateDirectory(saveFolder);
 		Runtime.PersistentDataPath = saveFolder;
-		Runtime.Levels.Clear();
-		Runtime.Levels.AddRange(Levels);
+		ProjectSettings();
 		Runtime.LevelLoader = PopulateLevel;
 		Application.LoadLevel(Levels[0]);
+	}
+
+	/// <summary>The build's level list and the script execution order, as the project's settings give them.</summary>
+	public static void ProjectSettings()
+	{
+		Runtime.Levels.Clear();
+		Runtime.Levels.AddRange(Levels);
+		foreach (string script in RunFirst)
+			Runtime.ExecutionOrder[script] = -100;
 	}
 
 	/// <summary>The objects a level holds that the scripts running there look up.</summary>
@@ -38,7 +52,10 @@ public static class Program
 		Console.WriteLine("Level loaded: " + level);
 		if (level == "XMLSetupScene")
 		{
-			new GameObject("SaveSystem").AddComponent<SaveSystemV1>();
+			GameObject save = new GameObject("SaveSystem");
+			save.AddComponent<SaveSystemV1>();
+			save.AddComponent<GenericSaveController>();
+			new GameObject("Global Variable Holder").AddComponent<GlobalVariablesHolder>();
 			new GameObject("XMLSetupSceneLoad").AddComponent<XMLSetupSceneLoad>();
 		}
 		if (level != "LoadingScreen")

@@ -26,12 +26,12 @@ namespace UnityEngine
 			if (index >= 0 && index < Runtime.Levels.Count) LoadLevel(Runtime.Levels[index]);
 			else Debug.LogError("Level " + index + " couldn't be loaded because it is not in Runtime.Levels");
 		}
+		// A name not in the level list (matched without regard to case) logs an error and loads nothing.
 		public static void LoadLevel(string name) { Runtime.RequestLevel(name, null); }
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			AsyncOperation op = new AsyncOperation();
-			Runtime.RequestLevel(name, op);
-			return op;
+			return Runtime.RequestLevel(name, op) ? op : null;
 		}
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 		public static void Quit() { Runtime.Quit(); }
@@ -53,7 +53,8 @@ namespace UnityEngine
 		public static int width { get; private set; } = 1024;
 		public static int height { get; private set; } = 768;
 		public static bool fullScreen { get; set; }
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
+		// The display's own size (Runtime.Display), whatever the window's.
+		public static Resolution currentResolution { get { return Runtime.Display; } }
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			Screen.width = width; Screen.height = height; fullScreen = fullscreen;

@@ -13,7 +13,7 @@ namespace UnityEngine
 
 		bool playing;
 		float startedAt;
-		float offset;
+		float? seek;
 
 		public AudioClip clip { get; set; }
 		public bool loop { get; set; }
@@ -33,19 +33,19 @@ namespace UnityEngine
 			get { return playing && clip != null && (loop || Time.time - startedAt < clip.length); }
 		}
 
-		// Seconds into the clip; set while stopped, it is where the next Play starts.
+		// Seconds into the clip; a value set is also where the next Play starts.
 		public float time
 		{
 			get
 			{
-				if (!isPlaying) return offset;
+				if (!isPlaying) return seek ?? 0f;
 				float t = Time.time - startedAt;
 				return loop && clip.length > 0f ? t % clip.length : t;
 			}
 			set
 			{
 				if (isPlaying) startedAt = Time.time - value;
-				else offset = value;
+				seek = value;
 			}
 		}
 
@@ -58,15 +58,15 @@ namespace UnityEngine
 		public void Play()
 		{
 			if (clip == null) return;
-			startedAt = Time.time - offset;
-			offset = 0f;
+			startedAt = Time.time - (seek ?? 0f);
+			seek = null;
 			playing = true;
 		}
 
 		public void Stop()
 		{
 			playing = false;
-			offset = 0f;
+			seek = null;
 		}
 
 		public void PlayOneShot(AudioClip oneShot) { }

@@ -89,6 +89,7 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
+			SerializedDefaults(c);
 			comps.Add(c);
 			Runtime.Attach(c);
 			return c;

@@ -127,11 +127,21 @@ namespace UnityEngine
 			{
 				bool engine = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (!engine && (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || !Serializable(f.FieldType))) continue;
-					f.SetValue(to, CopyValue(f.GetValue(from), map, depth));
-				}
+					if (engine || Serialized(f)) f.SetValue(to, CopyValue(f.GetValue(from), map, depth));
 			}
+		}
+
+		static bool Serialized(FieldInfo f)
+		{
+			return !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Serializable(f.FieldType);
+		}
+
+		// A script's serialized string fields start as "", never null, as Unity's serializer leaves them.
+		internal static void SerializedDefaults(Component c)
+		{
+			for (Type t = c.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (f.FieldType == typeof(string) && Serialized(f) && f.GetValue(c) == null) f.SetValue(c, "");
 		}
 
 		static bool Serializable(Type t)

@@ -20,10 +20,11 @@ namespace UnityEngine
 			return min + (max - min) * t;
 		}
 
-		// min inclusive, max exclusive; min when max <= min.
+		// min inclusive, max exclusive; min when max == min; swapped when max < min (then max stays exclusive).
 		public static int Range(int min, int max)
 		{
-			return max <= min ? min : min + rng.Next(max - min);
+			if (max < min) return max + 1 + rng.Next(min - max);
+			return max == min ? min : min + rng.Next(max - min);
 		}
 	}
 }

@@ -85,13 +85,28 @@ namespace UnityEngine
 				case ".txt": case ".xml": case ".bytes": case ".json": case ".csv": case ".html": case ".htm": case ".yaml":
 					o = new TextAsset(File.ReadAllText(file)); break;
 				case ".wav": case ".ogg": case ".mp3": case ".aif": case ".aiff":
-					o = new AudioClip(); break;
+					o = new AudioClip { length = WavLength(file) }; break;
 				case ".png": case ".jpg": case ".jpeg": case ".tga": case ".psd": case ".gif":
 					o = new Texture2D(1, 1, TextureFormat.RGB24, false); break;
 				default: return null;
 			}
 			o.name = name;
 			return cache[file] = o;
+		}
+
+		// Seconds of sound in a WAV file (its data chunk over the format's bytes per second); 0 for other files.
+		static float WavLength(string file)
+		{
+			byte[] b = File.ReadAllBytes(file);
+			if (b.Length < 12 || Encoding.ASCII.GetString(b, 0, 4) != "RIFF" || Encoding.ASCII.GetString(b, 8, 4) != "WAVE") return 0f;
+			int byteRate = 0;
+			for (int at = 12; at + 8 <= b.Length; at += 8 + BitConverter.ToInt32(b, at + 4) + (BitConverter.ToInt32(b, at + 4) & 1))
+			{
+				string chunk = Encoding.ASCII.GetString(b, at, 4);
+				if (chunk == "fmt " && at + 20 <= b.Length) byteRate = BitConverter.ToInt32(b, at + 16);
+				if (chunk == "data") return byteRate > 0 ? BitConverter.ToInt32(b, at + 4) / (float)byteRate : 0f;
+			}
+			return 0f;
 		}
 	}
 

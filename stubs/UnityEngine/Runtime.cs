@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -34,6 +35,11 @@ namespace UnityEngine
 		public static Action<LogType, string> LogHandler = (type, message) =>
 			Console.WriteLine(type == LogType.Log ? message : type + ": " + message);
 		public static List<string> Levels { get; } = new List<string>();
+		// The display the window sits on (Screen.currentResolution).
+		public static Resolution Display = new Resolution { width = 1920, height = 1080 };
+		// Script execution order by class name, as in the project settings: lower runs first, others at 0.
+		// It orders Awake/OnEnable among objects that enter the scene together, and Start/Update each frame.
+		public static Dictionary<string, int> ExecutionOrder { get; } = new Dictionary<string, int>();
 		public static bool QuitRequested { get { return quit; } }
 
 		public static string DataPath
@@ -62,7 +68,7 @@ namespace UnityEngine
 			Physics.contacts.Clear(); Physics.hovered = null;
 			time = 0; frame = 0; timeScale = 1f; quit = false;
 			pendingLevel = null; pendingOp = null; loadedLevelName = ""; loadedLevel = 0;
-			Levels.Clear(); LevelLoader = null;
+			Levels.Clear(); LevelLoader = null; Display = new Resolution { width = 1920, height = 1080 };
 			Input.Clear(); Screen.SetResolution(1024, 768, false); Resources.cache.Clear(); PlayerPrefs.prefs = null;
 		}
 		static void Forget(GameObject g)
@@ -158,28 +164,45 @@ namespace UnityEngine
 			{
 				g.live = true;
 				gameObjects.Add(g);
-				foreach (Component c in g.comps) if (c is MonoBehaviour) behaviours.Add((MonoBehaviour)c);
+				foreach (Component c in g.comps) if (c is MonoBehaviour) Register((MonoBehaviour)c);
 			}
-			foreach (GameObject g in tree) Wake(g);
+			Wake(tree);
 		}
 
 		internal static void Attach(Component c)
 		{
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b == null || !c.go.live) return;
-			behaviours.Add(b);
+			Register(b);
 			if (!c.go.activeInHierarchy) return;
 			b.awoken = true;
 			Call(b, "Awake");
 			Sync(b);
 		}
 
-		static void Wake(GameObject g)
+		static int Order(MonoBehaviour b)
 		{
-			foreach (Component c in g.comps.ToArray())
+			int order;
+			return ExecutionOrder.TryGetValue(b.GetType().Name, out order) ? order : 0;
+		}
+
+		// Keeps the scripts in execution order, in the order they came within one rank.
+		static void Register(MonoBehaviour b)
+		{
+			int order = Order(b), i = behaviours.Count;
+			while (i > 0 && Order(behaviours[i - 1]) > order) i--;
+			behaviours.Insert(i, b);
+		}
+
+		// Awake and OnEnable for the scripts of objects that become active together, in execution order.
+		static void Wake(List<GameObject> objects)
+		{
+			List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+			foreach (GameObject g in objects)
+				foreach (Component c in g.comps) if (c is MonoBehaviour) scripts.Add((MonoBehaviour)c);
+			foreach (MonoBehaviour b in scripts.OrderBy(Order).ToList())
 			{
-				MonoBehaviour b = c as MonoBehaviour;
-				if (b == null || b.destroyed || !g.activeInHierarchy) continue;
+				if (b.destroyed || !b.go.activeInHierarchy) continue;
 				if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
 				Sync(b);
 			}
@@ -200,11 +223,12 @@ namespace UnityEngine
 			bool[] was = tree.ConvertAll(g => g.activeInHierarchy).ToArray();
 			change();
 			if (!root.live) return;
+			List<GameObject> woken = new List<GameObject>();
 			for (int i = 0; i < tree.Count; i++)
 			{
 				GameObject g = tree[i];
 				if (g.activeInHierarchy == was[i]) continue;
-				if (g.activeInHierarchy) { Wake(g); continue; }
+				if (g.activeInHierarchy) { woken.Add(g); continue; }
 				foreach (Component c in g.comps.ToArray())
 				{
 					MonoBehaviour b = c as MonoBehaviour;
@@ -213,6 +237,7 @@ namespace UnityEngine
 					StopRoutines(b, null);
 				}
 			}
+			Wake(woken);
 		}
 
 		internal static void DestroyNow(Object o)
@@ -266,10 +291,17 @@ namespace UnityEngine
 
 		// ---- levels and quitting
 
-		internal static void RequestLevel(string name, AsyncOperation op)
+		internal static bool RequestLevel(string name, AsyncOperation op)
 		{
-			pendingLevel = name;
+			string level = Levels.Find(l => string.Equals(l, name, StringComparison.OrdinalIgnoreCase));
+			if (level == null)
+			{
+				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+				return false;
+			}
+			pendingLevel = level;
 			pendingOp = op;
+			return true;
 		}
 
 		static void LoadPendingLevel()

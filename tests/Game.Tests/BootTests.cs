@@ -5,13 +5,11 @@ using Xunit;
 public class BootTests
 {
 	[Fact]
-	public void BootSceneLoadsTheLoadingScreenThenTheTitleLevel()
+	public void BootSceneLoadsTheLoadingScreenThenTheTitleLevelWithTheSaveSystemAndGlobals()
 	{
-		string save = Scene.Fresh();
-		Scene.SetStatic(typeof(SaveSystemV1), "EasySaveObjcreated", false);
+		string save = Framework.Fresh();
 		var levels = new List<string>();
-		var errors = new List<string>();
-		Runtime.LogHandler = (type, text) => { if (type == LogType.Exception || type == LogType.Error) errors.Add(text); };
+		List<string> errors = Framework.Errors();
 		try
 		{
 			Program.Boot(save);
@@ -19,10 +17,12 @@ public class BootTests
 			Runtime.LevelLoader = level => { levels.Add(level); populate(level); };
 			Assert.True(Runtime.RunUntil(() => Application.loadedLevelName == "Bik_MainMenu", 200));
 		}
-		finally { Runtime.LogHandler = null; }
+		finally { Framework.Done(); }
 		Assert.Equal(new[] { "XMLSetupScene", "LoadingScreen", "Bik_MainMenu" }, levels);
 		Assert.Empty(errors);
 		Assert.NotNull(SaveSystemV1.Instance);
 		Assert.Equal(save + "/Default.sav", SaveSystemV1.Instance.saveFile);
+		Assert.NotNull(GenericSaveController.Instance);
+		Assert.NotNull(GameObject.Find("Global Variable Holder").GetComponent<GlobalVariablesHolder>());
 	}
 }

@@ -36,8 +36,8 @@ public class FrameworkTests
 			Achievements ach = AchievementsScene(save);
 			Achievements.AchievementMade += a => made.Add(a.title);
 			ach.SetAchievement(1);
-			Assert.Equal(new[] { "Mop Master" }, made);
-			Assert.Equal("Mop Master", GameObject.Find("PopUpTitle").GetComponent<exSpriteFont>().text);
+			Assert.Equal(new[] { "Achievement 1" }, made);
+			Assert.Equal("Achievement 1", GameObject.Find("PopUpTitle").GetComponent<exSpriteFont>().text);
 			Assert.Equal(1, GameObject.Find("PopUpicon").GetComponent<exSprite>().index);
 
 			ach = AchievementsScene(save);
@@ -53,7 +53,7 @@ public class FrameworkTests
 	}
 
 	[Fact]
-	public void AMisnumberedEntryIsLeftOutAndASilentOrRepeatedUnlockRaisesNoEvent()
+	public void ASilentOrRepeatedUnlockRaisesNoEventAndAnUnknownIdIsDropped()
 	{
 		string save = Scene.Fresh();
 		int made = 0;
@@ -63,9 +63,9 @@ public class FrameworkTests
 			Achievements ach = AchievementsScene(save);
 			Achievements.AchievementMade += a => made++;
 			List<Achievements.Achievement> list = ach.GetAchievementList();
-			Assert.Equal(new[] { "First Steps", "Mop Master" }, list.ConvertAll(a => a.title));
-			Assert.Equal(25, list[1].points);
-			Assert.True(list[1].hidden);
+			Assert.Equal(12, list.Count);
+			Assert.Equal("Achievement 11", list[11].title);
+			Assert.Equal(10, list[1].points);
 
 			ach.SetAchievement(0, true);
 			ach.SetAchievement(0);
@@ -74,8 +74,9 @@ public class FrameworkTests
 			Assert.Equal("", GameObject.Find("PopUpTitle").GetComponent<exSpriteFont>().text);
 
 			Assert.True(AchievementsScene(save).GetAchievementList()[0].achieved);
-			ach.SetAchievement(5);
-			Assert.Equal(2, ach.GetAchievementList().Count);
+			ach.SetAchievement(12);
+			Assert.Equal(12, ach.GetAchievementList().Count);
+			Assert.Equal(1, ach.GetAchieved());
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }

@@ -12,10 +12,13 @@ using Boxit;
 // objects and components that the level and its prefabs would hold.
 static class Scene
 {
-	/// <summary>Resets the engine and points its persistent data at a new empty folder, which it returns.</summary>
+	/// <summary>Resets the engine with the project's settings and the tests' made-up levels (Campsite, TestCell), and points
+	/// its persistent data at a new empty folder, which it returns.</summary>
 	public static string Fresh()
 	{
 		Runtime.Reset();
+		Program.ProjectSettings();
+		Runtime.Levels.AddRange(new[] { "Campsite", "TestCell" });
 		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(dir);
 		Runtime.PersistentDataPath = dir;
@@ -35,17 +38,29 @@ static class Scene
 }
 
 // The framework's persistent objects and the pieces of its prefabs that the save, achievement, sync and
-// dialogue tests need, plus the test data folder (tests/Game.Tests/Data, laid out as Unity's Assets).
+// dialogue tests need, plus the data folder: the game's shipped Assets with the tests' made-up level files
+// (tests/Game.Tests/Data, laid out as Unity's Assets) added.
 static class Framework
 {
+	static string dataPath;
+
 	public static string DataPath
 	{
 		get
 		{
-			for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-				if (File.Exists(Path.Combine(d.FullName, "Game.sln")))
-					return Path.Combine(d.FullName, "tests", "Game.Tests", "Data");
-			throw new DirectoryNotFoundException("Game.sln not found above " + AppContext.BaseDirectory);
+			if (dataPath != null) return dataPath;
+			DirectoryInfo root = new DirectoryInfo(AppContext.BaseDirectory);
+			while (root != null && !File.Exists(Path.Combine(root.FullName, "Game.sln"))) root = root.Parent;
+			if (root == null) throw new DirectoryNotFoundException("Game.sln not found above " + AppContext.BaseDirectory);
+			string merged = Path.Combine(Path.GetTempPath(), "game-tests", "Assets-" + Guid.NewGuid().ToString("N"));
+			foreach (string from in new[] { Path.Combine(root.FullName, "Assets"), Path.Combine(root.FullName, "tests", "Game.Tests", "Data") })
+				foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+				{
+					string to = Path.Combine(merged, Path.GetRelativePath(from, file));
+					Directory.CreateDirectory(Path.GetDirectoryName(to));
+					File.Copy(file, to, true);
+				}
+			return dataPath = merged;
 		}
 	}
 
