@@ -148,12 +148,21 @@ static class Framework
 		Sprite("MouseWaitIcon", null);
 		SpriteTranslator cursor = Sprite("MouseCursor", null, "mousePointer_Bik", "mouseWait_Bik", "mouseWalking_Bik", "mouseTalk_Bik",
 			"mouseHande_Bik", "mouseLook_Bik", "mouseHide_Bik", "mouseDoor_Bik", "combineInv_Bik");
-		cursor.gameObject.AddComponent<CustomCursor>().mouseCursorAtlas = cursor.spriteAtlas;
+		// The prefab holds its atlases before the cursor wakes.
+		cursor.gameObject.SetActive(false);
+		CustomCursor custom = cursor.gameObject.AddComponent<CustomCursor>();
+		custom.mouseCursorAtlas = cursor.spriteAtlas;
+		cursor.gameObject.SetActive(true);
 
 		Child("InteractWithTextBorder", null).AddComponent<exSpriteBorder>();
 		SpriteFontTranslator hover = Text("InteractWithText", null);
+		hover.gameObject.AddComponent<Ex2dWrapText>();
 		hover.gameObject.AddComponent<AlignObjectBase>();
-		Child("DoorArrowAni", hover.transform);
+		SpriteTranslator doorArrow = Sprite("DoorArrowAni", hover.transform, "doorArrow");
+		exSpriteAnimClip arrowClip = new exSpriteAnimClip { name = "DoorArrow", wrapMode = WrapMode.Loop };
+		arrowClip.frameInfos.Add(new exSpriteAnimClip.FrameInfo { atlas = doorArrow.spriteAtlas });
+		doorArrow.gameObject.AddComponent<exSpriteAnimation>().AddAnimation(arrowClip);
+		doorArrow.gameObject.AddComponent<SpriteAnimationTranslator>();
 		center.AddComponent<InteractorController>();
 		Text("FastForward", null).gameObject.AddComponent<BoxCollider>();
 		GameObject.Find("FastForward").AddComponent<FastForward>();
