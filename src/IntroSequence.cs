@@ -6,7 +6,8 @@ using System.Collections;
 /// </summary>
 public class IntroSequence : DefaultEventSequence {
 
-	void achieve () {
+	IEnumerator achieve () {
+		yield return null;
 	}
 
 	public override IEnumerator SequenceEnd () {

@@ -11,7 +11,7 @@ public class TriggerChangeMainCameraLimit : MonoBehaviour {
 	public float LeftMaxTriggered = 0;
 	public float TopMaxTriggered = 0;
 	public float BottomMaxTriggered = 0;
-	string lookingForName = string.Empty;
+	public string lookingForName = string.Empty;
 	public bool limitEnabled = true;
 	public bool limitEnabledTriggered = true;
 	
@@ -29,7 +29,7 @@ public class TriggerChangeMainCameraLimit : MonoBehaviour {
 	/// Receives a collider's name and matches it against lookingForName; each match toggles between
 	/// the first limit set and the Triggered set.
 	/// </summary>
-	void OntriggerEnter(Collider col){
+	void OnTriggerEnter(Collider col){
 		if(col.name == lookingForName){
 			CameraFollowGeneric camscript = Camera.main.GetComponent<CameraFollowGeneric>();
 			if(!triggered){
@@ -58,6 +58,8 @@ public class TriggerChangeMainCameraLimit : MonoBehaviour {
 	}
 	
 	void Restore(){
-		triggered = ES2.Load<bool>(SaveSystemV1.Instance.saveFile+"?tag="+gameObject.name+"triggered");
+		if(ES2.Exists(SaveSystemV1.Instance.saveFile+"?tag="+gameObject.name+"triggered")){
+			triggered = ES2.Load<bool>(SaveSystemV1.Instance.saveFile+"?tag="+gameObject.name+"triggered");
+		}
 	}
 }

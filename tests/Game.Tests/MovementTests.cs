@@ -23,7 +23,12 @@ public class MovementTests : System.IDisposable
 		GameObject controlCenter = new GameObject("Control Center");
 		controlCenter.SetActive(false);
 		ao = controlCenter.AddComponent<AO>();
+		CharacterPrefabs();
+	}
 
+	// The character prefabs that CharacterAISettings instantiates.
+	internal static void CharacterPrefabs()
+	{
 		GameObject facing = new GameObject("Manual Facing Targets");
 		Child(facing, "Top", new Vector3(0f, 0f, 20f));
 		Child(facing, "Bottom", new Vector3(0f, 0f, -20f));
@@ -51,7 +56,7 @@ public class MovementTests : System.IDisposable
 
 	// A character as a level places it: its walk target, sprite, animation clips and collider, then
 	// CharacterAISettings, which adds the rest.
-	static GameObject Character(string name, string tag, Vector3 position)
+	internal static GameObject Character(string name, string tag, Vector3 position)
 	{
 		if (tag != "Player")
 		{
@@ -60,6 +65,13 @@ public class MovementTests : System.IDisposable
 		GameObject character = new GameObject(name);
 		character.tag = tag;
 		character.transform.position = position;
+		Dress(character);
+		return character;
+	}
+
+	internal static void Dress(GameObject character)
+	{
+		string name = character.name;
 		exAtlas atlas = new exAtlas();
 		var elements = new List<exAtlas.Element>();
 		foreach (string sprite in new[] { "-Front", "-Back", "-Side", "Walk" })
@@ -77,7 +89,6 @@ public class MovementTests : System.IDisposable
 		}
 		character.AddComponent<BoxCollider>();
 		character.AddComponent<CharacterAISettings>();
-		return character;
 	}
 
 	static string SpriteName(GameObject character)
