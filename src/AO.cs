@@ -834,6 +834,7 @@ public class AO : MonoBehaviour {
         elapsed += Time.deltaTime;
         yield return null;
       }
+      obj.position = newPos;
     } else {
       obj.position = newPos;
     }

@@ -1,0 +1,134 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// Event sequences and cutscenes of the Outpost level (Data/StreamingAssets/XML Files/Outpost), started as a
+// player starts them: a click on a sequence trigger, a walk into a trigger box, the fast-forward button.
+public class SequenceTests
+{
+	static SequenceController Seq { get { return SequenceController.Instance; } }
+
+	// A box that starts a sequence when clicked.
+	static void ClickTrigger(string name, float x, float z, string sequence)
+	{
+		Outpost.Box(name, x, z).AddComponent<SequenceClickTrigger>().sequenceToTrigger = sequence;
+	}
+
+	static bool Beacon()
+	{
+		return GameObject.Find("Beacon").GetComponent<SpriteTranslator>().enabled;
+	}
+
+	[Fact]
+	public void TheIntroBlinksTheBeaconInASideSequenceBesideItsOwnStepsAndStopsItAtItsEnd()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Outpost.Load(() =>
+			{
+				ClickTrigger("Hatch", 60f, 0f, "IntroSequence");
+				Framework.Sprite("Beacon", null, "beacon");
+			}, typeof(IntroSequence));
+			Outpost.Click(Outpost.At(GameObject.Find("Hatch")));
+			Assert.True(Seq.sequenceRunning);
+			Assert.Equal("mouseWait", AO.cursor.GetMouseCursor());
+
+			HashSet<bool> seen = new HashSet<bool>();
+			Assert.True(Runtime.RunUntil(() =>
+			{
+				if (!Seq.sequenceRunning) return true;
+				seen.Add(Beacon());
+				return false;
+			}, 100));
+			Assert.Equal(new HashSet<bool> { true, false }, seen);
+			Assert.False(GameObject.Find("Hatch").collider.enabled);
+
+			Assert.True(Runtime.RunUntil(() => SecondarSequenceRunner.Instance.GetRunningSideSeqs.Count == 0, 30));
+			bool beacon = Beacon();
+			Runtime.Run(40);
+			Assert.Equal(beacon, Beacon());
+			Assert.Equal("mousePointer", AO.cursor.GetMouseCursor());
+			Assert.Empty(errors);
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void WalkingIntoATriggerBoxRunsItsSequenceOnce()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Outpost.Load(() =>
+			{
+				SequenceTrigger trigger = Outpost.Box("AlarmTrigger", 60f, 0f).AddComponent<SequenceTrigger>();
+				trigger.SequenceName = "alarm";
+				trigger.characterNameToTrigger = "Bik";
+			});
+			Outpost.Click(Outpost.Floor(120f, 0f));
+			Assert.True(Runtime.RunUntil(() => Seq.currentSequence == "alarm", 100));
+			Assert.True(Runtime.RunUntil(() => !Seq.sequenceRunning, 10));
+			Assert.True(AO.dialoguebox.deactiveQuestionsContains("askalarm"));
+			Assert.False(GameObject.Find("AlarmTrigger").collider.enabled);
+
+			Assert.True(Runtime.RunUntil(() => !Outpost.Bik.GetComponent<AIFollowNew>().moving, 100));
+			Outpost.Click(Outpost.Floor(0f, 0f));
+			Assert.True(Runtime.RunUntil(() => !Outpost.Bik.GetComponent<AIFollowNew>().moving, 200));
+			Assert.InRange(Outpost.Bik.transform.position.x, -3f, 3f);
+			Assert.Equal("", Seq.previousSequence);
+			Assert.Empty(errors);
+		}
+		finally { Framework.Done(); }
+	}
+
+	// Runs the repairs, holding the fast-forward button once it shows if asked; gives the frames it took.
+	static int Repairs(bool fastForward)
+	{
+		Outpost.Load(() =>
+		{
+			ClickTrigger("Console", 60f, 0f, "repairs");
+			Outpost.Box("Crate", -60f, 0f);
+			Framework.Sprite("Beacon", null, "beacon");
+		});
+		int start = Time.frameCount;
+		Outpost.Click(Outpost.At(GameObject.Find("Console")));
+		Assert.True(Seq.sequenceRunning);
+		if (fastForward)
+		{
+			Assert.False(FastForward.Instance.hidden);
+			Outpost.Point(Outpost.At(FastForward.Instance.gameObject));
+			Outpost.Press(true);
+			Assert.Equal(2.5f, Time.timeScale);
+		}
+		Assert.True(Runtime.RunUntil(() => !Seq.sequenceRunning, 300));
+		int frames = Time.frameCount - start;
+		Assert.Equal(1f, Time.timeScale);
+		Assert.True(FastForward.Instance.hidden);
+		Outpost.Press(false);
+		return frames;
+	}
+
+	[Fact]
+	public void HoldingFastForwardRunsASequenceFasterToTheSameEnd()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			int frames = Repairs(false);
+			Vector3 crate = GameObject.Find("Crate").transform.position;
+			Assert.Equal(new Vector3(100f, 10f, 60f), crate);
+			Assert.False(Beacon());
+			Assert.True(AO.dialoguebox.deactiveQuestionsContains("askrepairs"));
+			Framework.Done();
+
+			int fast = Repairs(true);
+			Assert.InRange(fast, frames / 3, frames / 2);
+			Assert.Equal(crate, GameObject.Find("Crate").transform.position);
+			Assert.False(Beacon());
+			Assert.True(AO.dialoguebox.deactiveQuestionsContains("askrepairs"));
+			Assert.Empty(errors);
+		}
+		finally { Framework.Done(); }
+	}
+}
