@@ -131,4 +131,72 @@ public class SequenceTests
 		}
 		finally { Framework.Done(); }
 	}
+
+	// What the jump to the credits looks up: the ship's exterior with its cutscene stars, the exterior camera, the
+	// starfields and scan lines of the ship view, the music players, and the credits roller with its line prefab.
+	static void CreditsScene()
+	{
+		ClickTrigger("Launch", 60f, 0f, "JumpToCredits");
+		GameObject music = new GameObject("Background Music");
+		music.AddComponent<AudioSource>();
+		Framework.Child("Background Music 2", music.transform).AddComponent<AudioSource>();
+		music.AddComponent<BackgroundMusic>();
+		GameObject exterior = new GameObject("BriberioExterior");
+		exterior.AddComponent<Animation>();
+		Framework.Child("MovingStars", Framework.Child("BriberioCutScenes", exterior.transform).transform).AddComponent<ParticleSystem>();
+		GameObject shipCamera = new GameObject("ExteriorShipCamera");
+		shipCamera.AddComponent<Camera>().enabled = false;
+		shipCamera.AddComponent<Animation>();
+		new GameObject("ExteriorShipCamStars").AddComponent<SGT_Starfield>();
+		new GameObject("MainCamStars").AddComponent<SGT_Starfield>();
+		SpriteTranslator scan = Framework.Sprite("ScanLineOverlay", null);
+		Framework.Sprite("ScanLines", scan.transform);
+		scan.gameObject.AddComponent<ScanLines>();
+		new GameObject("Credits").AddComponent<Credits>();
+		GameObject line = new GameObject("ScrollingCredit");
+		line.AddComponent<exSpriteFont>();
+		line.AddComponent<SpriteFontTranslator>();
+		line.AddComponent<Ex2dWrapText>();
+		Runtime.RegisterPrefab("PreFabs/Credits/ScrollingCredit", line);
+	}
+
+	[Fact]
+	public void TheJumpRollsTheCreditsUnderFastForwardThenTheFollowUpSequenceSendsTheShipToEarth()
+	{
+		List<string> errors = Framework.Errors();
+		// The roll takes over two minutes of game time: ten frames a second keep the run short.
+		Runtime.FrameTime = 0.1f;
+		try
+		{
+			Outpost.Load(CreditsScene, typeof(JumpToCredits), typeof(SetStateToUFOAroundEarth));
+			Outpost.Click(Outpost.At(GameObject.Find("Launch")));
+			Assert.Equal("JumpToCredits", Seq.currentSequence);
+			Outpost.Point(Outpost.At(FastForward.Instance.gameObject));
+			Outpost.Press(true);
+			Assert.Equal(2.5f, Time.timeScale);
+
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("ScrollingCredits") != null, 80));
+			Assert.True(GameObject.Find("ExteriorShipCamera").camera.enabled);
+			Assert.Equal("Credits", GameObject.Find("Background Music").audio.clip.name);
+			Transform roll = GameObject.Find("ScrollingCredits/ScrollingCredit").transform;
+			Assert.Equal(36, roll.childCount);
+			Assert.Equal("Thanks for playing!", roll.GetChild(roll.childCount - 1).GetComponent<SpriteFontTranslator>().text);
+			Assert.Equal("mouseWait", AO.cursor.GetMouseCursor());
+			Assert.False(FastForward.Instance.hidden);
+			Outpost.Press(false);
+			Outpost.Press(true);
+			Assert.Equal(2.5f, Time.timeScale);
+
+			Assert.True(Runtime.RunUntil(() => Seq.currentSequence == "SetStateToUFOAroundEarth", 600));
+			Assert.Equal(-50f, roll.localPosition.z, 3);
+			Assert.True(Runtime.RunUntil(() => Application.loadedLevelName == "Briberio", 40));
+			Assert.Equal(GlobalVariablesHolder.BriberioState.UFOsAroundEarth, GlobalVariablesHolder.Instance.CurrentLateroursState);
+			Assert.Empty(errors);
+		}
+		finally
+		{
+			Runtime.FrameTime = 0.02f;
+			Framework.Done();
+		}
+	}
 }

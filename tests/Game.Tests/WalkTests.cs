@@ -27,7 +27,11 @@ static class Outpost
 		Runtime.Levels.Add("Outpost");
 		Runtime.LevelLoader = level =>
 		{
-			if (level != "Outpost") return;
+			if (level != "Outpost")
+			{
+				Framework.AutoSaved();
+				return;
+			}
 			Build(sequences);
 			if (scene != null) scene();
 			LoadAdventureFramework.adventureFrameWorkLoaded = true;
