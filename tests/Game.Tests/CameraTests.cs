@@ -110,35 +110,43 @@ public class CameraTests
 		finally { Framework.Done(); }
 	}
 
+	// A gate across the floor at x 60 that limits the camera to x 0..1000 when Bik first walks through it, and
+	// lifts the limits the next time.
+	static void Gate()
+	{
+		GameObject gate = new GameObject("CameraGate");
+		gate.transform.position = new Vector3(60f, 10f, 0f);
+		BoxCollider box = gate.AddComponent<BoxCollider>();
+		box.size = new Vector3(10f, 20f, 400f);
+		box.isTrigger = true;
+		TriggerChangeMainCameraLimit limits = gate.AddComponent<TriggerChangeMainCameraLimit>();
+		limits.lookingForName = "Bik";
+		limits.LeftMax = 0f;
+		limits.RightMax = 1000f;
+		limits.TopMax = 300f;
+		limits.BottomMax = -300f;
+		limits.limitEnabledTriggered = false;
+	}
+
+	static void WalkTo(float x)
+	{
+		Outpost.Click(Outpost.Floor(x, 0f));
+		Assert.True(Runtime.RunUntil(() => !Outpost.Bik.GetComponent<AIFollowNew>().moving, 200));
+	}
+
 	[Fact]
 	public void WalkingThroughTheCameraGateSwapsTheCameraLimitsEachWay()
 	{
 		List<string> errors = Framework.Errors();
 		try
 		{
-			Outpost.Load(() =>
-			{
-				GameObject gate = new GameObject("CameraGate");
-				gate.transform.position = new Vector3(60f, 10f, 0f);
-				BoxCollider box = gate.AddComponent<BoxCollider>();
-				box.size = new Vector3(10f, 20f, 400f);
-				box.isTrigger = true;
-				TriggerChangeMainCameraLimit limits = gate.AddComponent<TriggerChangeMainCameraLimit>();
-				limits.lookingForName = "Bik";
-				limits.LeftMax = 0f;
-				limits.RightMax = 1000f;
-				limits.TopMax = 300f;
-				limits.BottomMax = -300f;
-				limits.limitEnabledTriggered = false;
-			});
-			Outpost.Click(Outpost.Floor(120f, 0f));
-			Assert.True(Runtime.RunUntil(() => !Outpost.Bik.GetComponent<AIFollowNew>().moving, 200));
+			Outpost.Load(Gate);
+			WalkTo(120f);
 			Assert.True(Follow.limit);
 			Assert.Equal(1000f, Follow.RightMax);
 			Assert.Equal(171f, Camera.main.transform.position.x);
 
-			Outpost.Click(Outpost.Floor(0f, 0f));
-			Assert.True(Runtime.RunUntil(() => !Outpost.Bik.GetComponent<AIFollowNew>().moving, 200));
+			WalkTo(0f);
 			Assert.False(Follow.limit);
 			Assert.Equal((int)Outpost.Bik.transform.position.x, Camera.main.transform.position.x);
 			Assert.Empty(errors);
