@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// achieve has no body and does nothing.
+/// achieve does nothing but wait a frame.
 /// </summary>
 public class IntroSequence : DefaultEventSequence {
 
