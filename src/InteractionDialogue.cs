@@ -362,14 +362,14 @@ public class InteractionDialogue : MonoBehaviour {
     }
 
     /// <summary>
-    /// Expects the active object to have an Interactor; otherwise the override check throws. Reply
-    /// attributes are applied in order: invAdd, increaseState, loseInv, combineInv, preDefFunc,
-    /// then fn.
+    /// An active object without an Interactor, such as a zoomed-view object, is looked up by its
+    /// own name. Reply attributes are applied in order: invAdd, increaseState, loseInv,
+    /// combineInv, preDefFunc, then fn.
     /// </summary>
     IEnumerator SpeakRandomReply(string type, string obj) {
         //do a quick check to see if it's an object with override name
 
-        if (activeObject.GetComponent<Interactor>().overrideObjectName != string.Empty) {
+        if (activeObject.GetComponent<Interactor>() != null && activeObject.GetComponent<Interactor>().overrideObjectName != string.Empty) {
             obj = activeObject.GetComponent<Interactor>().overrideObjectName;
         }
 

@@ -138,10 +138,22 @@ static class Framework
 		center.AddComponent<InteractionDialogue>().defaultcharacterspeaking = player;
 		new GameObject(player).tag = "Player";
 
-		new GameObject("Pointer").AddComponent<Camera>();
-		GameObject cancel = Child("CancelWaiting", GameObject.Find("Pointer").transform);
-		cancel.AddComponent<BoxCollider>();
+		// The cameras look down -y at the x/z plane, a world unit a pixel: the main camera and its 2d camera, which routes
+		// the clicks, over the level, the pointer camera over the interface, far off; the wait clicker covers its view.
+		GameObject main = LookingDown(new GameObject("Main Camera"), new Vector3(0f, 400f, 0f));
+		main.tag = "MainCamera";
+		LookingDown(Child("Camera2d", Child("Main Camera FrameWork", main.transform).transform), main.transform.position).AddComponent<testTouch>();
+		GameObject pointer = LookingDown(new GameObject("Pointer"), new Vector3(5000f, 58.44247f, -5000f));
+		pointer.AddComponent<JoystickPadSelect>();
+		GameObject cancel = Child("CancelWaiting", pointer.transform);
+		cancel.transform.localPosition = Vector3.zero;
+		cancel.transform.localRotation = Quaternion.identity;
+		cancel.layer = 13;
+		BoxCollider catcher = cancel.AddComponent<BoxCollider>();
+		catcher.center = new Vector3(0f, 0f, 10f);
+		catcher.size = new Vector3(4000f, 4000f, 1f);
 		cancel.AddComponent<CancelWait>();
+		PopUpMenu();
 
 		Sprite("PointerArrow", null, "arrow_Bik");
 		Sprite("NoInteraction", null);
@@ -176,14 +188,55 @@ static class Framework
 		inventory.AddComponent<TouchInteractionWithLayerSelect>();
 		inventory.AddComponent<Inventory>();
 
-		foreach (string name in new[] { "MouseTarget", "Camera2d", "Front Camera", "NarrationTextBox", "NarrationSpriteBorder", "NarrationFade", "FadeOutToBlack", "FadingText" })
+		foreach (string name in new[] { "MouseTarget", "Front Camera", "FadeOutToBlack", "FadingText" })
 			new GameObject(name);
+		SpriteFontTranslator narration = Text("NarrationTextBox", null);
+		narration.gameObject.AddComponent<Ex2dWrapText>();
+		narration.enabled = false;
+		Child("NarrationSpriteBorder", null).AddComponent<exSpriteBorder>();
+		Sprite("NarrationFade", null);
 		new GameObject("AO").AddComponent<AO>();
 
 		GameObject sequenceClasses = Child("Sequences", center.transform);
 		foreach (Type sequence in sequences)
 			sequenceClasses.AddComponent(sequence);
 		center.AddComponent<SequenceController>();
+	}
+
+	static GameObject LookingDown(GameObject g, Vector3 position)
+	{
+		g.transform.position = position;
+		g.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+		Camera camera = g.AddComponent<Camera>();
+		camera.orthographic = true;
+		camera.orthographicSize = Screen.height / 2f;
+		return g;
+	}
+
+	// The verb pop-up faces the pointer camera that it is parented to; its buttons are on the pointer layer (13), with
+	// the interface's sprites by theme ("Bik_talk", its hover "Bik_talk2", ...).
+	static void PopUpMenu()
+	{
+		GameObject menu = new GameObject("PopUpInteractionMenu");
+		menu.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+		menu.AddComponent<BoxCollider>();
+		menu.AddComponent<TogglePopUpInteractionMenu>();
+		string[] buttons = { "mouseTalk", "mouseLook", "mouseHand", "InventoryPopOut", "CurrentInventoryPic" };
+		string[] sprites = { "talk", "eye", "hand", "inventory", "blank" };
+		for (int i = 0; i < buttons.Length; i++)
+		{
+			SpriteTranslator button = Sprite(buttons[i], menu.transform, "Bik_" + sprites[i], "Bik_" + sprites[i] + "2");
+			button.transform.localPosition = new Vector3(-80f + 40f * i, 0f, -1f);
+			button.gameObject.layer = 13;
+			button.gameObject.AddComponent<BoxCollider>().size = new Vector3(30f, 30f, 1f);
+			button.gameObject.AddComponent<InteractionPopupButton>();
+		}
+		Sprite("InventoryPopOutBlank", menu.transform, "Bik_blank", "Bik_blank2");
+		exAtlas border = new exAtlas { elements = new[] { new exAtlas.Element { name = "textbak_Bik" } } };
+		Child("BackgroundPopup", menu.transform).AddComponent<exSpriteBorder>().atlas = border;
+		Text("ItemTextUse", menu.transform).gameObject.AddComponent<Ex2dWrapText>();
+		Text("descText", menu.transform);
+		Runtime.RegisterPrefab("PreFabs/PopUpInteractionMenu", menu);
 	}
 
 	static void DialogueBox()
