@@ -698,6 +698,7 @@ public class Inventory : MonoBehaviour {
 			// the old page objects are destroyed before new ones are built; without it pages would
 			// pile up and page names would repeat.
 			clearinv();
+			inventoryRealNames.Clear();
 			int pageint = 1;
 			int iconsOnThisPage = 0;
 			int maxIcons = 7;
@@ -818,9 +819,9 @@ public class Inventory : MonoBehaviour {
 
 				iconInv.realName = currentInvItem.realName;
 				
-				// inventoryRealNames is filled in the same order as inventory and emptied by
-				// clearinv, so inventoryRealNamesGetter(i) matches inventory[i] only after a full
-				// rearrange.
+				// inventoryRealNames is refilled by each rearrange in the same order as inventory and
+				// kept when the inventory closes, so inventoryRealNamesGetter(i) matches inventory[i]
+				// as it was at the last rearrange.
 				inventoryRealNames.Add(currentInvItem.realName);
 				
 				invGO.name = newName;
@@ -1056,7 +1057,6 @@ public class Inventory : MonoBehaviour {
 			}
 			
 			ActivePages.Clear();
-			inventoryRealNames.Clear();
 		}
 		
 		//used for combing inventory items

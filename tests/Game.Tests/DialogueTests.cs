@@ -118,4 +118,62 @@ public class DialogueTests
 		}
 		finally { Framework.Done(); }
 	}
+
+	// Bik talks to the trader of the TradingPost level through his pop-up's talk verb (his lines are in
+	// Data/StreamingAssets/XML Files/TradingPost/TraderTradingPost_BikControl.xml) and clicks the opening line away.
+	static void TalkToTheTrader(string opening)
+	{
+		TradingPost.Choose("Trader", "mouseTalk");
+		Assert.True(Says(opening));
+		Click();
+	}
+
+	[Fact]
+	public void AnAnswerCanTurnToTheSecondPageOfQuestionsAndAnotherBackToTheFirst()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			TradingPost.Load();
+			TalkToTheTrader("Trader: Looking to trade?");
+			Assert.True(Offers("1: What do you sell?", "2: Bye."));
+			Choose("What do you sell?");
+			Assert.True(Says("Trader: Rope, hooks, maps."));
+			Click();
+			Assert.True(Offers("1: Tell me about the rope.", "2: Something else."));
+			Choose("Something else.");
+			Assert.True(Says("Bik: Something else."));
+			Click();
+			Assert.True(Offers("1: What do you sell?", "2: Bye."));
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void AQuestionTheOpeningEntryHidesIsOfferedOnceAnEventHasShownIt()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			TradingPost.Load();
+			TalkToTheTrader("Trader: Looking to trade?");
+			Assert.True(Offers("1: What do you sell?", "2: Bye."));
+			Choose("Bye.");
+			Assert.True(Says("Trader: Bye now."));
+			Click();
+			Assert.True(Runtime.RunUntil(() => !AO.dialoguebox.inDialogue && !AO.waiting, 10));
+
+			TradingPost.Choose("Noticeboard", "mouseHand");
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "takeposter" && !SequenceController.Instance.sequenceRunning, 300));
+			TalkToTheTrader("Trader: Back again?");
+			Assert.True(Offers("1: What do you sell?", "2: About that poster...", "3: Bye."));
+			Choose("About that poster...");
+			Assert.True(Says("Trader: I put that poster up."));
+			Click();
+			Assert.True(Offers("1: What do you sell?", "2: Bye."));
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -105,5 +106,286 @@ public class InteractionTests
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
+	}
+}
+
+// The scene states of the made-up TradingPost level: each hands the control to its character.
+public class State_TradingPost_Default : DefaultSceneStateClass
+{
+	public override void SetupState() { stateName = "Default"; }
+	public override IEnumerator ImplementState() { AO.Instance.SwitchPlayerControl(AO.Players.Bik); yield return null; }
+}
+
+public class State_TradingPost_AmmutsTurn : DefaultSceneStateClass
+{
+	public override void SetupState() { stateName = "AmmutsTurn"; }
+	public override IEnumerator ImplementState() { AO.Instance.SwitchPlayerControl(AO.Players.Ammut); yield return null; }
+}
+
+// The TradingPost level, made up for the interaction, inventory and dialogue tests (its files are in
+// Data/StreamingAssets/XML Files/TradingPost): Bik, with Ammut and a trader, a crate, a wrench to pick up and a
+// noticeboard whose zoomed view shows a poster; the framework as LoadAdventureFramework's prefabs build it, with the
+// menu bar, the inventory's screen and the zoomed views. The user's hand moves the mouse and clicks it.
+static class TradingPost
+{
+	static readonly string[] Items = { "wrench", "coin", "rope", "hook", "grapple", "map", "pebble1", "pebble2", "pebble3", "pebble4" };
+
+	/// <summary>Loads the level with what Bik holds, and runs it until its first state has loaded.</summary>
+	public static void Load(params string[] bikHolds)
+	{
+		Framework.Fresh();
+		Runtime.Levels.Add("TradingPost");
+		Inventory.SetInventory(new List<string>(bikHolds), "Bik");
+		Runtime.LevelLoader = level =>
+		{
+			Framework.Boot();
+			Framework.AutoSaved();
+			CharacterPrefabs();
+			Framework.Level("Bik");
+			GameObject center = GameObject.Find("Control Center");
+			center.AddComponent<State_TradingPost_Default>();
+			center.AddComponent<State_TradingPost_AmmutsTurn>();
+			GameObject bik = Character("Bik", new Vector3(-100f, 2f, -200f));
+			GameObject.Find("MouseTarget").transform.position = bik.transform.position;
+			GameObject npc = new GameObject("NPC");
+			Character("Ammut", new Vector3(100f, 2f, -200f)).transform.parent = npc.transform;
+			Camera.main.gameObject.AddComponent<CameraFollowGeneric>().target = bik.transform;
+			Thing("Crate", "Old Crate", new Vector3(0f, 0f, 0f));
+			Thing("wrench", "Wrench", new Vector3(150f, 0f, 0f)).tag = "Pickup";
+			Thing("Trader", "Trader", new Vector3(-150f, 0f, 100f));
+			Thing("Noticeboard", "Noticeboard", new Vector3(150f, 0f, 150f));
+			Interface();
+			InventoryScreen();
+		};
+		Application.LoadLevel("TradingPost");
+		Runtime.Run(2);
+		// LoadAdventureFramework's part: the framework is up once its parts have started.
+		LoadAdventureFramework.adventureFrameWorkLoaded = true;
+		Assert.True(Runtime.RunUntil(() => AO.cursor != null && !SceneStatesController.stateLoading && !AO.waiting, 20));
+	}
+
+	// ---- the user's hand
+
+	/// <summary>Moves the mouse over an object, through the camera that shows it, and waits until the cursor is there.</summary>
+	public static void Point(GameObject target)
+	{
+		Camera camera = target.layer == 13 ? AO.pCam : target.layer == 21 ? Inventory.Instance.camera : AO.camera2d;
+		Input.SetMousePosition(camera.WorldToScreenPoint(target.collider.bounds.center));
+		Runtime.Run(3);
+	}
+
+	public static void Click()
+	{
+		Input.SetMouseButton(0, true);
+		Runtime.Step();
+		Input.SetMouseButton(0, false);
+		Runtime.Step();
+	}
+
+	public static void Click(GameObject target)
+	{
+		Point(target);
+		Click();
+	}
+
+	public static void Click(string name)
+	{
+		Click(GameObject.Find(name));
+	}
+
+	/// <summary>Clicks the object, then the verb (or other button) on the pop-up that opens.</summary>
+	public static void Choose(string name, string verb)
+	{
+		Click(name);
+		Runtime.Step();
+		Click(PopUp().Find(verb).gameObject);
+	}
+
+	public static Transform PopUp()
+	{
+		return InteractorController.Instance.currentPopup;
+	}
+
+	public static string Hover()
+	{
+		SpriteFontTranslator label = GameObject.Find("InteractWithText").GetComponent<SpriteFontTranslator>();
+		return label.enabled ? label.text : null;
+	}
+
+	/// <summary>What a character says over its head, or null.</summary>
+	public static string Says(string character)
+	{
+		Transform overhead = GameObject.Find(character).transform.Find("TextOverhead");
+		return overhead == null || overhead.GetComponent<exSpriteFont>().text == string.Empty ? null : overhead.GetComponent<exSpriteFont>().text;
+	}
+
+	/// <summary>The narration box's text while it is shown, or null.</summary>
+	public static string Narration()
+	{
+		SpriteFontTranslator box = AO.narrationTextBox.GetComponent<SpriteFontTranslator>();
+		return box.enabled ? box.text : null;
+	}
+
+	public static List<string> Icons()
+	{
+		List<string> icons = new List<string>();
+		foreach (Transform page in GameObject.Find("InventoryItems/Pages").transform)
+			foreach (Transform icon in page)
+				icons.Add(icon.name);
+		return icons;
+	}
+
+	// ---- the level's parts
+
+	// The character prefabs: facing targets, avoidance object and the overhead text with its pointer line.
+	static void CharacterPrefabs()
+	{
+		GameObject facing = new GameObject("Manual Facing Targets");
+		foreach (string side in new[] { "Top", "Bottom", "Left", "Right" })
+			Framework.Child(side, facing.transform);
+		Runtime.RegisterPrefab("PreFabs/Character/Manual Facing Targets", facing);
+		Runtime.RegisterPrefab("PreFabs/Character/activeOvoidanceObject", new GameObject("activeOvoidanceObject"));
+		SpriteFontTranslator overhead = Framework.Text("TextOverhead", null);
+		overhead.gameObject.AddComponent<Ex2dWrapText>();
+		overhead.gameObject.AddComponent<BoxCollider>();
+		overhead.gameObject.AddComponent<overheadtextadjustment>();
+		Framework.Text("PointLine", overhead.transform).gameObject.AddComponent<PointLineAtCharacter>();
+		Runtime.RegisterPrefab("PreFabs/Character/TextOverhead", overhead.gameObject);
+	}
+
+	// A character as the level places it: sprite, animation, collider and its walk target, then CharacterAISettings.
+	static GameObject Character(string name, Vector3 position)
+	{
+		new GameObject(name + "Target").transform.position = position;
+		GameObject character = GameObject.Find(name) ?? new GameObject(name);
+		character.transform.position = position;
+		character.AddComponent<exSprite>().atlas = new exAtlas { elements = new[] { new exAtlas.Element { name = name + "-Front" } } };
+		character.AddComponent<exSpriteAnimation>();
+		character.AddComponent<BoxCollider>().size = new Vector3(40f, 1f, 60f);
+		character.AddComponent<CharacterAISettings>();
+		character.AddComponent<Interactor>().objrealname = name;
+		return character;
+	}
+
+	static GameObject Thing(string name, string realName, Vector3 position)
+	{
+		GameObject thing = Framework.Sprite(name, null, name).gameObject;
+		thing.transform.position = position;
+		thing.AddComponent<BoxCollider>().size = new Vector3(60f, 1f, 60f);
+		thing.AddComponent<Interactor>().objrealname = realName;
+		return thing;
+	}
+
+	// Pointer-layer parts under the pointer camera: the menu bar (look verb, the held item's button) and the zoomed
+	// views, with the noticeboard's poster; the themes' sprites and borders.
+	static void Interface()
+	{
+		Transform pointer = GameObject.Find("Pointer").transform;
+		GameObject menus = Framework.Child("Menus", pointer);
+		menus.transform.localRotation = Quaternion.identity;
+		menus.transform.localPosition = new Vector3(0f, 0f, 20f);
+		menus.AddComponent<changeInterfaceColors>();
+		MenuButton("buttonLook", menus.transform, -400f, "eye").AddComponent<mouseIcons>().iconName = "mouseLook";
+		MenuButton("buttonCurrentInv", menus.transform, -300f, "blank").AddComponent<CurrentInvItem>();
+
+		GameObject zoomed = new GameObject("ZoomedViewObjects");
+		zoomed.AddComponent<ZoomedViewObjectsDefaultSetup>();
+		GameObject view = Framework.Child("PosterView", zoomed.transform);
+		view.transform.localRotation = Quaternion.identity;
+		view.transform.localPosition = new Vector3(2000f, 2000f, 2000f);
+		view.AddComponent<ZoomedInteractionToggle>();
+		GameObject poster = Framework.Child("Poster", view.transform);
+		poster.transform.localPosition = Vector3.zero;
+		poster.transform.localRotation = Quaternion.identity;
+		poster.layer = 13;
+		poster.AddComponent<BoxCollider>().size = new Vector3(200f, 200f, 1f);
+		poster.AddComponent<InteractorZoomedView>();
+
+		exAtlas themes = new exAtlas { elements = new[] { new exAtlas.Element { name = "textbak_Bik" }, new exAtlas.Element { name = "textbak_Ammut" } } };
+		foreach (exSpriteBorder border in Object.FindObjectsOfType(typeof(exSpriteBorder)))
+			border.atlas = themes;
+		foreach (string cursor in new[] { "MouseCursor", "PointerArrow" })
+		{
+			exAtlas atlas = GameObject.Find(cursor).GetComponent<exSprite>().atlas;
+			List<exAtlas.Element> names = new List<exAtlas.Element>(atlas.elements);
+			foreach (exAtlas.Element e in atlas.elements)
+				names.Add(new exAtlas.Element { name = e.name.Replace("_Bik", "_Ammut") });
+			atlas.elements = names.ToArray();
+		}
+		AO.cursor.InventoryAtlas = ItemAtlas();
+	}
+
+	static GameObject MenuButton(string name, Transform menus, float x, string sprite)
+	{
+		GameObject button = Framework.Sprite(name, menus, Framework.Themed(sprite)).gameObject;
+		button.transform.localRotation = Quaternion.identity;
+		button.transform.localPosition = new Vector3(x, -330f, 0f);
+		button.layer = 13;
+		button.AddComponent<BoxCollider>().size = new Vector3(40f, 40f, 1f);
+		button.AddComponent<Animation>();
+		return button;
+	}
+
+	static exAtlas ItemAtlas()
+	{
+		return new exAtlas { elements = System.Array.ConvertAll(Items, n => new exAtlas.Element { name = n }) };
+	}
+
+	// The inventory's screen on the inventory layer (21), seen by its own camera looking down: the pages, the icon
+	// pool and the icon prefab, the menu's buttons (verbs, page buttons, use-with and exit) and its texts.
+	static void InventoryScreen()
+	{
+		Transform items = GameObject.Find("InventoryItems").transform;
+		items.position = new Vector3(5000f, 5000f, 5000f);
+		GameObject inventoryCamera = GameObject.Find("Inventory");
+		inventoryCamera.transform.localPosition = new Vector3(0f, 100f, 0f);
+		inventoryCamera.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+		inventoryCamera.camera.orthographic = true;
+		inventoryCamera.camera.orthographicSize = Screen.height / 2f;
+		inventoryCamera.GetComponent<TouchInteractionWithLayerSelect>().layerMask = new LayerMask { value = 1 << 21 };
+		Inventory inventory = inventoryCamera.GetComponent<Inventory>();
+		Framework.Child("Pages", items);
+		inventory.poolParent = Framework.Child("Pool", items).transform;
+		Framework.Child("InventorySpriteBorder", items).AddComponent<exSpriteBorder>().atlas = GameObject.Find("InteractWithTextBorder").GetComponent<exSpriteBorder>().atlas;
+		GameObject.Find("InventorySpriteBorder").AddComponent<SpriteBorderTranslator>();
+
+		GameObject icon = Framework.Sprite("invItem", null, Items).gameObject;
+		icon.layer = 21;
+		icon.AddComponent<BoxCollider>();
+		icon.AddComponent<IconInventory>();
+		Framework.Sprite("choiceOutline", icon.transform);
+		Framework.Sprite("selection", icon.transform);
+		Runtime.RegisterPrefab("PreFabs/InventoryIcon", icon);
+		inventory.invPrefab = icon;
+
+		Transform buttons = GameObject.Find("InventoryMenuButtons").transform;
+		GameObject.Find("Description").AddComponent<Ex2dWrapText>();
+		Framework.Text("UseWithTextInventory", buttons).gameObject.AddComponent<Ex2dWrapText>();
+		GameObject current = Framework.Sprite("InventoryCurrentInv", buttons, Framework.Themed("blank")).gameObject;
+		current.AddComponent<CurrentInvItem>();
+		Framework.Sprite("buttonCurrentInvPicInv", current.transform, Items);
+		Transform row = Framework.Child("InteractionButtonsInventory", buttons).transform;
+		string[] names = { "InventoryInteractButton", "InventoryLookButton", "InventoryCombineButton", "InventoryUseWithButton", "InventoryExitButton" };
+		string[] verbs = { "mouseHand", "mouseLook", "combineInv", "useWith", "exit" };
+		string[] sprites = { "hand", "eye", "combine", "check", "close" };
+		for (int i = 0; i < names.Length; i++)
+		{
+			GameObject button = Framework.Sprite(names[i], row, Framework.Themed(sprites[i])).gameObject;
+			button.transform.localPosition = new Vector3(-300f + 60f * i, 0f, -300f);
+			InventoryButton(button).AddComponent<InvButtons>().iconName = verbs[i];
+		}
+		foreach (string page in new[] { "pgUp", "pgDown", "pgUp2", "pgDown2" })
+		{
+			GameObject button = Framework.Text(page, row).gameObject;
+			button.transform.localPosition = new Vector3(page.StartsWith("pgUp") ? 250f : 310f, 0f, page.EndsWith("2") ? -250f : -300f);
+			InventoryButton(button).AddComponent<InvPagebutton>();
+		}
+	}
+
+	static GameObject InventoryButton(GameObject button)
+	{
+		button.layer = 21;
+		button.AddComponent<BoxCollider>().size = new Vector3(40f, 1f, 40f);
+		return button;
 	}
 }

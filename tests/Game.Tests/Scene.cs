@@ -213,8 +213,13 @@ static class Framework
 		return g;
 	}
 
-	// The verb pop-up faces the pointer camera that it is parented to; its buttons are on the pointer layer (13), with
-	// the interface's sprites by theme ("Bik_talk", its hover "Bik_talk2", ...).
+	/// <summary>An interface sprite's names in both themes, each with its hover sprite: "Bik_talk", "Bik_talk2", "Ammut_talk", ...</summary>
+	public static string[] Themed(string sprite)
+	{
+		return new[] { "Bik_" + sprite, "Bik_" + sprite + "2", "Ammut_" + sprite, "Ammut_" + sprite + "2" };
+	}
+
+	// The verb pop-up faces the pointer camera that it is parented to; its buttons are on the pointer layer (13).
 	static void PopUpMenu()
 	{
 		GameObject menu = new GameObject("PopUpInteractionMenu");
@@ -225,14 +230,14 @@ static class Framework
 		string[] sprites = { "talk", "eye", "hand", "inventory", "blank" };
 		for (int i = 0; i < buttons.Length; i++)
 		{
-			SpriteTranslator button = Sprite(buttons[i], menu.transform, "Bik_" + sprites[i], "Bik_" + sprites[i] + "2");
+			SpriteTranslator button = Sprite(buttons[i], menu.transform, Themed(sprites[i]));
 			button.transform.localPosition = new Vector3(-80f + 40f * i, 0f, -1f);
 			button.gameObject.layer = 13;
 			button.gameObject.AddComponent<BoxCollider>().size = new Vector3(30f, 30f, 1f);
 			button.gameObject.AddComponent<InteractionPopupButton>();
 		}
-		Sprite("InventoryPopOutBlank", menu.transform, "Bik_blank", "Bik_blank2");
-		exAtlas border = new exAtlas { elements = new[] { new exAtlas.Element { name = "textbak_Bik" } } };
+		Sprite("InventoryPopOutBlank", menu.transform, Themed("blank"));
+		exAtlas border = new exAtlas { elements = new[] { new exAtlas.Element { name = "textbak_Bik" }, new exAtlas.Element { name = "textbak_Ammut" } } };
 		Child("BackgroundPopup", menu.transform).AddComponent<exSpriteBorder>().atlas = border;
 		Text("ItemTextUse", menu.transform).gameObject.AddComponent<Ex2dWrapText>();
 		Text("descText", menu.transform);
