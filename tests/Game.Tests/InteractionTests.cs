@@ -19,7 +19,7 @@ public class InteractionTests
 			TradingPost.Click();
 			Runtime.Step();
 			Transform popUp = TradingPost.PopUp();
-			Assert.NotNull(popUp);
+			Assert.Equal("Old Crate", popUp.Find("ItemTextUse").GetComponent<exSpriteFont>().text);
 			Assert.Equal(0f, Time.timeScale);
 			Assert.Null(TradingPost.Hover());
 			Assert.Equal(0.4f, popUp.Find("mouseTalk").GetComponent<SpriteTranslator>().Transparency);
@@ -53,7 +53,7 @@ public class InteractionTests
 			shown = Time.time;
 			TradingPost.Click();
 			Assert.True(Runtime.RunUntil(() => TradingPost.Says("Bik") == null, 5));
-			Assert.True(Time.time - shown < 0.5f, (Time.time - shown) + " " + Time.timeScale);
+			Assert.True(Time.time - shown < 0.5f);
 			Assert.True(Runtime.RunUntil(() => AO.cursor.GetMouseCursor() == "mousePointer", 5));
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
@@ -86,7 +86,7 @@ public class InteractionTests
 		{
 			TradingPost.Load();
 			TradingPost.Choose("Noticeboard", "mouseLook");
-			Assert.True(Runtime.RunUntil(() => GameManager.Instance.narrationMode && !AO.waiting, 20), string.Join("\n", errors) + AO.waiting + GameManager.Instance.narrationMode);
+			Assert.True(Runtime.RunUntil(() => GameManager.Instance.narrationMode && !AO.waiting, 20));
 			TradingPost.Click("buttonLook");
 			Assert.True(Runtime.RunUntil(() => AO.cursor.GetMouseCursor() == "mouseLook", 10));
 
@@ -134,6 +134,7 @@ static class TradingPost
 	public static void Load(params string[] bikHolds)
 	{
 		Framework.Fresh();
+		InputManagerRenvevik.joystickMode = false;
 		Runtime.Levels.Add("TradingPost");
 		Inventory.SetInventory(new List<string>(bikHolds), "Bik");
 		Runtime.LevelLoader = level =>

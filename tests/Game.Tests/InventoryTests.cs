@@ -107,7 +107,7 @@ public class InventoryTests
 	}
 
 	[Fact]
-	public void CombiningTheRopeWithTheHookMakesTheGrappleAndAPairThatDoesNotGoGetsTheDefaultReaction()
+	public void CombiningTheHookWithTheRopeMakesTheGrappleAndAPairThatDoesNotGoGetsTheDefaultReaction()
 	{
 		List<string> errors = Framework.Errors();
 		try
@@ -116,9 +116,9 @@ public class InventoryTests
 			OpenWith("Crate");
 			TradingPost.Click("InventoryCombineButton");
 			Assert.Equal("combineInv", AO.cursor.GetMouseCursor());
-			TradingPost.Click("INVrope");
-			Assert.Equal("rope", AO.cursor.GetMouseCursor());
 			TradingPost.Click("INVhook");
+			Assert.Equal("hook", AO.cursor.GetMouseCursor());
+			TradingPost.Click("INVrope");
 			Assert.True(Runtime.RunUntil(() => TradingPost.Narration() == "The hook ties on.", 10));
 			Assert.Equal(new[] { "wrench", "grapple" }, Inventory.Instance.inventory);
 			Assert.Equal(new[] { "INVwrench", "INVgrapple" }, TradingPost.Icons());
