@@ -1341,7 +1341,7 @@ public class AO : MonoBehaviour {
 
   /// <summary>
   /// A comma list sets every named object to the same state. With a single name, a missing object
-  /// is logged before the component lookup.
+  /// is logged and left alone.
   /// </summary>
   public static void SetObjectState(string ObjectName, int newState)
   {
@@ -1357,6 +1357,7 @@ public class AO : MonoBehaviour {
       GameObject stateObj = GameObject.Find(ObjectName);
       if (stateObj == null) {
         UnityEngine.Debug.Log("Error in XML " + ObjectName);
+        return;
       }
       Interactor component2 = stateObj.GetComponent<Interactor>();
       component2.objectState = newState;

@@ -176,8 +176,9 @@ static class Framework
 		inventory.AddComponent<TouchInteractionWithLayerSelect>();
 		inventory.AddComponent<Inventory>();
 
-		foreach (string name in new[] { "MouseTarget", "Camera2d", "Front Camera", "NarrationTextBox", "NarrationSpriteBorder", "NarrationFade", "FadeOutToBlack", "FadingText" })
+		foreach (string name in new[] { "MouseTarget", "Front Camera", "NarrationTextBox", "NarrationSpriteBorder", "NarrationFade", "FadeOutToBlack", "FadingText" })
 			new GameObject(name);
+		new GameObject("Camera2d").AddComponent<Camera>();
 		new GameObject("AO").AddComponent<AO>();
 
 		GameObject sequenceClasses = Child("Sequences", center.transform);

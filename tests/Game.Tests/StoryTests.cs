@@ -1,0 +1,339 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+using G = GlobalVariablesHolder;
+
+// The story from the title's New Game through the levels' scene states, with saves and loads on the way. The
+// levels' made-up sequence files are in Data/StreamingAssets/XML Files/<Level>.
+public class StoryTests
+{
+	// A story level as LoadAdventureFramework and the level's prefabs build it, over Framework.Level: the main
+	// camera following the player, the clipping planes, the music sources, the inventory's page buttons and the
+	// interface that a change of lead character re-themes, the characters (the player first, the others under "NPC" with their walk targets),
+	// the level's state components beside SceneStatesController, and the framework's loaded flag.
+	static void Level(string[] characters, Type[] states, params Type[] sequences)
+	{
+		Framework.AutoSaved();
+		Framework.Level(characters[0], sequences);
+		GameObject.Find("FadeOutToBlack").AddComponent<exSprite>();
+		GameObject.Find("FadeOutToBlack").AddComponent<SpriteTranslator>();
+		new GameObject("A*").AddComponent<AstarPath>();
+		GameObject center = GameObject.Find("Control Center");
+		foreach (Type state in states)
+			center.AddComponent(state);
+		center.AddComponent<DefaultScriptsFinishedLoading>();
+
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraFollowGeneric>().target = GameObject.Find(characters[0]).transform;
+		camera.AddComponent<CameraZoom>();
+		GameObject planes = new GameObject("ClippingPlanes");
+		foreach (string plane in new[] { "TopClipPlane", "BottomClipPlane", "RightClipPlane", "LeftClipPlane" })
+			Framework.Sprite(plane, planes.transform).gameObject.AddComponent<BoxCollider>();
+		planes.AddComponent<ClippingPlanesController>();
+
+		if (GameObject.Find("Background Music") == null)
+		{
+			GameObject one = new GameObject("Background Music");
+			Framework.Child("Background Music 2", one.transform);
+			foreach (GameObject music in new[] { one, GameObject.Find("Background Music 2") })
+			{
+				music.AddComponent<AudioSource>().loop = true;
+				music.AddComponent<SaveGeneric>().objectAudioSource = true;
+			}
+			one.AddComponent<BackgroundMusic>();
+		}
+
+		GameObject pageButtons = Framework.Child("InteractionButtonsInventory", GameObject.Find("InventoryMenuButtons").transform);
+		foreach (string page in new[] { "pgUp", "pgDown", "pgUp2", "pgDown2" })
+		{
+			GameObject button = Framework.Text(page, pageButtons.transform).gameObject;
+			button.AddComponent<BoxCollider>();
+			button.AddComponent<InvPagebutton>();
+		}
+		new GameObject("Menus").AddComponent<changeInterfaceColors>();
+		new GameObject("InventorySpriteBorder").AddComponent<exSpriteBorder>();
+		GameObject.Find("NarrationSpriteBorder").AddComponent<exSpriteBorder>();
+		exAtlas borders = Atlas("textbak_Bik", "textbak_Ammut");
+		foreach (string border in new[] { "InventorySpriteBorder", "NarrationSpriteBorder", "InteractWithTextBorder", "SpeakingText/Box", "CharacterName/Box", "QuestionsBak", "BigHeadBoxBak" })
+			GameObject.Find(border).GetComponent<exSpriteBorder>().atlas = borders;
+		exAtlas cursor = AO.cursor.GetComponent<SpriteTranslator>().spriteAtlas;
+		List<exAtlas.Element> pointers = new List<exAtlas.Element>(cursor.elements);
+		foreach (exAtlas.Element pointer in cursor.elements)
+			pointers.Add(new exAtlas.Element { name = pointer.name.Replace("_Bik", "_Ammut") });
+		cursor.elements = pointers.ToArray();
+
+		CharacterPrefabs();
+		GameObject.Find("MouseTarget").AddComponent<SaveGeneric>().transformLocalPosSave = true;
+		GameObject npc = new GameObject("NPC");
+		foreach (string name in characters)
+			Character(name, name == characters[0] ? null : npc.transform);
+		LoadAdventureFramework.adventureFrameWorkLoaded = true;
+	}
+
+	static exAtlas Atlas(params string[] names)
+	{
+		return new exAtlas { elements = Array.ConvertAll(names, n => new exAtlas.Element { name = n }) };
+	}
+
+	// The pieces that CharacterAISettings instantiates under each character.
+	static void CharacterPrefabs()
+	{
+		GameObject facing = new GameObject("Manual Facing Targets");
+		foreach (string side in new[] { "Top", "Bottom", "Left", "Right" })
+			Framework.Child(side, facing.transform);
+		Runtime.RegisterPrefab("PreFabs/Character/Manual Facing Targets", facing);
+		GameObject avoid = new GameObject("activeOvoidanceObject");
+		avoid.AddComponent<BoxCollider>();
+		avoid.AddComponent<DynamicGridObstacleRenvevikVer>();
+		Runtime.RegisterPrefab("PreFabs/Character/activeOvoidanceObject", avoid);
+		Runtime.RegisterPrefab("PreFabs/Character/TextOverhead", Framework.Text("TextOverhead", null).gameObject);
+	}
+
+	// A character as a level places it: sprite, clips, collider, click and save settings, then CharacterAISettings;
+	// its walk target, like the player's MouseTarget, keeps its place in a save.
+	static GameObject Character(string name, Transform parent)
+	{
+		GameObject character = GameObject.Find(name) ?? Framework.Child(name, parent);
+		GameObject target = Framework.Child(name + "Target", null);
+		target.transform.position = character.transform.position;
+		target.AddComponent<SaveGeneric>().transformLocalPosSave = true;
+		exAtlas atlas = Atlas(name + "-Front", name + "-Back", name + "-Side", name + "Walk");
+		character.AddComponent<exSprite>().atlas = atlas;
+		exSpriteAnimation clips = character.AddComponent<exSpriteAnimation>();
+		foreach (string clip in new[] { "Front", "Back", "Right", "_FrontArm", "_BackArm", "_SideArm" })
+		{
+			exSpriteAnimClip c = new exSpriteAnimClip { name = name + clip, wrapMode = WrapMode.Loop };
+			c.frameInfos.Add(new exSpriteAnimClip.FrameInfo { atlas = atlas, index = 3 });
+			clips.AddAnimation(c);
+		}
+		character.AddComponent<BoxCollider>();
+		character.AddComponent<Interactor>();
+		character.AddComponent<CharacterAISettings>();
+		return character;
+	}
+
+	// SETCityTwo's boss room: the boss and a guard; Bik leads.
+	static void CityTwo()
+	{
+		Level(new[] { "Bik", "Ammut", "Talandra", "Boss", "SetSecurityGuard4" },
+			new[] { typeof(State_SETCityTwo_Default), typeof(State_SETCityTwo_BossCutSceneRevealingPlans) },
+			typeof(BossCutSceneBeforeArrivingOnSET));
+	}
+
+	// SETRuralArea: the party (Ammut leads) and Tatenen, the area's camera limits, and Raylan and the junkyard gate
+	// whose states the area's sequences set.
+	static void RuralArea()
+	{
+		Level(new[] { "Ammut", "Bik", "Talandra", "Tatenen" },
+			new[] { typeof(State_SETRuralArea_Default), typeof(State_SETRuralArea_AmmutSearching), typeof(State_SETRuralArea_BriberioFlyAwayFromCity) },
+			typeof(TalkToRaylanFirstTime));
+		CameraFollowLimitArea raylan = new CameraFollowLimitArea { AreaName = "RaylanArea", limitCoords = new CameraFollowLimit(2000f, 400f, 900f, -200f) };
+		new GameObject("MoveToTriggers").AddComponent<CamFollowLimits>().LimitAreas = new[] { raylan };
+		Character("Raylan", GameObject.Find("NPC").transform);
+		GameObject gate = Framework.Sprite("Junkyard", null).gameObject;
+		gate.AddComponent<BoxCollider>();
+		gate.AddComponent<Interactor>();
+	}
+
+	// The loading screen between levels holds its loading bar.
+	static void LoadingScreen()
+	{
+		Framework.Text("Loading", null);
+	}
+
+	// A fresh engine with the save system and the globals booted in a level about to be left, building the given
+	// levels and the loading screen as they load; returns the list of the levels loaded.
+	static List<string> Booted(Dictionary<string, Action> levels)
+	{
+		Framework.Fresh();
+		Framework.Boot();
+		Framework.AutoSaved();
+		levels["LoadingScreen"] = LoadingScreen;
+		List<string> loaded = new List<string>();
+		Runtime.LevelLoader = level =>
+		{
+			loaded.Add(level);
+			Action populate;
+			if (levels.TryGetValue(level, out populate))
+				populate();
+		};
+		return loaded;
+	}
+
+	[Fact]
+	public void TheBossCutSceneStateRunsItsSequenceWhoseEndLandsTheCrewInTheRuralAreasDefault()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			List<string> loaded = Booted(new Dictionary<string, Action> { { "SETCityTwo", CityTwo }, { "SETRuralArea", RuralArea } });
+			AO.LoadNewLevel("SETCityTwo", "BossCutSceneRevealingPlans");
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance != null && SequenceController.Instance.sequenceRunning, 20));
+			Assert.Equal("BossCutSceneRevealingPlans", SceneStatesController.Instance.GetState());
+			Assert.Equal("BossCutSceneBeforeArrivingOnSET", SequenceController.Instance.currentSequence);
+			Assert.Same(GameObject.Find("Boss").transform, Camera.main.GetComponent<CameraFollowGeneric>().target);
+			Assert.Equal(new Vector3(6325f, 2f, -129f), GameObject.Find("Boss").transform.position);
+
+			G.Instance.CurrentSETRuralState = G.SETRuralState.RoadToFarm;
+			Assert.True(Runtime.RunUntil(() => loaded.Count == 2 && !SceneStatesController.stateLoading, 600));
+			Assert.Equal(new[] { "SETCityTwo", "SETRuralArea" }, loaded);
+			Assert.Equal(G.SETRuralState.Default, G.Instance.CurrentSETRuralState);
+			Assert.Equal("Default", SceneStatesController.Instance.GetState());
+			Assert.Equal("Ammut", AO.player.name);
+			Assert.Equal("mousePointer", AO.cursor.GetMouseCursor());
+			Assert.Same(GameObject.Find("Ammut").transform, GameObject.Find("Talandra").GetComponent<AIFollowNew>().target);
+			Assert.Same(GameObject.Find("Talandra").transform, GameObject.Find("Bik").GetComponent<AIFollowNew>().target);
+			Assert.False(GameObject.Find("Tatenen").collider.enabled);
+			Assert.Equal("SETRuralAmmut", GameObject.Find("Background Music").audio.clip.name);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The engine booted into SETRuralArea (built by the given populate), its first state loaded.
+	static void RuralAreaLoaded(Action populate)
+	{
+		Booted(new Dictionary<string, Action> { { "SETRuralArea", populate } });
+		Application.LoadLevel("SETRuralArea");
+		Assert.True(Runtime.RunUntil(() => Application.loadedLevelName == "SETRuralArea" && !SceneStatesController.stateLoading, 20));
+	}
+
+	[Fact]
+	public void TalkingToRaylanSetsObjectStatesPastAMisspeltNameAndTheAreaStateSavesAsAmmutSearching()
+	{
+		List<string> logs = new List<string>();
+		List<string> errors = new List<string>();
+		try
+		{
+			RuralAreaLoaded(RuralArea);
+			Runtime.LogHandler = (type, text) => (type == LogType.Log ? logs : errors).Add(text);
+			SequenceController.Instance.StartSequence("TalkToRaylanFirstTime");
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning && !SceneStatesController.stateLoading, 30));
+
+			Assert.Equal(2, AO.GetObjectState("Raylan"));
+			Assert.Contains("Error in XML Raylen", logs);
+			Assert.Equal(2, AO.GetObjectState("Junkyard"));
+			Assert.Equal(G.SETRuralState.AmmutSearching, G.Instance.CurrentSETRuralState);
+			Assert.Equal("AmmutSearching", SceneStatesController.Instance.GetState());
+			Assert.Equal(new Vector3(5261f, 2f, 261f), GameObject.Find("Talandra").transform.position);
+			Assert.False(GameObject.Find("Talandra").GetComponent<AIFollowNew>().isFollowing);
+			Assert.Equal(2000f, Camera.main.GetComponent<CameraFollowGeneric>().RightMax);
+			Assert.Equal("mousePointer", AO.cursor.GetMouseCursor());
+
+			SaveSystemV1.Instance.MenuSave("Slot");
+			string slot = SaveSystemV1.saveDirectory + "/Slot.sav?tag=";
+			Assert.Equal("AmmutSearching", ES2.Load<string>(slot + "SceneStateName"));
+			Assert.Equal(2, ES2.LoadDictionary<string, int>(slot + "intDictionary")["Raylan_InteractorSave_STATE-Interactor"]);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// One object of each kind that the save system keeps, as levels hold them: a lamp (position, light,
+	// renderer), a sign (sprite, collider), a camera, a radio (sound, animation) and the area's object states.
+	static void SavedObjects()
+	{
+		GameObject lamp = new GameObject("Lamp");
+		lamp.AddComponent<Light>();
+		lamp.AddComponent<MeshRenderer>();
+		SaveGeneric lampSave = lamp.AddComponent<SaveGeneric>();
+		lampSave.transformLocalPosSave = lampSave.lightSave = lampSave.rendererSave = true;
+		GameObject sign = Framework.Sprite("Sign", null, "signOld", "signNew").gameObject;
+		sign.AddComponent<BoxCollider>();
+		SaveGeneric signSave = sign.AddComponent<SaveGeneric>();
+		signSave.ex2dSave = signSave.colliderSave = true;
+		GameObject skyCam = new GameObject("SkyCam");
+		skyCam.AddComponent<Camera>();
+		skyCam.AddComponent<SaveGeneric>().cameraObject = true;
+		GameObject radio = new GameObject("Radio");
+		radio.AddComponent<AudioSource>().clip = Resources.Load("Music/BikLonging") as AudioClip;
+		radio.AddComponent<Animation>()["RadioDial"].clip.length = 10f;
+		radio.animation["RadioDial"].wrapMode = WrapMode.Loop;
+		SaveGeneric radioSave = radio.AddComponent<SaveGeneric>();
+		radioSave.objectAudioSource = radioSave.animationSave = true;
+		new GameObject("ObjectStates").AddComponent<ObjectstatesSETRuralArea>();
+	}
+
+	[Fact]
+	public void AFullLoadRestoresEveryObjectTheAreaStateAndTheLeadCharacter()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			RuralAreaLoaded(() => { RuralArea(); SavedObjects(); });
+			G.Instance.SetSETRuralState(G.SETRuralState.AmmutSearching);
+			Assert.True(Runtime.RunUntil(() => SceneStatesController.Instance.GetState() == "AmmutSearching" && !SceneStatesController.stateLoading, 10));
+			AO.Instance.SwitchPlayerControl("Bik");
+			AO.WarpMoveGlobalPlayerCharacter(new Vector2(300f, 40f));
+			AO.SetObjectState("Raylan", 3);
+			ObjectstatesSETRuralArea.Instance.upgradedGameTron = true;
+			GameObject.Find("Lamp").transform.localPosition = new Vector3(1f, 2f, 3f);
+			GameObject.Find("Lamp").light.enabled = false;
+			GameObject.Find("Lamp").renderer.enabled = false;
+			SpriteTranslator sign = GameObject.Find("Sign").GetComponent<SpriteTranslator>();
+			sign.SetSprite("signNew");
+			sign.scale = new Vector2(2f, 2f);
+			sign.collider.enabled = false;
+			GameObject.Find("SkyCam").camera.enabled = false;
+			GameObject radio = GameObject.Find("Radio");
+			radio.audio.pitch = 1.5f;
+			radio.audio.loop = true;
+			radio.audio.Play();
+			radio.animation.Play("RadioDial");
+			radio.animation["RadioDial"].speed = 2f;
+			Runtime.Run(10);
+			float dial = radio.animation["RadioDial"].time;
+			SaveSystemV1.Instance.MenuSave("Slot");
+
+			SaveSystemV1.Instance.Menuload("Slot.sav");
+			Assert.True(Runtime.RunUntil(() => !SaveSystemV1.Instance.saveLoaded, 400));
+
+			Assert.Equal("SETRuralArea", Application.loadedLevelName);
+			Assert.Equal("AmmutSearching", SceneStatesController.Instance.GetState());
+			Assert.Equal("Bik", AO.player.name);
+			Assert.Equal("Player", GameObject.Find("Bik").tag);
+			Assert.Equal(new Vector3(300f, 2f, 40f), GameObject.Find("Bik").transform.position);
+			Assert.Equal(3, AO.GetObjectState("Raylan"));
+			Assert.True(ObjectstatesSETRuralArea.Instance.upgradedGameTron);
+			Assert.Equal(new Vector3(1f, 2f, 3f), GameObject.Find("Lamp").transform.localPosition);
+			Assert.False(GameObject.Find("Lamp").light.enabled);
+			Assert.False(GameObject.Find("Lamp").renderer.enabled);
+			sign = GameObject.Find("Sign").GetComponent<SpriteTranslator>();
+			Assert.Equal("signNew", sign.CurrentSpriteName);
+			Assert.Equal(new Vector2(2f, 2f), sign.scale);
+			Assert.False(sign.collider.enabled);
+			Assert.False(GameObject.Find("SkyCam").camera.enabled);
+			radio = GameObject.Find("Radio");
+			Assert.True(radio.audio.isPlaying);
+			Assert.Equal(1.5f, radio.audio.pitch);
+			Assert.True(radio.animation.IsPlaying("RadioDial"));
+			Assert.Equal(2f, radio.animation["RadioDial"].speed);
+			Assert.True(radio.animation["RadioDial"].time >= dial);
+			Assert.Equal("mousePointer", AO.cursor.GetMouseCursor());
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void TheBossDeadSequenceEndsInTheRuralAreasFlyAwayWhichTakesTheStoryAboardTheChasedShip()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			string state = null;
+			List<string> loaded = Booted(new Dictionary<string, Action> { { "SETRuralArea", RuralArea }, { "Briberio", () => { state = SceneStatesController.currentState; Framework.AutoSaved(); } } });
+			Scene.Add<BossDeadPart2>("Sequences").AfterExit();
+			Assert.True(Runtime.RunUntil(() => loaded.Count == 2, 20));
+
+			Assert.Equal(new[] { "SETRuralArea", "Briberio" }, loaded);
+			Assert.Equal("BriberioFlyAwayFromCity", state);
+			Assert.Equal(G.BriberioState.ChasedFromSETToOrbit, G.Instance.CurrentLateroursState);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+}
