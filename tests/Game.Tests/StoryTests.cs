@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -11,7 +12,7 @@ public class StoryTests
 	// A story level as LoadAdventureFramework and the level's prefabs build it, over Framework.Level: the main
 	// camera following the player, the clipping planes, the music sources, the inventory's page buttons and the
 	// interface that a change of lead character re-themes, the characters (the player first, the others under "NPC" with their walk targets),
-	// the level's state components beside SceneStatesController, and the framework's loaded flag.
+	// the level's state components beside SceneStatesController, and LoadAdventureFramework's loaded flag.
 	static void Level(string[] characters, Type[] states, params Type[] sequences)
 	{
 		Framework.AutoSaved();
@@ -70,7 +71,7 @@ public class StoryTests
 		GameObject npc = new GameObject("NPC");
 		foreach (string name in characters)
 			Character(name, name == characters[0] ? null : npc.transform);
-		LoadAdventureFramework.adventureFrameWorkLoaded = true;
+		center.AddComponent<FrameworkLoadedFlag>();
 	}
 
 	static exAtlas Atlas(params string[] names)
@@ -115,6 +116,80 @@ public class StoryTests
 		return character;
 	}
 
+	// The title level: its framework (no state of its own here) and the main menu's New Game button, which the
+	// menu's camera clicks through.
+	static void Title()
+	{
+		Framework.AutoSaved();
+		Framework.Level("Bik");
+		GameObject menu = new GameObject("MenuCamera");
+		menu.AddComponent<Camera>();
+		menu.AddComponent<TouchInteractionWithLayerSelect>().layerMask = new LayerMask { value = 1 << MenuLayer };
+		GameObject newGame = Framework.Text("NewGame", menu.transform).gameObject;
+		newGame.transform.localPosition = new Vector3(0f, 0f, 10f);
+		newGame.layer = MenuLayer;
+		newGame.AddComponent<BoxCollider>().size = new Vector3(4f, 1f, 1f);
+		newGame.AddComponent<menuClicks>();
+	}
+
+	const int MenuLayer = 5;
+
+	// Briberio, the ship: the crew (Ammut leads), the sandwich puzzle's props, the mop and the extinguisher, the
+	// ship's exterior camera with its stars and scan lines, and the planet SET that the SETIntro chapter shows.
+	static void Briberio()
+	{
+		Level(new[] { "Ammut", "Bik", "Talandra", "Tatenen" }, new[] { typeof(State_Briberio_Default) }, typeof(SETIntro));
+		foreach (string prop in new[] { "BreadSlice", "BreadSliceTatenenTable", "metalTray", "mop", "FireExtinguisher", "fridge" })
+			Framework.Sprite(prop, null).gameObject.AddComponent<BoxCollider>();
+		GameObject.Find("fridge").AddComponent<Interactor>();
+		GameObject scanLines = Framework.Sprite("ScanLineOverlay", null).gameObject;
+		Framework.Sprite("ScanLines", scanLines.transform);
+		scanLines.AddComponent<ScanLines>();
+		foreach (string stars in new[] { "ExteriorShipCamStars", "MainCamStars" })
+			new GameObject(stars).AddComponent<SGT_Starfield>();
+		new GameObject("ExteriorShipCamera").AddComponent<Camera>();
+		Transform cutScenes = Framework.Child("BriberioCutScenes", new GameObject("BriberioExterior").transform).transform;
+		Framework.Child("MovingStars", cutScenes).AddComponent<ParticleSystem>();
+		Framework.Sprite("SETBig", null);
+	}
+
+	[Fact]
+	public void NewGameOnTheTitleLoadsBriberioInTheSETIntroChapterWhichStartsTheIntro()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			List<string> loaded = Booted(new Dictionary<string, Action> { { "Bik_MainMenu", Title }, { "Briberio", Briberio } });
+			Application.LoadLevel("Bik_MainMenu");
+			Runtime.Run(2);
+			G.Instance.CurrentLateroursState = G.BriberioState.ENDWander;
+			Input.SetMousePosition(new Vector3(Screen.width / 2f, Screen.height / 2f, 0f));
+			Runtime.Run(2);
+			Input.SetMouseButton(0, true);
+			Runtime.Step();
+			Input.SetMouseButton(0, false);
+			Assert.True(Runtime.RunUntil(() => loaded.Count == 3 && SequenceController.Instance.sequenceRunning, 120), string.Join("\n", errors));
+
+			Assert.Equal(new[] { "Bik_MainMenu", "LoadingScreen", "Briberio" }, loaded);
+			Assert.Equal(G.BriberioState.SETIntro, G.Instance.CurrentLateroursState);
+			Assert.Equal("Default", SceneStatesController.Instance.GetState());
+			Assert.Equal("SETIntro", SequenceController.Instance.currentSequence);
+			Assert.Equal("Bik", AO.player.name);
+			Assert.False(GameObject.Find("Talandra").collider.enabled);
+			Assert.True(GameObject.Find("FireExtinguisher").collider.enabled);
+			Assert.False(GameObject.Find("mop").collider.enabled);
+			Assert.Equal(1, AO.GetObjectState("fridge"));
+			Runtime.Run(5);
+			Assert.True(GameObject.Find("SETBig").GetComponent<SpriteTranslator>().enabled);
+			Assert.True(GameObject.Find("ExteriorShipCamera").camera.enabled);
+			Assert.False(AO.camera2d.enabled);
+			Assert.Equal("SETIntro", G.Instance.audio.clip.name);
+			Assert.Equal("mouseWait", AO.cursor.GetMouseCursor());
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
 	// SETCityTwo's boss room: the boss and a guard; Bik leads.
 	static void CityTwo()
 	{
@@ -123,15 +198,16 @@ public class StoryTests
 			typeof(BossCutSceneBeforeArrivingOnSET));
 	}
 
-	// SETRuralArea: the party (Ammut leads) and Tatenen, the area's camera limits, and Raylan and the junkyard gate
-	// whose states the area's sequences set.
+	// SETRuralArea: the party (Ammut leads) and Tatenen, the area's camera limits and object states, and Raylan and
+	// the junkyard gate whose states the area's sequences set.
 	static void RuralArea()
 	{
 		Level(new[] { "Ammut", "Bik", "Talandra", "Tatenen" },
 			new[] { typeof(State_SETRuralArea_Default), typeof(State_SETRuralArea_AmmutSearching), typeof(State_SETRuralArea_BriberioFlyAwayFromCity) },
-			typeof(TalkToRaylanFirstTime));
+			typeof(TalkToRaylanFirstTime), typeof(MoveToMonsterPath));
 		CameraFollowLimitArea raylan = new CameraFollowLimitArea { AreaName = "RaylanArea", limitCoords = new CameraFollowLimit(2000f, 400f, 900f, -200f) };
 		new GameObject("MoveToTriggers").AddComponent<CamFollowLimits>().LimitAreas = new[] { raylan };
+		new GameObject("ObjectStates").AddComponent<ObjectstatesSETRuralArea>();
 		Character("Raylan", GameObject.Find("NPC").transform);
 		GameObject gate = Framework.Sprite("Junkyard", null).gameObject;
 		gate.AddComponent<BoxCollider>();
@@ -232,8 +308,35 @@ public class StoryTests
 		finally { Framework.Done(); }
 	}
 
-	// One object of each kind that the save system keeps, as levels hold them: a lamp (position, light,
-	// renderer), a sign (sprite, collider), a camera, a radio (sound, animation) and the area's object states.
+	[Fact]
+	public void TheWalkToTheMonsterFirstAutoSavesShowingTheNoticeAndWritingItsSlot()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			RuralAreaLoaded(RuralArea);
+			exSpriteFont notice = GameObject.Find("AutoSaved").GetComponent<exSpriteFont>();
+			SequenceController.Instance.StartSequence("MoveToMonsterPath");
+			Assert.True(Runtime.RunUntil(() => notice.enabled, 2));
+			Assert.Equal("Saving...", notice.text);
+			Runtime.Step();
+
+			Assert.Equal("Game Saved", notice.text);
+			string slot = SaveSystemV1.saveDirectory + "/AS_SETOutSkirts.sav?tag=";
+			Assert.Equal("SETRuralArea", ES2.Load<string>(slot + "CurrentLevel"));
+			Assert.Equal("Default", ES2.Load<string>(slot + "SceneStateName"));
+			Assert.Equal("Ammut", ES2.Load<string>(slot + "SaveLeadCharacter"));
+			Assert.Equal("AS_SETOutSkirts.sav", SaveSystemV1.Instance.LatestAutoSaveName);
+			Runtime.Run(50);
+			Assert.False(notice.enabled);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// One object of each kind that the save system keeps besides the characters, Raylan and the area's object
+	// states, as levels hold them: a lamp (position, light, renderer), a sign (sprite, collider), a camera and a
+	// radio (sound, animation).
 	static void SavedObjects()
 	{
 		GameObject lamp = new GameObject("Lamp");
@@ -254,7 +357,6 @@ public class StoryTests
 		radio.animation["RadioDial"].wrapMode = WrapMode.Loop;
 		SaveGeneric radioSave = radio.AddComponent<SaveGeneric>();
 		radioSave.objectAudioSource = radioSave.animationSave = true;
-		new GameObject("ObjectStates").AddComponent<ObjectstatesSETRuralArea>();
 	}
 
 	[Fact]
@@ -335,5 +437,26 @@ public class StoryTests
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
+	}
+}
+
+// LoadAdventureFramework's flag, raised a frame after the level starts, as that script does once its prefabs (here
+// Framework.Level's objects) are in.
+public class FrameworkLoadedFlag : MonoBehaviour
+{
+	void Awake()
+	{
+		LoadAdventureFramework.adventureFrameWorkLoaded = false;
+	}
+
+	IEnumerator Start()
+	{
+		yield return null;
+		LoadAdventureFramework.adventureFrameWorkLoaded = true;
+	}
+
+	void OnDisable()
+	{
+		LoadAdventureFramework.adventureFrameWorkLoaded = false;
 	}
 }
