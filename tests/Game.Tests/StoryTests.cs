@@ -11,8 +11,8 @@ public class StoryTests
 {
 	// A story level as LoadAdventureFramework and the level's prefabs build it, over Framework.Level: the main
 	// camera following the player, the clipping planes, the music sources, the inventory's page buttons and the
-	// interface that a change of lead character re-themes, the characters (the player first, the others under "NPC" with their walk targets),
-	// the level's state components beside SceneStatesController, and LoadAdventureFramework's loaded flag.
+	// interface that a change of lead character re-themes, the characters (the player first, the others under
+	// "NPC"), the level's state components beside SceneStatesController, and LoadAdventureFramework's flag.
 	static void Level(string[] characters, Type[] states, params Type[] sequences)
 	{
 		Framework.AutoSaved();
@@ -58,7 +58,8 @@ public class StoryTests
 		new GameObject("InventorySpriteBorder").AddComponent<exSpriteBorder>();
 		GameObject.Find("NarrationSpriteBorder").AddComponent<exSpriteBorder>();
 		exAtlas borders = Atlas("textbak_Bik", "textbak_Ammut");
-		foreach (string border in new[] { "InventorySpriteBorder", "NarrationSpriteBorder", "InteractWithTextBorder", "SpeakingText/Box", "CharacterName/Box", "QuestionsBak", "BigHeadBoxBak" })
+		foreach (string border in new[] { "InventorySpriteBorder", "NarrationSpriteBorder", "InteractWithTextBorder", "SpeakingText/Box",
+			"CharacterName/Box", "QuestionsBak", "BigHeadBoxBak" })
 			GameObject.Find(border).GetComponent<exSpriteBorder>().atlas = borders;
 		exAtlas cursor = AO.cursor.GetComponent<SpriteTranslator>().spriteAtlas;
 		List<exAtlas.Element> pointers = new List<exAtlas.Element>(cursor.elements);
@@ -427,7 +428,9 @@ public class StoryTests
 		try
 		{
 			string state = null;
-			List<string> loaded = Booted(new Dictionary<string, Action> { { "SETRuralArea", RuralArea }, { "Briberio", () => { state = SceneStatesController.currentState; Framework.AutoSaved(); } } });
+			Action ship = () => { state = SceneStatesController.currentState; Framework.AutoSaved(); };
+			List<string> loaded = Booted(new Dictionary<string, Action> { { "SETRuralArea", RuralArea }, { "Briberio", ship } });
+			// The boss room's last sequence ends (SequenceController calls AfterExit once it has run).
 			Scene.Add<BossDeadPart2>("Sequences").AfterExit();
 			Assert.True(Runtime.RunUntil(() => loaded.Count == 2, 20));
 
