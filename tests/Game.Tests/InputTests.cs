@@ -91,8 +91,11 @@ public class InputTests
 			Runtime.Run(2);
 			Assert.True(InputManagerRenvevik.joystickMode);
 			Assert.Equal(mouse, Input.mousePosition);
+			// The stick pushes the cursor 5 units a frame across the pointer camera's view while it is held.
+			float moved = AO.pCam.ScreenToWorldPoint(CustomCursor.ScreenPos).x - AO.pCam.ScreenToWorldPoint(mouse).x;
+			Assert.InRange(moved, 19 * 5f, 21 * 5f);
 			Vector3 aim = AO.camera2d.ScreenToWorldPoint(CustomCursor.ScreenPos);
-			Assert.InRange(aim.x, 100f, 200f);
+			Assert.True(aim.x > 10f);
 
 			Input.SetKey("joystick button 0", true);
 			Runtime.Step();

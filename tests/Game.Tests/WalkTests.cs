@@ -10,9 +10,9 @@ public class State_Outpost_Default : DefaultSceneStateClass
 }
 
 // The Outpost level, whose sequences are in Data/StreamingAssets/XML Files/Outpost/ActionsAndEventsOutpost_BikControl.xml,
-// with the framework as LoadAdventureFramework builds it: the Pointer camera where it places it (looking down -y,
-// as the main camera does from 400 up), Camera2d on the main camera with testTouch and TargetMoverForAIFollow,
-// the fade sprite under the Pointer, Bik dressed as a walking character on his MouseTarget, and a floor.
+// over Framework.Level's framework and cameras: TargetMoverForAIFollow on Camera2d, the main camera following Bik
+// with its zoom, the fade sprite under the Pointer, the fast-forward button at the screen's bottom right, Bik
+// dressed as a walking character on his MouseTarget, and a floor.
 static class Outpost
 {
 	public static GameObject Bik { get { return GameObject.Find("Bik"); } }
@@ -50,41 +50,25 @@ static class Outpost
 		Framework.Level("Bik", sequences);
 		GameObject.Find("Control Center").AddComponent<State_Outpost_Default>();
 
-		Transform pointer = GameObject.Find("Pointer").transform;
-		pointer.position = new Vector3(5000f, 58.44247f, -5000f);
-		pointer.eulerAngles = new Vector3(90f, 0f, 0f);
-		pointer.camera.orthographic = true;
-		pointer.camera.orthographicSize = 100f;
 		GameObject fade = GameObject.Find("FadeOutToBlack");
-		fade.transform.parent = pointer;
+		fade.transform.parent = GameObject.Find("Pointer").transform;
 		fade.transform.localPosition = Vector3.zero;
 		fade.AddComponent<exSprite>();
 		fade.AddComponent<SpriteTranslator>().spriteColor = new Color(1f, 1f, 1f, 0f);
 		GameObject fastForward = GameObject.Find("FastForward");
 		fastForward.layer = 13;
-		fastForward.transform.position = new Vector3(0f, 30f, 0f);
+		// Pressed while a sequence runs: nearer the Pointer camera than the wait clicker that covers its view.
+		fastForward.transform.position = GameObject.Find("Pointer").transform.position - new Vector3(0f, 5f, 0f);
 		fastForward.GetComponent<FastForward>().verticalAlign = TextButtonBase.VertAlignment.Bottom;
 		fastForward.GetComponent<FastForward>().horizontalAlign = TextButtonBase.HorzAlignment.Right;
-
-		GameObject main = new GameObject("Main Camera");
-		main.tag = "MainCamera";
-		main.AddComponent<Camera>();
-		main.transform.position = new Vector3(0f, 400f, 0f);
-		main.transform.eulerAngles = new Vector3(90f, 0f, 0f);
-		GameObject camera2d = GameObject.Find("Camera2d");
-		camera2d.transform.parent = main.transform;
-		camera2d.transform.localPosition = Vector3.zero;
-		camera2d.transform.localEulerAngles = Vector3.zero;
-		camera2d.camera.orthographic = true;
-		camera2d.AddComponent<TargetMoverForAIFollow>();
-		camera2d.AddComponent<testTouch>();
+		GameObject.Find("Camera2d").AddComponent<TargetMoverForAIFollow>();
 
 		GameObject bik = GameObject.Find("Bik");
 		bik.transform.position = new Vector3(0f, 2f, 0f);
 		GameObject.Find("MouseTarget").transform.position = bik.transform.position;
 		MovementTests.Dress(bik);
-		main.AddComponent<CameraFollowGeneric>().target = bik.transform;
-		main.AddComponent<CameraZoom>();
+		Camera.main.gameObject.AddComponent<CameraFollowGeneric>().target = bik.transform;
+		Camera.main.gameObject.AddComponent<CameraZoom>();
 
 		GameObject floor = Framework.Child("BackgroundFloor", Framework.Child("Background", null).transform);
 		floor.layer = 8;
