@@ -199,4 +199,121 @@ public class PuzzleTests2
 		}
 		finally { Framework.Done(); }
 	}
+
+	// The prefabs that CharacterAISettings adds to a character: its facing targets, its avoidance object, its
+	// overhead text.
+	static void CharacterPrefabs()
+	{
+		GameObject facing = new GameObject("Manual Facing Targets");
+		foreach (string side in new[] { "Top", "Bottom", "Left", "Right" })
+			Framework.Child(side, facing.transform);
+		Runtime.RegisterPrefab("PreFabs/Character/Manual Facing Targets", facing);
+		Runtime.RegisterPrefab("PreFabs/Character/activeOvoidanceObject", new GameObject("activeOvoidanceObject"));
+		GameObject text = new GameObject("TextOverhead");
+		text.AddComponent<exSpriteFont>();
+		text.AddComponent<Ex2dWrapText>();
+		Runtime.RegisterPrefab("PreFabs/Character/TextOverhead", text);
+	}
+
+	// A character that walks, as the level holds it: its standing sprites, its walking and arm clips, its collider,
+	// and CharacterAISettings, which adds the rest. Characters other than the player walk after "<name>Target".
+	static GameObject Walker(string name, Vector3 at)
+	{
+		GameObject who = GameObject.Find(name) ?? new GameObject(name);
+		if (who.tag != "Player")
+			new GameObject(name + "Target").transform.position = at;
+		who.transform.position = at;
+		exSprite sprite = who.AddComponent<exSprite>();
+		sprite.atlas = new exAtlas { elements = Array.ConvertAll(new[] { "-Front", "-Back", "-Side" }, n => new exAtlas.Element { name = name + n }) };
+		exSpriteAnimation clips = who.AddComponent<exSpriteAnimation>();
+		foreach (string clip in new[] { "Front", "Back", "Right", "_SideArm", "_BackArm", "_FrontArm" })
+		{
+			exSpriteAnimClip c = new exSpriteAnimClip { name = name + clip, wrapMode = WrapMode.Loop };
+			c.frameInfos.Add(new exSpriteAnimClip.FrameInfo { atlas = sprite.atlas });
+			clips.AddAnimation(c);
+		}
+		who.AddComponent<BoxCollider>();
+		who.AddComponent<CharacterAISettings>();
+		return who;
+	}
+
+	// The parts of the inventory prefab that taking or losing an item rebuilds: the pages, the icon pool and the icon
+	// (with its choice outline), the page buttons, the use-with line and the current-item buttons.
+	static void InventoryIcons()
+	{
+		Transform items = GameObject.Find("InventoryItems").transform;
+		Transform buttons = items.Find("InventoryMenuButtons");
+		Framework.Child("Pages", items);
+		AO.inventory.poolParent = Framework.Child("IconPool", items).transform;
+		GameObject icon = Framework.Sprite("invItem", null).gameObject;
+		icon.AddComponent<BoxCollider>();
+		icon.AddComponent<IconInventory>();
+		Framework.Sprite("choiceOutline", icon.transform);
+		Runtime.RegisterPrefab("PreFabs/AllScenes/InventoryIcon", icon);
+		AO.inventory.invPrefab = icon;
+		Transform paging = Framework.Child("InteractionButtonsInventory", buttons).transform;
+		foreach (string page in new[] { "pgUp", "pgDown", "pgUp2", "pgDown2" })
+		{
+			GameObject b = Framework.Text(page, paging).gameObject;
+			b.AddComponent<BoxCollider>();
+			b.AddComponent<InvPagebutton>();
+		}
+		Framework.Text("UseWithTextInventory", buttons);
+		Framework.Sprite("InventoryUseWithButton", buttons);
+		Framework.Sprite("buttonCurrentInvPicInv", buttons);
+		Framework.Sprite("InventoryCurrentInv", buttons).gameObject.AddComponent<CurrentInvItem>();
+	}
+
+	// The ship's engine room: Bik, Tatenen milling about, the engine hatch with its open and closed spots and the
+	// hatch switch (a sequence class, on "Sequences"), the cooking smoke.
+	static void EngineRoom()
+	{
+		CharacterPrefabs();
+		InventoryIcons();
+		Walker("Bik", new Vector3(700f, 2f, -600f));
+		Walker("Tatenen", new Vector3(684.4f, 2f, -551.9f));
+		GameObject.Find("TatenenTarget").AddComponent<Tatenen_MilllingAboutInEngineRoom>();
+		new GameObject("EngineHatch").transform.position = new Vector3(760f, 2f, -480f);
+		new GameObject("EngineHatchCloseSpot").transform.position = new Vector3(760f, 2f, -480f);
+		new GameObject("EngineHatchOpenSpot").transform.position = new Vector3(760f, 2f, -440f);
+		new GameObject("CookingParticlesEngine").AddComponent<ParticleSystem>();
+	}
+
+	[Fact]
+	public void CookingTheSandwichInTheEngineHatchTradesItForTheCookedOneAndLeavesTheHatchAsFound()
+	{
+		try
+		{
+			List<string> errors = Deck(EngineRoom, typeof(CookSandwich), typeof(EngineHatchOpenClose));
+			Tatenen_MilllingAboutInEngineRoom milling = GameObject.Find("TatenenTarget").GetComponent<Tatenen_MilllingAboutInEngineRoom>();
+			Transform hatch = GameObject.Find("EngineHatch").transform;
+			foreach (bool open in new[] { false, true })
+			{
+				// The second try with the hatch left open.
+				if (open)
+				{
+					SequenceController.Instance.StartSequence("EngineHatchOpenClose");
+					Assert.True(Runtime.RunUntil(() => EngineHatchOpenClose.Instance.doorOpen && !SequenceController.Instance.sequenceRunning, 300));
+				}
+				AO.inventory.addinv(new[] { "SandWichOnTray" });
+				SequenceController.Instance.StartSequence("CookSandwich");
+				Assert.True(Runtime.RunUntil(() => milling.pause, 5));
+				// Cooked behind the closed hatch, then taken out smoking.
+				Assert.True(Runtime.RunUntil(() => GameObject.Find("CookingParticlesEngine").particleSystem.isPlaying, 1500));
+				Assert.True(hatch.position.z < -470f);
+				Assert.True(Runtime.RunUntil(() => hatch.position.z >= -441f, 110));
+				Assert.True(GameObject.Find("CookingParticlesEngine").particleSystem.isPlaying);
+				Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning && !AO.waiting, 500));
+
+				Assert.False(milling.pause);
+				Assert.False(GameObject.Find("CookingParticlesEngine").particleSystem.isPlaying);
+				Assert.InRange(hatch.position.z, open ? -441f : -480f, open ? -440f : -479f);
+				Assert.Equal(new[] { "CookedSandwich", "metalTray" }, AO.inventory.inventory);
+				Assert.True(GameObject.Find("Tatenen").transform.position.x < 640f);
+				AO.inventory.loseinv("CookedSandwich,metalTray");
+			}
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
 }
