@@ -19,10 +19,10 @@ public class LiftButton : MonoBehaviour
 	
 	/// <summary>
 	/// Static, so every button on the crane shares the object being held and Release can drop what
-	/// PickUp lifted.
+	/// PickUp lifted back under its old parent.
 	/// </summary>
 	static Transform haveObject = null;
-	Transform oldParent = null;
+	static Transform oldParent = null;
 	
 	/// <summary>
 	/// Declared but never used in this class.

@@ -18,8 +18,9 @@ public class PuzzleTests2
 	const string Level = "PuzzleDeck";
 	const int PointerLayer = 13;
 
-	// The level: the adventure framework, the game camera with its click handler, the pointer camera looking down
-	// on the panels (placed by the framework loader at 5000,58,-5000), then what the puzzle adds.
+	// The level: the adventure framework; the main camera looking down on the level and following the player, with the
+	// game camera and its click handlers under it; the pointer camera looking down on the panels (where the framework
+	// loader puts it); the parts of the menu that it looks up as it starts; then what the puzzle adds.
 	static List<string> Deck(Action build, params Type[] sequences)
 	{
 		Framework.Fresh();
@@ -31,22 +32,51 @@ public class PuzzleTests2
 			Framework.Level("Bik", sequences);
 			GameObject.Find("Control Center").AddComponent<State_PuzzleDeck_Default>();
 			Camera pointer = GameObject.Find("Pointer").camera;
-			pointer.orthographic = true;
-			pointer.orthographicSize = 384f;
 			pointer.transform.position = new Vector3(5000f, 58.44247f, -5000f);
-			pointer.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+			Camera main = new GameObject("Main Camera").AddComponent<Camera>();
+			main.tag = "MainCamera";
+			main.transform.position = new Vector3(0f, 400f, 0f);
+			main.gameObject.AddComponent<CameraFollowGeneric>().target = AO.player.transform;
+			foreach (Camera c in new[] { pointer, main })
+			{
+				c.orthographic = true;
+				c.orthographicSize = 384f;
+				c.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+			}
 			GameObject cam2d = GameObject.Find("Camera2d");
+			cam2d.transform.parent = main.transform;
+			cam2d.transform.localPosition = Vector3.zero;
+			cam2d.transform.localEulerAngles = Vector3.zero;
 			AO.camera2d = cam2d.AddComponent<Camera>();
+			AO.camera2d.orthographic = true;
+			AO.camera2d.orthographicSize = 384f;
 			cam2d.AddComponent<testTouch>();
+			cam2d.AddComponent<TargetMoverForAIFollow>();
+			cam2d.AddComponent<JoystickButtons>();
+			Menu();
 			build();
 		};
+		List<string> errors = Framework.Errors();
 		Application.LoadLevel(Level);
 		Runtime.Step();
-		List<string> errors = Framework.Errors();
 		// What LoadAdventureFramework says once the framework's prefabs are in.
 		LoadAdventureFramework.adventureFrameWorkLoaded = true;
 		Assert.True(Runtime.RunUntil(() => !SceneStatesController.stateLoading, 10));
 		return errors;
+	}
+
+	// The menu prefab's parts that the menu looks up as it starts.
+	static void Menu()
+	{
+		GameObject menu = new GameObject("MainMenuEx2d");
+		Transform top = Framework.Child("TopLevelMenu", menu.transform).transform;
+		foreach (string name in new[] { "ExitGame", "RateButton", "MenuLogo" })
+			Framework.Child(name, top);
+		Framework.Child("TopMenuClipping", top).AddComponent<exClipping>().gameObject.AddComponent<SpriteClippingTranslator>();
+		Framework.Child("close", top).AddComponent<exSpriteFont>().gameObject.AddComponent<BoxCollider>();
+		foreach (string name in new[] { "PlayTime", "Option1", "Option2", "AreYouSure" })
+			Framework.Child(name, menu.transform).AddComponent<exSpriteFont>();
+		menu.AddComponent<MainMenuEx2d>();
 	}
 
 	// A panel item on the pointer layer, at x,z on the panel's plane below the pointer camera.
@@ -59,13 +89,31 @@ public class PuzzleTests2
 		return g;
 	}
 
+	// A zoomed panel, parked out of view until it opens below the pointer camera.
+	static GameObject Panel(string name)
+	{
+		GameObject zoomed = GameObject.Find("ZoomedViewObjects") ?? new GameObject("ZoomedViewObjects");
+		zoomed.transform.position = new Vector3(5000f, 0f, -5000f);
+		GameObject panel = Framework.Child(name, zoomed.transform);
+		panel.transform.localPosition = new Vector3(2000f, 2000f, 2000f);
+		panel.AddComponent<ZoomedInteractionToggle>();
+		return panel;
+	}
+
 	// Points the mouse at the object, then presses and releases the left button, a frame each.
 	static void Click(GameObject target)
 	{
+		Hold(target, 1);
+	}
+
+	// Moves the mouse onto the object (in a fifth of a second), presses the left button for that many frames, then
+	// lets go.
+	static void Hold(GameObject target, int frames)
+	{
 		Input.SetMousePosition(AO.pCam.WorldToScreenPoint(target.transform.position));
-		Runtime.Step();
+		Runtime.Run(10);
 		Input.SetMouseButton(0, true);
-		Runtime.Step();
+		Runtime.Run(frames);
 		Input.SetMouseButton(0, false);
 		Runtime.Step();
 	}
@@ -79,9 +127,7 @@ public class PuzzleTests2
 	// emergency knobs on their labels, and the error light; the floor field and its alarms in the room.
 	static void BossRoomPower()
 	{
-		GameObject panel = Framework.Child("BossRoomPower", Framework.Child("ZoomedViewObjects", null).transform);
-		panel.transform.parent.position = new Vector3(5000f, 0f, -5000f);
-		panel.AddComponent<ZoomedInteractionToggle>();
+		GameObject panel = Panel("BossRoomPower");
 		panel.AddComponent<bossrmpwrMasterControl>();
 		Transform buttons = Framework.Child("Buttons", panel.transform).transform;
 		Transform power = Framework.Child("Power", panel.transform).transform;
@@ -312,6 +358,123 @@ public class PuzzleTests2
 				Assert.True(GameObject.Find("Tatenen").transform.position.x < 640f);
 				AO.inventory.loseinv("CookedSandwich,metalTray");
 			}
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The lift controls panel: the four direction buttons and the pick-up, release and close buttons on the control
+	// that steers its target (the Mag Lifter, which it starts on), as the level holds it.
+	static directionalMasterControl LiftControls(GameObject target)
+	{
+		GameObject buttons = Framework.Child("Buttons", Panel("LiftControls").transform);
+		buttons.transform.localPosition = Vector3.zero;
+		string[] names = { "Up", "Down", "Left", "Right", "PickUp", "Release", "close" };
+		for (int i = 0; i < names.Length; i++)
+		{
+			GameObject b = Item(names[i], buttons.transform, -180f + i * 60f, 0f);
+			b.AddComponent<exSpriteFont>();
+			b.AddComponent<SpriteFontTranslator>();
+			if (i < 4) b.AddComponent<directionalButton>();
+			else b.AddComponent<LiftButton>();
+		}
+		directionalMasterControl control = buttons.AddComponent<directionalMasterControl>();
+		control.objectToControl = target;
+		return control;
+	}
+
+	// The station's lift bay: the Mag Lifter hanging 100 above the floor with its detection area under it (a moving
+	// trigger, so with a kinematic body) and its shadow 30 nearer the bottom of the screen; a metal box it can lift;
+	// the camera spot over the lifter and the crush detectors; Bik by the controls.
+	static void LiftBay()
+	{
+		CharacterPrefabs();
+		Walker("Bik", new Vector3(2500f, 2f, -150f));
+		GameObject lifter = new GameObject("Mag Lifter");
+		lifter.transform.position = new Vector3(2400f, 100f, -60f);
+		GameObject area = Framework.Child("DetectionArea", lifter.transform);
+		area.transform.localPosition = new Vector3(0f, -99.72883f, 15.41457f);
+		area.AddComponent<BoxCollider>().size = new Vector3(20f, 20f, 20f);
+		area.collider.isTrigger = true;
+		area.AddComponent<Rigidbody>().isKinematic = true;
+		area.AddComponent<Baseline>().enabled = false;
+		Framework.Child("Shadow", lifter.transform).transform.localPosition = new Vector3(0f, -100f, -30f);
+		GameObject box = Framework.Child("MetalBox", new GameObject("Junk").transform);
+		box.transform.position = new Vector3(2300f, 0f, -44.6f);
+		box.AddComponent<BoxCollider>().size = new Vector3(10f, 10f, 10f);
+		box.AddComponent<Baseline>();
+		area.AddComponent<ObjectDetectionCollider>().canTouch.Add(box);
+		new GameObject("LifterCamFollow").transform.position = new Vector3(2450f, 2f, -60f);
+		foreach (string detector in new[] { "MetalBoxCrushDetect", "MaintanenceBotCrushDetect" })
+			new GameObject(detector).AddComponent<BoxCollider>().enabled = false;
+		LiftControls(lifter);
+	}
+
+	[Fact]
+	public void TheMagLifterIsSteeredWithinItsLimitsLiftsTheBoxUnderItAndCrushesBikWhenDroppedOnHim()
+	{
+		try
+		{
+			List<string> errors = Deck(LiftBay, typeof(StartMagLiftCon));
+			Transform lifter = GameObject.Find("Mag Lifter").transform;
+			Transform box = GameObject.Find("MetalBox").transform;
+			Transform bik = AO.player.transform;
+			SequenceController.Instance.StartSequence("StartMagLiftCon");
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning && !AO.waiting, 600));
+			Assert.InRange(bik.position.x, 2550f, 2560f);
+			Assert.False(bik.GetComponent<AIFollowNew>().enabled);
+			Assert.Equal("LifterCamFollow", Camera.main.GetComponent<CameraFollowGeneric>().target.name);
+			Assert.True(GameObject.Find("MetalBoxCrushDetect").collider.enabled);
+
+			// Held, a direction moves the lifter at 1 + its speed a second, and on for the stop delay once let go.
+			float x = lifter.position.x;
+			Hold(GameObject.Find("LiftControls/Buttons/Left"), 20);
+			Runtime.Run(10);
+			Assert.Equal(x - 76f * (20 + 8) * Runtime.FrameTime, lifter.position.x, 0);
+
+			// A wrong try: nothing is under the lifter.
+			Click(GameObject.Find("LiftControls/Buttons/PickUp"));
+			Runtime.Run(110);
+			Assert.Equal("Junk", box.parent.name);
+
+			// Over the box it lifts it, carries it and puts it down again.
+			Hold(GameObject.Find("LiftControls/Buttons/Left"), 30);
+			Runtime.Run(10);
+			Click(GameObject.Find("LiftControls/Buttons/PickUp"));
+			Runtime.Run(110);
+			Assert.Equal("DetectionArea", box.parent.name);
+			Assert.False(box.collider.enabled);
+			Assert.Equal(99.99f, box.position.y, 2);
+			Hold(GameObject.Find("LiftControls/Buttons/Right"), 40);
+			Runtime.Run(10);
+			Assert.Equal(lifter.position.x, box.position.x, 1);
+			Click(GameObject.Find("LiftControls/Buttons/Release"));
+			Runtime.Run(110);
+			Assert.Equal("Junk", box.parent.name);
+			Assert.True(box.collider.enabled);
+			Assert.Equal(lifter.position.x, box.position.x, 1);
+			Assert.NotEqual("CrushBik", SequenceController.Instance.currentSequence);
+
+			// Its limits stop it at the bottom-right corner; back left, its shadow is over Bik: dropping the box there
+			// crushes him.
+			Click(GameObject.Find("LiftControls/Buttons/PickUp"));
+			Runtime.Run(110);
+			Hold(GameObject.Find("LiftControls/Buttons/Right"), 260);
+			Hold(GameObject.Find("LiftControls/Buttons/Down"), 100);
+			Assert.InRange(lifter.position.x, 2752f, 2754f);
+			Assert.InRange(lifter.position.z, -90f, -88f);
+			Hold(GameObject.Find("LiftControls/Buttons/Left"), 120);
+			Runtime.Run(10);
+			Click(GameObject.Find("LiftControls/Buttons/Release"));
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "CrushBik", 120));
+
+			// Closing gives the player back his walk and the camera.
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 100));
+			Click(GameObject.Find("LiftControls/Buttons/close"));
+			Assert.True(Runtime.RunUntil(() => !AO.waiting, 200));
+			Assert.True(bik.GetComponent<AIFollowNew>().enabled);
+			Assert.Equal(bik, Camera.main.GetComponent<CameraFollowGeneric>().target);
+			Assert.False(GameObject.Find("MetalBoxCrushDetect").collider.enabled);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
