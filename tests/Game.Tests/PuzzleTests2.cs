@@ -33,6 +33,11 @@ public class PuzzleTests2
 			GameObject.Find("Control Center").AddComponent<State_PuzzleDeck_Default>();
 			Camera pointer = GameObject.Find("Pointer").camera;
 			pointer.transform.position = new Vector3(5000f, 58.44247f, -5000f);
+			// The wait canceller covers the pointer camera's view, in front of the panels.
+			GameObject cancel = GameObject.Find("Pointer/CancelWaiting");
+			cancel.layer = PointerLayer;
+			cancel.transform.localPosition = new Vector3(0f, 0f, 10f);
+			cancel.GetComponent<BoxCollider>().size = new Vector3(2000f, 2000f, 1f);
 			Camera main = new GameObject("Main Camera").AddComponent<Camera>();
 			main.tag = "MainCamera";
 			main.transform.position = new Vector3(0f, 400f, 0f);
@@ -89,12 +94,18 @@ public class PuzzleTests2
 		return g;
 	}
 
-	// A zoomed panel, parked out of view until it opens below the pointer camera.
-	static GameObject Panel(string name)
+	// The holder of the zoomed panels, below the pointer camera.
+	static Transform Zoomed()
 	{
 		GameObject zoomed = GameObject.Find("ZoomedViewObjects") ?? new GameObject("ZoomedViewObjects");
 		zoomed.transform.position = new Vector3(5000f, 0f, -5000f);
-		GameObject panel = Framework.Child(name, zoomed.transform);
+		return zoomed.transform;
+	}
+
+	// A zoomed panel, parked out of view until it opens.
+	static GameObject Panel(string name)
+	{
+		GameObject panel = Framework.Child(name, Zoomed());
 		panel.transform.localPosition = new Vector3(2000f, 2000f, 2000f);
 		panel.AddComponent<ZoomedInteractionToggle>();
 		return panel;
@@ -475,6 +486,77 @@ public class PuzzleTests2
 			Assert.True(bik.GetComponent<AIFollowNew>().enabled);
 			Assert.Equal(bik, Camera.main.GetComponent<CameraFollowGeneric>().target);
 			Assert.False(GameObject.Find("MetalBoxCrushDetect").collider.enabled);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The ship's lift: the lift-controls panel (on the pointer layer) with its open animation and its three buttons,
+	// the navigation computer whose blip they play, the ship's flags, and the lift the player clicked.
+	static void ShipLift()
+	{
+		new GameObject("ObjectStates").AddComponent<ObjectstatesBriberio>();
+		new GameObject("NavBak").AddComponent<ComputerSystem>().xmlfile = new TextAsset("<computer/>");
+		Framework.Sprite("PlanetDisplay", null);
+		Framework.Sprite("PlanetCircles", null);
+		GameObject border = Framework.Child("LiftControls Border", Zoomed());
+		border.transform.localPosition = Vector3.zero;
+		border.AddComponent<Animation>().GetClip("NavsystemOnOffSize1").length = 0.5f;
+		string[] names = { "Upper Floor", "Exit Ship", "CloseLiftControls" };
+		for (int i = 0; i < names.Length; i++)
+		{
+			GameObject b = Item(names[i], border.transform, -100f + i * 100f, 0f);
+			b.AddComponent<exSpriteFont>();
+			b.AddComponent<BriberioLiftControls>();
+		}
+		InteractionDialogue.activeObject = new GameObject("Elevator");
+	}
+
+	static Color32 Colour(string button)
+	{
+		return GameObject.Find(button).GetComponent<exSpriteFont>().topColor;
+	}
+
+	[Fact]
+	public void TheShipLiftLetsBikOutOnlyOnceDockedAndReadyAndClosesItsPanel()
+	{
+		try
+		{
+			List<string> errors = Deck(ShipLift, typeof(LiftControlsBottomFunc));
+			GlobalVariablesHolder.Instance.CurrentLateroursState = GlobalVariablesHolder.BriberioState.AfterDocking;
+			SequenceController.Instance.StartSequence("LiftControlsBottomFunc");
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning && !AO.waiting, 200));
+			Color32 green = new Color32(76, 221, 111, 255);
+			Assert.Equal(green, Colour("Upper Floor"));
+
+			// Wrong tries: docked but not ready, Ammut says so (the box waits for a click); still in the default state,
+			// there is no exit at all.
+			foreach (string says in new[] { "Not ready yet.", "There is no way out." })
+			{
+				Click(GameObject.Find("Exit Ship"));
+				Assert.True(Runtime.RunUntil(() => Time.timeScale == 0f, 20));
+				Assert.Equal(says, AO.narrationTextBox.GetComponent<exSpriteFont>().text);
+				Click(GameObject.Find("Upper Floor"));
+				Assert.True(Runtime.RunUntil(() => !AO.waiting, 20));
+				Assert.Equal(1f, Time.timeScale);
+				Assert.Equal(green, Colour("Upper Floor"));
+				Assert.Equal("Upper Floor", BriberioLiftControls.activeLiftButton);
+				GlobalVariablesHolder.Instance.CurrentLateroursState = GlobalVariablesHolder.BriberioState.Default;
+			}
+
+			// Docked and ready: the lift goes to the alien ship.
+			GlobalVariablesHolder.Instance.CurrentLateroursState = GlobalVariablesHolder.BriberioState.AfterDocking;
+			ObjectstatesBriberio.Instance.weaponsLockerEmpty = 2;
+			ObjectstatesBriberio.Instance.readyaddParts = ObjectstatesBriberio.Instance.readyaddWeapons = ObjectstatesBriberio.Instance.readyaddEscape = true;
+			Click(GameObject.Find("Exit Ship"));
+			Assert.Equal("UfoInternal", Elevator.loadLevelName);
+			Assert.Equal(green, Colour("Exit Ship"));
+			Assert.Equal(new Color32(255, 255, 255, 255), Colour("Upper Floor"));
+
+			Click(GameObject.Find("CloseLiftControls"));
+			Assert.True(Runtime.RunUntil(() => !AO.waiting, 60));
+			Assert.Equal(Vector3.zero, GameObject.Find("LiftControls Border").transform.localScale);
+			Assert.False(GameManager.Instance.narrationMode);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }

@@ -176,8 +176,12 @@ static class Framework
 		inventory.AddComponent<TouchInteractionWithLayerSelect>();
 		inventory.AddComponent<Inventory>();
 
-		foreach (string name in new[] { "MouseTarget", "Camera2d", "Front Camera", "NarrationTextBox", "NarrationSpriteBorder", "NarrationFade", "FadeOutToBlack", "FadingText" })
+		foreach (string name in new[] { "MouseTarget", "Camera2d", "Front Camera", "FadeOutToBlack", "FadingText" })
 			new GameObject(name);
+		// The narration box, whose parts AO looks up as it wakes.
+		Text("NarrationTextBox", null).gameObject.AddComponent<Ex2dWrapText>();
+		Child("NarrationSpriteBorder", null).AddComponent<exSpriteBorder>();
+		Sprite("NarrationFade", null);
 		new GameObject("AO").AddComponent<AO>();
 
 		GameObject sequenceClasses = Child("Sequences", center.transform);
