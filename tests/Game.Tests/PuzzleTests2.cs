@@ -257,15 +257,19 @@ public class PuzzleTests2
 		finally { Framework.Done(); }
 	}
 
-	// The prefabs that CharacterAISettings adds to a character: its facing targets, its avoidance object, its
-	// overhead text.
+	// The level's pathfinder, and the prefabs that CharacterAISettings adds to a character: its facing targets, its
+	// avoidance object (an obstacle on the pathfinder's grid), its overhead text.
 	static void CharacterPrefabs()
 	{
+		new GameObject("A*").AddComponent<AstarPath>();
 		GameObject facing = new GameObject("Manual Facing Targets");
 		foreach (string side in new[] { "Top", "Bottom", "Left", "Right" })
 			Framework.Child(side, facing.transform);
 		Runtime.RegisterPrefab("PreFabs/Character/Manual Facing Targets", facing);
-		Runtime.RegisterPrefab("PreFabs/Character/activeOvoidanceObject", new GameObject("activeOvoidanceObject"));
+		GameObject avoid = new GameObject("activeOvoidanceObject");
+		avoid.AddComponent<BoxCollider>();
+		avoid.AddComponent<DynamicGridObstacleRenvevikVer>();
+		Runtime.RegisterPrefab("PreFabs/Character/activeOvoidanceObject", avoid);
 		GameObject text = new GameObject("TextOverhead");
 		text.AddComponent<exSpriteFont>();
 		text.AddComponent<Ex2dWrapText>();
@@ -557,6 +561,129 @@ public class PuzzleTests2
 			Assert.True(Runtime.RunUntil(() => !AO.waiting, 60));
 			Assert.Equal(Vector3.zero, GameObject.Find("LiftControls Border").transform.localScale);
 			Assert.False(GameManager.Instance.narrationMode);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The GameTron handheld (zoomed, below the pointer camera): its open animation, power button, loading line and
+	// menu of games, and the Noise Maker game with its five tone spheres, its play-all button, its labels and its
+	// volume knob; the level's music, the events that the handheld's buttons can start; Bik and the raccoon blocking
+	// the path to the wood piece.
+	static void RaccoonPath()
+	{
+		CharacterPrefabs();
+		Walker("Bik", new Vector3(-200f, 2f, -100f));
+		Walker("Raccoon", new Vector3(-440f, 2f, -200f)).AddComponent<SpriteTranslator>();
+		new GameObject("RaccoonBlockPath").AddComponent<BoxCollider>();
+		GameObject wood = new GameObject("woodpiece");
+		wood.AddComponent<BoxCollider>();
+		wood.AddComponent<Interactor>().overrideMoveToPoint = true;
+		GameObject music = new GameObject("Background Music");
+		music.AddComponent<AudioSource>().volume = 0.8f;
+		Framework.Child("Background Music 2", music.transform).AddComponent<AudioSource>().volume = 0.6f;
+		music.AddComponent<BackgroundMusic>();
+		new GameObject("GameTronEvents").AddComponent<GameTronEvents>();
+
+		GameObject big = Framework.Child("GameTronBig", Zoomed());
+		big.transform.localPosition = new Vector3(2000f, 2000f, 2000f);
+		big.AddComponent<Animation>().GetClip("GameTronOnOff").length = 1f;
+		Item("powerbutton", big.transform, 250f, 150f).AddComponent<gametronbuttons>();
+		Framework.Text("gametronloading", big.transform).enabled = false;
+		Transform menu = Framework.Child("GameTronMenu", big.transform).transform;
+		string[] games = { "NoiseMakerMenu", "Captain Cosmos IV Menu", "Hyper Protectron Menu" };
+		for (int i = 0; i < games.Length; i++)
+		{
+			GameObject game = Item(games[i], menu, 0f, 100f - i * 60f);
+			game.AddComponent<exSpriteFont>();
+			game.AddComponent<gametronbuttons>();
+		}
+		GameObject noise = Framework.Child("NoiseMaker", big.transform);
+		noise.transform.localPosition = new Vector3(4000f, 4000f, 4000f);
+		NoiseMaker maker = noise.AddComponent<NoiseMaker>();
+		maker.enabled = false;
+		Transform[] spheres = new Transform[5];
+		for (int i = 0; i < 5; i++)
+		{
+			GameObject sphere = Item(i == 0 ? "Sphere" : "Sphere" + i, noise.transform, -120f + i * 60f, 0f);
+			sphere.tag = "gameTronNoiseSphere";
+			sphere.AddComponent<AudioSource>();
+			spheres[i] = sphere.transform;
+		}
+		maker.sphere = spheres[0]; maker.sphere1 = spheres[1]; maker.sphere2 = spheres[2]; maker.sphere3 = spheres[3]; maker.sphere4 = spheres[4];
+		Item("playAll", noise.transform, 0f, -100f);
+		Framework.Text("NoiseMakerLogo", noise.transform);
+		Framework.Text("pitchnumber", noise.transform);
+		Item("VolumeKnob", noise.transform, -10f, -150f).AddComponent<volumeslider>();
+	}
+
+	// A tap on the object, as the touch plug-in reports it.
+	static void Tap(GameObject target)
+	{
+		Vector3 at = AO.pCam.WorldToScreenPoint(target.transform.position);
+		Gesture.RaiseMultiTap(new Tap(new Vector2(at.x, at.y)));
+		Runtime.Step();
+	}
+
+	// Opens the GameTron from the level and the Noise Maker game from its menu.
+	static void NoiseMakerOn()
+	{
+		SequenceController.Instance.StartSequence("GameTronBegin");
+		Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning && !AO.waiting, 500));
+		Assert.Equal(Vector3.one, GameObject.Find("GameTronMenu").transform.localScale);
+		// Where its opening clip leaves it.
+		GameObject.Find("GameTronBig").transform.localScale = Vector3.one;
+		Click(GameObject.Find("NoiseMakerMenu"));
+		Assert.True(GameObject.Find("gametronloading").GetComponent<exSpriteFont>().enabled);
+		Assert.True(Runtime.RunUntil(() => GameObject.Find("NoiseMaker").transform.localPosition == Vector3.zero && !AO.waiting, 150));
+	}
+
+	[Fact]
+	public void TheGameTronsNoiseMakerScaresTheRaccoonOffOnlyNearItTurnedUpLoud()
+	{
+		try
+		{
+			List<string> errors = Deck(RaccoonPath, typeof(GameTronBegin), typeof(Gametronscareraccoon));
+			AudioSource music = GameObject.Find("Background Music").audio;
+			NoiseMaker maker = GameObject.Find("NoiseMaker").GetComponent<NoiseMaker>();
+
+			// A wrong try, far from the raccoon: the music fades for the game and the tones just play. The power button
+			// puts it all away and the music back; on again, a game that errors goes back to the menu.
+			NoiseMakerOn();
+			Assert.Equal(0f, music.volume, 2);
+			Tap(GameObject.Find("playAll"));
+			Assert.Equal(5, maker.counter);
+			Assert.False(SequenceController.Instance.sequenceRunning);
+			Click(GameObject.Find("powerbutton"));
+			Runtime.Run(160);
+			Assert.Equal(Vector3.zero, GameObject.Find("GameTronMenu").transform.localScale);
+			Assert.False(maker.enabled);
+			Assert.Equal(0.8f, music.volume, 2);
+			Click(GameObject.Find("powerbutton"));
+			Assert.Equal(Vector3.one, GameObject.Find("GameTronMenu").transform.localScale);
+			Click(GameObject.Find("Captain Cosmos IV Menu"));
+			Assert.Equal("error", GameObject.Find("gametronloading").GetComponent<exSpriteFont>().text);
+			Assert.True(Runtime.RunUntil(() => !AO.waiting, 200));
+			Assert.Equal("loading...", GameObject.Find("gametronloading").GetComponent<exSpriteFont>().text);
+			Assert.Equal(Vector3.zero, GameObject.Find("GameTronMenu").transform.localPosition);
+			Click(GameObject.Find("powerbutton"));
+			Runtime.Run(60);
+
+			// By the raccoon, turned down: Bik is told to turn it up, then it scares the raccoon off the path.
+			AO.player.transform.position = new Vector3(-400f, 2f, -190f);
+			GameObject.Find("VolumeKnob").GetComponent<volumeslider>().volume = 0.3f;
+			NoiseMakerOn();
+			Assert.InRange(AO.player.transform.position.x, -462f, -452f);
+			Tap(GameObject.Find("playAll"));
+			Assert.Equal("Gametronscareraccoon", SequenceController.Instance.currentSequence);
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 600));
+			Assert.Equal(1f, GameObject.Find("VolumeKnob").GetComponent<volumeslider>().volume);
+			Assert.Equal(Vector3.zero, GameObject.Find("GameTronMenu").transform.localScale);
+			Assert.False(GameObject.Find("RaccoonBlockPath").collider.enabled);
+			Assert.False(GameObject.Find("Raccoon").collider.enabled);
+			Assert.True(GameObject.Find("Raccoon").transform.position.x < -600f);
+			Assert.Equal(2, GameObject.Find("woodpiece").GetComponent<Interactor>().objectState);
+			Assert.False(GameTronEvents.Instance.CheckEvents("playAll"));
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
