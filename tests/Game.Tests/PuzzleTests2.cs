@@ -688,4 +688,122 @@ public class PuzzleTests2
 		}
 		finally { Framework.Done(); }
 	}
+
+	// The garbage area beside the lift bay: the magnetic dozer with its own detection area, the junk pinning
+	// Talandra down, the lifter battery's two sprites, the crane controls and the station's flags.
+	static void GarbageArea()
+	{
+		LiftBay();
+		new GameObject("ObjectStates").AddComponent<ObjectstatesBasteOrbitingStation>();
+		GameObject dozer = new GameObject("MagneticDozer");
+		dozer.transform.position = new Vector3(2300f, 2f, -700f);
+		dozer.AddComponent<Baseline>();
+		GameObject area = Framework.Child("DetectionAreaDozer", dozer.transform);
+		area.transform.localPosition = new Vector3(0f, -13f, 0f);
+		area.AddComponent<BoxCollider>().size = new Vector3(20f, 20f, 20f);
+		area.collider.isTrigger = true;
+		area.AddComponent<Rigidbody>().isKinematic = true;
+		GameObject junk = Framework.Child("JunkPile", GameObject.Find("Junk").transform);
+		junk.transform.position = new Vector3(2250f, 2f, -700f);
+		junk.AddComponent<BoxCollider>().size = new Vector3(10f, 10f, 10f);
+		junk.AddComponent<Baseline>();
+		area.AddComponent<ObjectDetectionCollider>().canTouch.Add(junk);
+		Walker("Talandra", new Vector3(2250f, 2f, -720f)).transform.localEulerAngles = new Vector3(90f, 0f, 90f);
+		Framework.Sprite("LifterBatteryEmpty", null).enabled = false;
+		Framework.Sprite("LifterBatteryFull", null).enabled = false;
+		new GameObject("CraneControls").AddComponent<Interactor>();
+	}
+
+	static string Runs(string sequence)
+	{
+		SequenceController.Instance.StartSequence(sequence);
+		Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 100));
+		return SequenceController.Instance.currentSequence;
+	}
+
+	[Fact]
+	public void TheGameTronRunsTheGarbageCraneOnlyWithAFullBatteryAndTheDozerOnToLiftTheJunkOffTalandra()
+	{
+		try
+		{
+			List<string> errors = Deck(GarbageArea, typeof(GametronOnMagDozer), typeof(TryTurnOnCraneConGarb), typeof(GameTronActivateCrane),
+				typeof(ActivateGarbageCraneCon), typeof(GameTronMagWorking));
+			SpriteTranslator empty = GameObject.Find("LifterBatteryEmpty").GetComponent<SpriteTranslator>();
+			SpriteTranslator full = GameObject.Find("LifterBatteryFull").GetComponent<SpriteTranslator>();
+			Transform dozer = GameObject.Find("MagneticDozer").transform;
+
+			// Wrong tries, with the GameTron and at the controls: no battery, a flat one, a full one with the dozer off.
+			Assert.Equal("GameTronNoBattery", Runs("GametronOnMagDozer"));
+			Assert.Equal("CraneControlsNegative", Runs("TryTurnOnCraneConGarb"));
+			empty.enabled = true;
+			Assert.Equal("GameTronLifterNoPower", Runs("GametronOnMagDozer"));
+			Assert.Equal("CraneControlsNegative", Runs("TryTurnOnCraneConGarb"));
+			empty.enabled = false;
+			full.enabled = true;
+			Assert.Equal("GameTronMagDozerNoKey", Runs("GametronOnMagDozer"));
+			Assert.Equal("CraneControlsNegative", Runs("TryTurnOnCraneConGarb"));
+
+			// With the dozer on, the GameTron hands the lift controls to the dozer, hanging above the floor.
+			ObjectstatesBasteOrbitingStation.Instance.dozerOn = true;
+			SequenceController.Instance.StartSequence("GametronOnMagDozer");
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "ActivateGarbageCraneCon" && !SequenceController.Instance.sequenceRunning && !AO.waiting, 400));
+			Assert.Equal(15f, dozer.position.y);
+			Assert.Equal(dozer, Camera.main.GetComponent<CameraFollowGeneric>().target);
+			Assert.False(AO.player.GetComponent<AIFollowNew>().enabled);
+
+			// Steered over the junk, it lifts it off Talandra, is parked, and gives the player back.
+			Hold(GameObject.Find("LiftControls/Buttons/Left"), 25);
+			Runtime.Run(10);
+			Assert.InRange(dozer.position.x, 2240f, 2260f);
+			Click(GameObject.Find("LiftControls/Buttons/PickUp"));
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "AmmutSpying", 400));
+			Assert.Equal("DetectionAreaDozer", GameObject.Find("JunkPile").transform.parent.name);
+			Assert.Equal(2174f, dozer.position.x, 0);
+			Assert.Equal(-649f, dozer.position.z, 0);
+			Assert.True(AO.player.GetComponent<AIFollowNew>().enabled);
+			Assert.Equal(AO.player.transform, Camera.main.GetComponent<CameraFollowGeneric>().target);
+			Assert.True(GameObject.Find("Talandra").transform.localEulerAngles == new Vector3(90f, 0f, 0f));
+			Assert.Equal(3, GameObject.Find("CraneControls").GetComponent<Interactor>().objectState);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void InTheLiftBaysSecondStateTheLifterReachesFurtherUpToAmmutsTrayAndPickingItUpLetsHimStall()
+	{
+		try
+		{
+			List<string> errors = Deck(() =>
+			{
+				LiftBay();
+				new GameObject("ObjectStates").AddComponent<ObjectstatesBasteOrbitingStation>().TimerStarted = true;
+				GameObject tray = new GameObject("AmmutHoldUpTray");
+				tray.transform.position = new Vector3(2400f, 0f, 11.4f);
+				tray.AddComponent<BoxCollider>().size = new Vector3(10f, 10f, 10f);
+				tray.collider.enabled = false;
+				GameObject.Find("Mag Lifter/DetectionArea").GetComponent<ObjectDetectionCollider>().canTouch.Add(tray);
+				GameObject.Find("LiftControls/Buttons/PickUp").GetComponent<LiftButton>().seqList.Add(
+					new LiftButton.ObjSeqCall { ObjName = "AmmutHoldUpTray", SeqToCall = "SuccessAmmutStalls" });
+				Framework.Sprite("LifterBatteryFull", null);
+			}, typeof(MagLevConState2), typeof(SuccessAmmutStalls));
+			Transform lifter = GameObject.Find("Mag Lifter").transform;
+			SequenceController.Instance.StartSequence("MagLevConState2");
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning && !AO.waiting, 300));
+			Assert.True(GameObject.Find("AmmutHoldUpTray").collider.enabled);
+			Assert.False(AO.player.GetComponent<AIFollowNew>().enabled);
+
+			Hold(GameObject.Find("LiftControls/Buttons/Up"), 60);
+			Assert.InRange(lifter.position.z, -4f, -2f);
+			Click(GameObject.Find("LiftControls/Buttons/PickUp"));
+			Assert.Equal("SuccessAmmutStalls", SequenceController.Instance.currentSequence);
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 300));
+			Assert.False(ObjectstatesBasteOrbitingStation.Instance.TimerStarted);
+			Assert.True(AO.player.GetComponent<AIFollowNew>().enabled);
+			Assert.Equal("Pickup", GameObject.Find("LifterBatteryFull").tag);
+			Assert.Equal("Junk", GameObject.Find("MetalBox").transform.parent.name);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
 }
