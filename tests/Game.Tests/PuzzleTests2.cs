@@ -25,6 +25,8 @@ public class PuzzleTests2
 	{
 		Framework.Fresh();
 		Runtime.Levels.Add(Level);
+		// The lift controls' buttons of an earlier run listen no more.
+		Scene.SetStatic(typeof(directionalMasterControl), "NewControlTarget", null);
 		Runtime.LevelLoader = level =>
 		{
 			Framework.Boot();
@@ -263,8 +265,10 @@ public class PuzzleTests2
 	{
 		new GameObject("A*").AddComponent<AstarPath>();
 		GameObject facing = new GameObject("Manual Facing Targets");
-		foreach (string side in new[] { "Top", "Bottom", "Left", "Right" })
-			Framework.Child(side, facing.transform);
+		string[] sides = { "Top", "Bottom", "Left", "Right" };
+		Vector3[] towards = { Vector3.forward, Vector3.back, Vector3.left, Vector3.right };
+		for (int i = 0; i < sides.Length; i++)
+			Framework.Child(sides[i], facing.transform).transform.localPosition = towards[i] * 20f;
 		Runtime.RegisterPrefab("PreFabs/Character/Manual Facing Targets", facing);
 		GameObject avoid = new GameObject("activeOvoidanceObject");
 		avoid.AddComponent<BoxCollider>();
@@ -802,6 +806,69 @@ public class PuzzleTests2
 			Assert.True(AO.player.GetComponent<AIFollowNew>().enabled);
 			Assert.Equal("Pickup", GameObject.Find("LifterBatteryFull").tag);
 			Assert.Equal("Junk", GameObject.Find("MetalBox").transform.parent.name);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The torture room's corridor: Bik, the guard Houn3 patrolling between two points (his target carries the
+	// patrol and its arrival trigger), the spot in his view that catches Bik unless he looks away (a trigger with
+	// the stay check), the peek door's trigger, the "hidden" notice, the brownie, and the fade to black.
+	static void GuardCorridor()
+	{
+		CharacterPrefabs();
+		Walker("Bik", new Vector3(-3100f, 2f, -150f));
+		Walker("Houn3", new Vector3(-3000f, 2f, 100f));
+		AdventureAIPatrol patrol = GameObject.Find("Houn3Target").AddComponent<AdventureAIPatrol>();
+		patrol.AiCharacter = GameObject.Find("Houn3").transform;
+		patrol.patrolPoints = new[] { new Vector3(-3000f, 2f, 100f), new Vector3(-2700f, 2f, 100f) };
+		patrol.delayTime = 0.5f;
+		patrol.gameObject.AddComponent<BoxCollider>().size = new Vector3(4f, 20f, 4f);
+		patrol.collider.isTrigger = true;
+		GameObject detector = new GameObject("Houn3Detector");
+		detector.transform.position = new Vector3(-3100f, 2f, 0f);
+		detector.AddComponent<BoxCollider>().size = new Vector3(40f, 20f, 40f);
+		detector.collider.isTrigger = true;
+		detector.AddComponent<HounsGuardOnStayCheck>();
+		new GameObject("PeekAtTorcherAreaDoor").AddComponent<BoxCollider>().isTrigger = true;
+		GameObject hidden = Framework.Text("HiddenText", null).gameObject;
+		hidden.AddComponent<BoxCollider>();
+		hidden.AddComponent<TextButtonBase>();
+		Framework.Sprite("Brownie", null).gameObject.AddComponent<BoxCollider>();
+		GameObject.Find("FadeOutToBlack").AddComponent<exSprite>().gameObject.AddComponent<SpriteTranslator>();
+		new GameObject("ObjectStates").AddComponent<ObjectstatesBriberio>();
+	}
+
+	[Fact]
+	public void TheGuardCatchesBikInHisViewOnlyWhileLookingHisWayAndSendsHimBack()
+	{
+		try
+		{
+			List<string> errors = Deck(GuardCorridor, typeof(GuardSeesBik));
+			Transform bik = AO.player.transform;
+			CharacterWalkingAnimation houn = GameObject.Find("Houn3").GetComponent<CharacterWalkingAnimation>();
+
+			// Crossing while he walks away to the left, Bik gets through.
+			Assert.True(Runtime.RunUntil(() => houn.currentFacing == "left", 400));
+			AO.Instance.AIWalkToPointNoYield(new Vector3(-3100f, 2f, 150f));
+			Assert.True(Runtime.RunUntil(() => bik.position.z > 140f, 400));
+			Assert.NotEqual("GuardSeesBik", SequenceController.Instance.currentSequence);
+
+			// Back across while he walks right: caught, Bik is sent back to the start and the guard walks on.
+			Assert.True(Runtime.RunUntil(() => houn.currentFacing == "right", 400));
+			AO.Instance.AIWalkToPointNoYield(new Vector3(-3100f, 2f, -150f));
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "GuardSeesBik", 400));
+			Runtime.Run(10);
+			Assert.False(GameObject.Find("Houn3").GetComponent<AIFollowNew>().moving);
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 400));
+			Assert.Equal(-3293f, bik.position.x, 0);
+			Assert.Equal(0f, bik.position.z, 0);
+			Assert.Equal("up", bik.GetComponent<CharacterWalkingAnimation>().currentFacing);
+			Assert.True(GameObject.Find("Houn3Detector").collider.enabled);
+			Assert.True(GameObject.Find("Houn3Target").GetComponent<AdventureAIPatrol>().StartMoving);
+			Vector3 guard = GameObject.Find("Houn3").transform.position;
+			Runtime.Run(20);
+			Assert.NotEqual(guard, GameObject.Find("Houn3").transform.position);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
