@@ -23,6 +23,11 @@ public class PuzzleTests2
 	// loader puts it); the parts of the menu that it looks up as it starts; then what the puzzle adds.
 	static List<string> Deck(Action build, params Type[] sequences)
 	{
+		return Deck("Bik", build, sequences);
+	}
+
+	static List<string> Deck(string player, Action build, params Type[] sequences)
+	{
 		Framework.Fresh();
 		Runtime.Levels.Add(Level);
 		// The lift controls' buttons of an earlier run listen no more.
@@ -31,7 +36,7 @@ public class PuzzleTests2
 		{
 			Framework.Boot();
 			Framework.AutoSaved();
-			Framework.Level("Bik", sequences);
+			Framework.Level(player, sequences);
 			GameObject.Find("Control Center").AddComponent<State_PuzzleDeck_Default>();
 			Camera pointer = GameObject.Find("Pointer").camera;
 			pointer.transform.position = new Vector3(5000f, 58.44247f, -5000f);
@@ -72,7 +77,7 @@ public class PuzzleTests2
 		return errors;
 	}
 
-	// The menu prefab's parts that the menu looks up as it starts.
+	// The menu prefab's parts that the menu looks up as it starts and as it locks itself for the death menu.
 	static void Menu()
 	{
 		GameObject menu = new GameObject("MainMenuEx2d");
@@ -83,6 +88,7 @@ public class PuzzleTests2
 		Framework.Child("close", top).AddComponent<exSpriteFont>().gameObject.AddComponent<BoxCollider>();
 		foreach (string name in new[] { "PlayTime", "Option1", "Option2", "AreYouSure" })
 			Framework.Child(name, menu.transform).AddComponent<exSpriteFont>();
+		Framework.Sprite("FadeMainMenuBak", menu.transform).gameObject.AddComponent<BoxCollider>();
 		menu.AddComponent<MainMenuEx2d>();
 	}
 
@@ -280,20 +286,25 @@ public class PuzzleTests2
 		Runtime.RegisterPrefab("PreFabs/Character/TextOverhead", text);
 	}
 
-	// A character that walks, as the level holds it: its standing sprites, its walking and arm clips, its collider,
-	// and CharacterAISettings, which adds the rest. Characters other than the player walk after "<name>Target".
-	static GameObject Walker(string name, Vector3 at)
+	// A character that walks, as the level holds it: its standing sprites, its walking and arm clips (and the extra
+	// names as both), its collider, and CharacterAISettings, which adds the rest. Characters other than the player
+	// walk after "<name>Target".
+	static GameObject Walker(string name, Vector3 at, params string[] extra)
 	{
 		GameObject who = GameObject.Find(name) ?? new GameObject(name);
 		if (who.tag != "Player")
 			new GameObject(name + "Target").transform.position = at;
 		who.transform.position = at;
 		exSprite sprite = who.AddComponent<exSprite>();
-		sprite.atlas = new exAtlas { elements = Array.ConvertAll(new[] { "-Front", "-Back", "-Side" }, n => new exAtlas.Element { name = name + n }) };
+		List<string> sprites = new List<string> { name + "-Front", name + "-Back", name + "-Side" };
+		List<string> clipNames = new List<string> { name + "Front", name + "Back", name + "Right", name + "_SideArm", name + "_BackArm", name + "_FrontArm" };
+		sprites.AddRange(extra);
+		clipNames.AddRange(extra);
+		sprite.atlas = new exAtlas { elements = sprites.ConvertAll(n => new exAtlas.Element { name = n }).ToArray() };
 		exSpriteAnimation clips = who.AddComponent<exSpriteAnimation>();
-		foreach (string clip in new[] { "Front", "Back", "Right", "_SideArm", "_BackArm", "_FrontArm" })
+		foreach (string clip in clipNames)
 		{
-			exSpriteAnimClip c = new exSpriteAnimClip { name = name + clip, wrapMode = WrapMode.Loop };
+			exSpriteAnimClip c = new exSpriteAnimClip { name = clip, wrapMode = WrapMode.Loop };
 			c.frameInfos.Add(new exSpriteAnimClip.FrameInfo { atlas = sprite.atlas });
 			clips.AddAnimation(c);
 		}
@@ -869,6 +880,106 @@ public class PuzzleTests2
 			Vector3 guard = GameObject.Find("Houn3").transform.position;
 			Runtime.Run(20);
 			Assert.NotEqual(guard, GameObject.Find("Houn3").transform.position);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The alien ship's hall, with Ammut as the player: his arms (held, and the two that fly off when he dies), his
+	// crouching clip and sprite, the level's walking modes; a crate to hide behind (its cover and hiding point), the
+	// floor that cancels hiding, a probe whose searching beam (a moving trigger) sits three levels down in it, a
+	// probe's shot that can hurt him, and the hit effect.
+	static void ShipHall()
+	{
+		CharacterPrefabs();
+		GameObject ammut = Walker("Ammut", new Vector3(0f, 2f, 0f), "AmmutNoGunCrouchWalking", "Ammut_Crouch_noGun", "Ammut_Roll");
+		Framework.Sprite("Arm", Framework.Child("ArmContainer", ammut.transform).transform);
+		foreach (string arm in new[] { "ArmLeft", "ArmRight" })
+			Framework.Sprite(arm, ammut.transform).enabled = false;
+		Framework.Child("TalkingContainer", ammut.transform);
+		ammut.AddComponent<HidingControl>();
+		GameObject.Find("Control Center").AddComponent<UFOInternal_StateMethods>();
+		Transform crate = new GameObject("Crate").transform;
+		crate.position = new Vector3(100f, 2f, 0f);
+		Framework.Child("Cube", crate).AddComponent<BoxCollider>().size = new Vector3(30f, 30f, 30f);
+		crate.Find("Cube").localPosition = Vector3.zero;
+		crate.Find("Cube").gameObject.AddComponent<CubeHide>();
+		Framework.Child("HidingPoint", crate).transform.position = new Vector3(100f, 2f, 40f);
+		GameObject floor = new GameObject("Floor");
+		floor.transform.position = new Vector3(-200f, -10f, 0f);
+		floor.AddComponent<BoxCollider>().size = new Vector3(5000f, 1f, 5000f);
+		floor.AddComponent<CancelHide>();
+		GameObject beam = Framework.Child("ProbeBeamCol", Framework.Child("ProbeBeamColCont", Framework.Child("Created Light", new GameObject("Probe").transform).transform).transform);
+		beam.transform.position = new Vector3(-300f, 2f, 0f);
+		beam.AddComponent<BoxCollider>().size = new Vector3(20f, 20f, 200f);
+		beam.collider.isTrigger = true;
+		beam.AddComponent<Rigidbody>().isKinematic = true;
+		GameObject shot = new GameObject("ProbeShot");
+		shot.tag = "CanHurtPlayer";
+		shot.transform.position = new Vector3(0f, 2f, -300f);
+		shot.AddComponent<BoxCollider>().isTrigger = true;
+		shot.AddComponent<Rigidbody>().isKinematic = true;
+		Runtime.RegisterPrefab("PreFabs/UFOInternal/BlasterHitRenvevik1", new GameObject("BlasterHitRenvevik1"));
+	}
+
+	// Clicks an object of the level through the game camera.
+	static void ClickWorld(GameObject target)
+	{
+		Input.SetMousePosition(AO.camera2d.WorldToScreenPoint(target.transform.position));
+		Runtime.Run(10);
+		Input.SetMouseButton(0, true);
+		Runtime.Step();
+		Input.SetMouseButton(0, false);
+		Runtime.Step();
+	}
+
+	[Fact]
+	public void AmmutHidesBehindTheCrateFromTheProbesBeamUntilHeLeavesAndDiesWhenShot()
+	{
+		try
+		{
+			List<string> errors = Deck("Ammut", ShipHall);
+			HidingControl hiding = AO.player.GetComponent<HidingControl>();
+			Transform beam = GameObject.Find("ProbeBeamCol").transform;
+			CharacterWalkingAnimation walking = AO.player.GetComponent<CharacterWalkingAnimation>();
+			string standing = walking.top;
+
+			// In the open the beam finds him.
+			beam.position = new Vector3(0f, 2f, 0f);
+			Runtime.Run(2);
+			Assert.True(hiding.detected);
+			Assert.Equal("Probe", hiding.whichProbeDetected.name);
+			beam.position = new Vector3(-300f, 2f, 0f);
+
+			// Clicked, the crate's cover takes him to its hiding point, crouched and held still; the beam still finds
+			// him there, but he is hiding.
+			ClickWorld(GameObject.Find("Crate/Cube"));
+			Assert.True(Runtime.RunUntil(() => hiding.isHiding, 300));
+			Assert.InRange(AO.player.transform.position.z, 30f, 41f);
+			Assert.False(hiding.detected);
+			Assert.Equal("AmmutNoGunCrouchWalking", walking.top);
+			Assert.False(AO.player.GetComponent<AIFollowNew>().enabled);
+			beam.position = AO.player.transform.position;
+			Runtime.Run(2);
+			Assert.True(hiding.detected && hiding.isHiding);
+			beam.position = new Vector3(-300f, 2f, 0f);
+			ClickWorld(GameObject.Find("Crate/Cube"));
+			Assert.True(hiding.isHiding);
+
+			// A click on the floor ends the hiding.
+			ClickWorld(GameObject.Find("Floor"));
+			Assert.False(hiding.isHiding);
+			Assert.True(AO.player.GetComponent<AIFollowNew>().enabled);
+			Assert.Equal(standing, walking.top);
+
+			// Shot, his arms fly off and the death menu comes.
+			Vector3 left = GameObject.Find("Ammut/ArmLeft").transform.position;
+			GameObject.Find("ProbeShot").transform.position = AO.player.transform.position;
+			Assert.True(Runtime.RunUntil(() => hiding.playerDead, 5));
+			Assert.True(Runtime.RunUntil(() => MainMenuEx2d.Instance.menuOn, 200));
+			Assert.Equal(left.x - 190f, GameObject.Find("Ammut/ArmLeft").transform.position.x, 0);
+			Assert.False(GameObject.Find("Ammut/ArmLeft").GetComponent<SpriteTranslator>().enabled);
+			Assert.False(AO.player.GetComponent<SpriteTranslator>().enabled);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
