@@ -984,4 +984,119 @@ public class PuzzleTests2
 		}
 		finally { Framework.Done(); }
 	}
+
+	// The flight past the abductors' ship: the detection controller with its lines (Bik's portrait) and the UFO's
+	// firebolt (a shot homing on the ship), its two meters, the ship with its controller, body and collider and the
+	// parts its controller looks up, the UFO, the flight controls and the micro-jets, the docking bar, the dead menu
+	// and the skip button.
+	static void AbductorFlight()
+	{
+		string lines = "<conversation>";
+		foreach (string id in new[] { "start", "becareful", "becarefuldamage", "destroyed", "outoffuel" })
+			lines += "<dialogue id='" + id + "'><speak char='0'>" + id + "!</speak></dialogue>";
+		GameObject bolt = new GameObject("AbductorFirebolt");
+		abductorshipfire fire = bolt.AddComponent<abductorshipfire>();
+		fire.target = "BriberioExterior";
+		fire.speed = 1.5f;
+		fire.explosion = new GameObject("Explosion");
+		Runtime.RegisterPrefab("PreFabs/Explosion", fire.explosion);
+		bolt.AddComponent<BoxCollider>().size = new Vector3(20f, 20f, 20f);
+		bolt.collider.isTrigger = true;
+		bolt.AddComponent<Rigidbody>().isKinematic = true;
+		Runtime.RegisterPrefab("PreFabs/AbductorFirebolt", bolt);
+		DetectionController detection = new GameObject("DetectionController").AddComponent<DetectionController>();
+		detection.xmlfile = new TextAsset(lines + "</conversation>");
+		detection.portraitname = new[] { "bikBig" };
+		detection.characterName = new[] { "Bik" };
+		detection.abductorfirebolt = bolt;
+		Framework.Sprite("Damageind1", null);
+		Framework.Sprite("Detection1", null);
+
+		GameObject ship = new GameObject("BriberioExterior");
+		ship.AddComponent<Rigidbody>().useGravity = false;
+		ship.AddComponent<BoxCollider>().size = new Vector3(20f, 20f, 20f);
+		ThirdPersonBriberioController flight = ship.AddComponent<ThirdPersonBriberioController>();
+		flight.strafespeed = 350f;
+		// The alarm's trigger as the scene holds it: clear, so the first detection starts it.
+		flight.playDetectTrig = false;
+		flight.explosion = fire.explosion;
+		GameObject ufo = new GameObject("UFO");
+		ufo.transform.position = new Vector3(-3000f, 0f, 0f);
+		ufo.AddComponent<BoxCollider>().size = new Vector3(100f, 100f, 100f);
+		ufo.AddComponent<MoveUfo>().target = ship;
+		ufo.GetComponent<MoveUfo>().enabled = false;
+		GameObject point = new GameObject("collisionpoint");
+		point.AddComponent<exSprite>().atlas = new exAtlas { elements = Array.ConvertAll(new[] { "DockingLockPink", "DockingLockYellow", "DockingLockGreen" }, n => new exAtlas.Element { name = n }) };
+		foreach (string text in new[] { "SpeedNumber", "SpeedNumber2", "CollisionWarning" })
+			new GameObject(text).AddComponent<exSpriteFont>();
+		GameObject follow = new GameObject("ExteriorShipCameraFollow");
+		follow.AddComponent<Camera>();
+		follow.AddComponent<SmoothFollowDepthY>();
+		follow.AddComponent<SmoothFollowDepthX>();
+		new GameObject("guiCam").AddComponent<Camera>();
+		new GameObject("FireButton").AddComponent<Animation>();
+		foreach (string controls in new[] { "Controls", "MicroJetsControls" })
+			new GameObject(controls);
+		GameObject stick = new GameObject("Single Joystick");
+		stick.AddComponent<Joystick>();
+		stick.AddComponent<GUITexture>();
+		GameObject.Find("Control Center").AddComponent<AsteroidFieldFunctions>();
+		GameObject bar = new GameObject("CollisionPoint");
+		bar.AddComponent<collisionbarupdate>().enabled = false;
+		new GameObject("DeadMenu").transform.localPosition = new Vector3(4000f, 0f, 0f);
+		GameObject skip = Framework.Text("SkipLevel", null).gameObject;
+		skip.GetComponent<exSpriteFont>().enabled = false;
+		skip.AddComponent<BoxCollider>().enabled = false;
+		Framework.Sprite("UFOdockingpos", null).enabled = false;
+	}
+
+	static string Said()
+	{
+		return GameObject.Find("SpeakingText").GetComponent<exSpriteFont>().text;
+	}
+
+	[Fact]
+	public void FlyingOutOfCoverFillsTheDetectionMeterUntilTheAbductorsShootTheShipDown()
+	{
+		try
+		{
+			List<string> errors = Deck(AbductorFlight);
+			DetectionController detection = GameObject.Find("DetectionController").GetComponent<DetectionController>();
+			SpriteTranslator meter = GameObject.Find("Detection1").GetComponent<SpriteTranslator>();
+			Runtime.RunUntil(() => Said() == "start!", 100);
+			Assert.True(Runtime.RunUntil(() => Said() == "start!", 100));
+
+			// Within the field the ship is not seen.
+			Runtime.Run(200);
+			Assert.Equal(0, detection.detectionlevel);
+			Assert.Equal(1f, meter.scale.x);
+
+			// Steered up out of it, the meter grows a step every two and a half seconds, with a warning at four, a
+			// blinking meter at six and the abductors' shot at seven.
+			Rigidbody ship = GameObject.Find("BriberioExterior").rigidbody;
+			Input.SetAxis("Horizontal", 1f);
+			Assert.True(Runtime.RunUntil(() => detection.detectionlevel == 1, 300));
+			Assert.Equal(1f + 42.5f / 7, meter.scale.x, 3);
+			Input.SetAxis("Horizontal", -1f);
+			Assert.True(Runtime.RunUntil(() => ship.velocity.y <= 0f, 300));
+			Input.SetAxis("Horizontal", 0f);
+			Assert.True(ship.transform.position.y > 2000f);
+			Assert.True(Runtime.RunUntil(() => detection.detectionlevel == 4, 400));
+			Assert.True(Runtime.RunUntil(() => Said() == "becareful!", 20));
+			Assert.True(Runtime.RunUntil(() => detection.detectionlevel == 6, 400));
+			Assert.True(Runtime.RunUntil(() => !meter.enabled, 20));
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("AbductorFirebolt(Clone)") != null, 200));
+			Assert.Equal(1f + 42.5f, meter.scale.x, 3);
+
+			// It hits: the ship is gone, Bik says so, the dead menu comes.
+			Assert.True(Runtime.RunUntil(() => detection.BriberioDestroyed, 1000));
+			Runtime.Step();
+			Assert.Null(GameObject.Find("BriberioExterior"));
+			Assert.Equal(6, detection.damagelevel);
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("DeadMenu").transform.localPosition == Vector3.zero, 500));
+			Assert.Equal(1, GlobalVariablesHolder.Instance.failedAsteroid);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
 }
