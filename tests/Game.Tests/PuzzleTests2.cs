@@ -658,9 +658,10 @@ public class PuzzleTests2
 	{
 		try
 		{
-			List<string> errors = Deck(RaccoonPath, typeof(GameTronBegin), typeof(Gametronscareraccoon));
+			List<string> errors = Deck(RaccoonPath, typeof(GameTronBegin), typeof(Gametronscareraccoon), typeof(GametronRacconDecide));
 			AudioSource music = GameObject.Find("Background Music").audio;
 			NoiseMaker maker = GameObject.Find("NoiseMaker").GetComponent<NoiseMaker>();
+			Assert.Equal("TooFarFromSquirll", Runs("GametronRacconDecide"));
 
 			// A wrong try, far from the raccoon: the music fades for the game and the tones just play. The power button
 			// puts it all away and the music back; on again, a game that errors goes back to the menu.
@@ -687,6 +688,7 @@ public class PuzzleTests2
 			// By the raccoon, turned down: Bik is told to turn it up, then it scares the raccoon off the path.
 			AO.player.transform.position = new Vector3(-400f, 2f, -190f);
 			GameObject.Find("VolumeKnob").GetComponent<volumeslider>().volume = 0.3f;
+			Assert.Equal("gameboyraccoon", Runs("GametronRacconDecide"));
 			NoiseMakerOn();
 			Assert.InRange(AO.player.transform.position.x, -462f, -452f);
 			Tap(GameObject.Find("playAll"));
