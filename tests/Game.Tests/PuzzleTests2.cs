@@ -137,6 +137,7 @@ public class PuzzleTests2
 		Runtime.Step();
 	}
 
+	// A power switch is on when its sprite is not mirrored.
 	static bool On(string button)
 	{
 		return GameObject.Find(button).GetComponent<SpriteTranslator>().scale.x == 1f;
@@ -731,6 +732,7 @@ public class PuzzleTests2
 		new GameObject("CraneControls").AddComponent<Interactor>();
 	}
 
+	// Runs a sequence to its end; gives the sequence current then (the one it handed over to, if any).
 	static string Runs(string sequence)
 	{
 		SequenceController.Instance.StartSequence(sequence);
