@@ -4,18 +4,18 @@ using UnityEngine;
 using Xunit;
 
 // The made-up level's first state: nothing to set up.
-public class State_PuzzleDeck_Default : DefaultSceneStateClass
+public class State_EngineDeck_Default : DefaultSceneStateClass
 {
 	public override void SetupState() { stateName = "Default"; }
 	public override System.Collections.IEnumerator ImplementState() { yield return null; }
 }
 
-// The puzzle screens of the made-up level PuzzleDeck (its sequences in Data/StreamingAssets/XML Files/PuzzleDeck),
+// The puzzle screens of the made-up level EngineDeck (its sequences in Data/StreamingAssets/XML Files/EngineDeck),
 // played from their starts: a sequence that opens them, then clicks through the mouse, the cursor and the pointer
 // camera onto the zoomed panels (layer 13), as the level's prefabs hold them.
-public class PuzzleTests2
+public class EngineDeckTests
 {
-	const string Level = "PuzzleDeck";
+	const string Level = "EngineDeck";
 	const int PointerLayer = 13;
 
 	// The level: the adventure framework; the main camera looking down on the level and following the player, with the
@@ -37,7 +37,7 @@ public class PuzzleTests2
 			Framework.Boot();
 			Framework.AutoSaved();
 			Framework.Level(player, sequences);
-			GameObject.Find("Control Center").AddComponent<State_PuzzleDeck_Default>();
+			GameObject.Find("Control Center").AddComponent<State_EngineDeck_Default>();
 			Camera pointer = GameObject.Find("Pointer").camera;
 			pointer.transform.position = new Vector3(5000f, 58.44247f, -5000f);
 			// The wait canceller covers the pointer camera's view, in front of the panels.
