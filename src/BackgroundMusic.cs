@@ -30,6 +30,7 @@ public class BackgroundMusic : MonoBehaviour {
 	bool bgmOnePlaying = false;
 	bool bgmTwoPlaying = false;
 	static bool glbPlaying = false;
+	static float glbLocalVolume = 0;
 	
 	List<BackgroundMusicObj> backgroundMusicObjects = new List<BackgroundMusicObj>(); 
 	/// <summary>
@@ -48,12 +49,11 @@ public class BackgroundMusic : MonoBehaviour {
 				bMusObj.AlignVolume();
 			}
 			
-			// The global track has no stored local volume, so its current volume is rescaled in
-			// place; repeated calls compound, e.g. 0.8 at master 0.5 becomes 0.4.
+			// The global track plays at its own level times the master, e.g. 0.8 at master 0.5 is 0.4.
 			if(glbPlaying)
 			{
 				GameObject bgMusic = GlobalVariablesHolder.Instance.gameObject;
-				bgMusic.audio.volume = AO.ConvertScale(bgMusic.audio.volume,0,1,0,backgroundMusicVolume);
+				bgMusic.audio.volume = AO.ConvertScale(glbLocalVolume,0,1,0,backgroundMusicVolume);
 			}
 		}
 	}
@@ -360,6 +360,7 @@ public class BackgroundMusic : MonoBehaviour {
 		bgMusic.audio.loop = loop;
 		bgMusic.audio.timeSamples = 0;
 		glbPlaying = true;
+		glbLocalVolume = volume;
 		bgMusic.audio.Play();
 		
 		// Waits one frame after Play before starting the fade tween on the newly added source.

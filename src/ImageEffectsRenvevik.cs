@@ -473,7 +473,7 @@ public class ImageEffectsRenvevik : MonoBehaviour {
     {
         overlayIntense.scale = new Vector2(2,2);
         overlayIntense.enabled = true;
-        overlayIntense.ChangeSpriteScaleLerp(new Vector2(2,1), time);
+        StartCoroutine(overlayIntense.ChangeSpriteScaleLerp(new Vector2(2,1), time));
         if(shakeAmnt > 0)
         {
             iTween.ShakePosition(overlayIntense.gameObject, new Vector3(shakeAmnt, shakeAmnt, shakeAmnt), time);

@@ -117,6 +117,32 @@ public class InputManagerRenvevik : MonoBehaviour {
 		cInput.SetKey("DpadVertNeg", "DownArrow", "Joy1 Axis 7-");
 		cInput.SetKey("DpadVertPos", "UpArrow", "Joy1 Axis 7+");
 		cInput.SetAxis("DpadVert", "DpadVertNeg", "DpadVertPos");
+
+		cInput.SetKey("JoyCharConVerticalNegative", "W");
+		cInput.SetKey("JoyCharConVerticalPositive", "S");
+		cInput.SetKey("PrimaryWeapon", "Space");
+		cInput.SetKey("SecondaryWeapon", "LeftControl");
+		cInput.SetKey("NextTarget", "X");
+		cInput.SetKey("PreviousTarget", "Z");
+
+		cInput.SetKey("ThrustForward", "R");
+		cInput.SetKey("ThrustBack", "F");
+		cInput.SetAxis("Thrust", "ThrustForward", "ThrustBack");
+		cInput.SetKey("RollLeft", "Q");
+		cInput.SetKey("RollRight", "E");
+		cInput.SetAxis("ShipRotate", "RollRight", "RollLeft");
+		cInput.SetKey("PitchUp", "I");
+		cInput.SetKey("PitchDown", "K");
+		cInput.SetAxis("ShipPitch", "PitchDown", "PitchUp");
+		cInput.SetKey("YawLeft", "J");
+		cInput.SetKey("YawRight", "L");
+		cInput.SetAxis("ShipYaw", "YawLeft", "YawRight");
+		cInput.SetKey("StrafeRight", "D");
+		cInput.SetKey("StrafeLeft", "A");
+		cInput.SetAxis("StrafeHorizontal", "StrafeRight", "StrafeLeft");
+		cInput.SetKey("StrafeUp", "W");
+		cInput.SetKey("StrafeDown", "S");
+		cInput.SetAxis("StrafeVertical", "StrafeUp", "StrafeDown");
 	}
 	
 	public static void ChangeInput(string inputName) {

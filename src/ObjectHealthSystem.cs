@@ -35,9 +35,7 @@ public class ObjectHealthSystem : MonoBehaviour
     {
         hullStrength -= dmg;
 
-        // The damage is subtracted again here, so an object reads as destroyed when strength minus
-        // dmg reaches zero.
-        var newHullStrenth = GetHullStrength() - dmg;
+        var newHullStrenth = GetHullStrength();
 
         if(newHullStrenth <= 0)
         {

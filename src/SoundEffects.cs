@@ -7,10 +7,10 @@ public class SoundEffects : MonoBehaviour {
 	private static SoundEffects Instance;
 	public static SoundEffects instance {get{return Instance;}}
 	/// <summary>
-	/// Only repeating sounds are added here. One-shot clips are not tracked, so a volume change
-	/// does not touch them.
+	/// Only repeating sounds are added here, each with its own level. One-shot clips are not tracked,
+	/// so a volume change does not touch them.
 	/// </summary>
-	private List<AudioSource> ClipsPlaying = new List<AudioSource>();
+	private Dictionary<AudioSource, float> ClipsPlaying = new Dictionary<AudioSource, float>();
 
 	private static float soundEffectsVolume = 1;
 	
@@ -21,10 +21,8 @@ public class SoundEffects : MonoBehaviour {
 		if (instance == null) {
 			return;
 		}
-		foreach (AudioSource gi in instance.ClipsPlaying) {
-			// Rescales each tracked source's current volume by the new setting, so repeated
-			// changes compound on it.
-			gi.volume = AO.ConvertScale(gi.volume, 0, 1, 0, soundEffectsVolume);
+		foreach (KeyValuePair<AudioSource, float> gi in instance.ClipsPlaying) {
+			gi.Key.volume = adjustedVolume(gi.Value);
 		}
 
 		// Listeners are only notified when a SoundEffects instance exists.
@@ -161,7 +159,7 @@ public class SoundEffects : MonoBehaviour {
 		temp.audio.volume = adjustedVolume(volume);
 		temp.audio.loop = true;
 		temp.audio.Play();
-		instance.ClipsPlaying.Add(temp.audio);
+		instance.ClipsPlaying.Add(temp.audio, volume);
 	}
 	
 	public static void StopRepeatingSound (string id, float fadeOutTime) {

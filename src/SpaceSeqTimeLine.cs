@@ -81,12 +81,13 @@ public class SpaceSeqTimeLine : MonoBehaviour {
 	
 	void OnEnable()
 	{
+		PlayerDeath.PlayerHasDied += PlayerDied;
 		timer = 0f;
 	}
 	
 	void OnDisable()
 	{
-		
+		PlayerDeath.PlayerHasDied -= PlayerDied;
 	}
 	
 	void Awake()

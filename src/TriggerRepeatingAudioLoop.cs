@@ -39,8 +39,8 @@ public class TriggerRepeatingAudioLoop : MonoBehaviour
 
     void ChangeVol()
     {
-        // Rescales the current volume whenever the effects volume setting changes.
-        audio.volume = SoundEffects.adjustedVolume(audio.volume);
+        // While inside, the loop plays at its own level times the effects volume setting.
+        if (triggered) audio.volume = SoundEffects.adjustedVolume(maxVolume);
     }
 
     public void OnTriggerEnter(Collider objCol)
