@@ -4,12 +4,20 @@ using Xunit;
 
 public class EffectsTests
 {
-	// The framework's image-effects object as its prefab holds it: the grab sprite with its renderer and overlays
-	// (all hidden), the speed lines, the scan lines, and the cameras it looks up.
 	static ImageEffectsRenvevik Effects()
 	{
 		Framework.Fresh();
 		new GameObject("Camera2d").AddComponent<Camera>();
+		ImageEffectsRenvevik fx = ImageEffects();
+		Runtime.Step();
+		return fx;
+	}
+
+	/// <summary>The framework's image-effects object as its prefab holds it: the grab sprite with its renderer and
+	/// overlays (all hidden), the speed lines, the scan lines, and the main camera with its frame; the level holds
+	/// the "Camera2d" it looks up.</summary>
+	internal static ImageEffectsRenvevik ImageEffects()
+	{
 		GameObject main = new GameObject("Main Camera");
 		main.tag = "MainCamera";
 		main.AddComponent<Camera>();
@@ -27,9 +35,7 @@ public class EffectsTests
 		Framework.Sprite("ScanLines", scan.transform);
 		scan.gameObject.AddComponent<ScanLines>();
 
-		ImageEffectsRenvevik fx = grab.gameObject.AddComponent<ImageEffectsRenvevik>();
-		Runtime.Step();
-		return fx;
+		return grab.gameObject.AddComponent<ImageEffectsRenvevik>();
 	}
 
 	static SpriteTranslator Overlay(string name)
