@@ -39,6 +39,7 @@ public class ArcadeTests
 	{
 		Framework.Fresh();
 		Runtime.Levels.Add(ChaseLevel);
+		Scene.SetStatic(typeof(ActionModeManager), "PlayerDead", null);
 		Runtime.LevelLoader = level =>
 		{
 			Framework.Boot();
@@ -233,6 +234,299 @@ public class ArcadeTests
 			EffectsTests.RunFor(1.2f);
 			Assert.False(GameObject.Find("ChaseStartLine").collider.enabled);
 			Assert.Equal(300f, hull.GetHullStrength(), 1);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	const string SpaceLevel = "AsteroidRun";
+
+	// A ship of the space flight, built asleep so that its ShipClass wakes with its name: collider, rigidbody, a
+	// weapon mount ahead (turned by mountTurn), its stats and weapons from the shipped XML, and its explosion.
+	static GameObject Ship(GameObject ship, string shipName, string weapon, Vector3 mountTurn)
+	{
+		ship.SetActive(false);
+		ship.AddComponent<BoxCollider>().size = new Vector3(40f, 40f, 40f);
+		ship.AddComponent<AudioSource>();
+		Transform mount = Framework.Child("Mount", ship.transform).transform;
+		mount.localPosition = new Vector3(0f, 0f, 30f);
+		mount.localEulerAngles = mountTurn;
+		ShipClass stats = ship.AddComponent<ShipClass>();
+		stats.shipName = shipName;
+		stats.weaponMountPoints = new[] { mount };
+		ship.AddComponent<ShipWeaponsControl>().weaponMounts = new[] { weapon };
+		ShipDamage damage = ship.AddComponent<ShipDamage>();
+		damage.destructPrefab = Prefab(shipName + "Explosion", new GameObject());
+		damage.explosionSound = Resources.Load("PreFabs/Space Objects/Weapons/Missile/Missile_HitSound") as AudioClip;
+		return ship;
+	}
+
+	// A weapon's prefabs where WeaponsClass loads them (its sounds are in the test data): the projectile with its
+	// trail and a kinematic body, and the impact.
+	static void Weapon(string weapon)
+	{
+		string path = "PreFabs/Space Objects/Weapons/" + weapon + "/" + weapon + "_";
+		GameObject shot = new GameObject(weapon);
+		shot.AddComponent<ParticleSystem>();
+		shot.AddComponent<BoxCollider>().isTrigger = true;
+		shot.AddComponent<Rigidbody>().isKinematic = true;
+		shot.AddComponent<laserfire>();
+		Runtime.RegisterPrefab(path + "PreFab", shot);
+		Runtime.RegisterPrefab(path + "ImpactPreFab", new GameObject(weapon + "Impact"));
+	}
+
+	// The asteroid-field level from its Default state: the framework with Briberio as the player's ship (Blaster),
+	// the ship camera rig, the HUD (reticle and radar, with the radar point prefab), the readout, the planet and
+	// the UFO, the image effects, the asteroid field (growing asteroids) and the space timeline whose pool AS1
+	// starts the fighter spawner after spawnAfter seconds; the given fighter sits ahead.
+	static GameObject Space(List<string> errors, int asteroids, float spawnAfter, System.Action<SpaceSeqSpawnerAIBase> fighter)
+	{
+		Framework.Fresh();
+		Runtime.Levels.Add(SpaceLevel);
+		Scene.SetStatic(typeof(PlayerDeath), "PlayerHasDied", null);
+		Runtime.LevelLoader = level =>
+		{
+			Framework.Boot();
+			Framework.AutoSaved();
+			Framework.Level("Briberio", typeof(Opening_AsteroidField_SpaceSequence));
+			GameObject.Find("Control Center").GetComponent<GameManager>().spaceScene = true;
+			GameObject.Find("Control Center").AddComponent<State_AsteroidTest_Default>();
+			new GameObject("InputManager").AddComponent<InputManagerRenvevik>();
+			GameObject fade = GameObject.Find("FadeOutToBlack");
+			fade.AddComponent<exSprite>();
+			fade.AddComponent<SpriteTranslator>();
+			EffectsTests.ImageEffects();
+			AO.camera2d = GameObject.Find("Camera2d").AddComponent<Camera>();
+			new GameObject("Space");
+			new GameObject("LeftJoystick").AddComponent<Joystick>();
+			new GameObject("Planet");
+			new GameObject("UFO1");
+			Framework.Text("CurrentObj", Framework.Child("Controls", new GameObject("SpaceReadout").transform).transform);
+			GameObject.Find("SpaceReadout").AddComponent<SpaceReadout>();
+			Weapon("Blaster");
+			Weapon("Missile");
+
+			GameObject ship = Ship(GameObject.Find("Briberio"), "Briberio", "Blaster", Vector3.zero);
+			ship.AddComponent<Rigidbody>().useGravity = false;
+			ship.AddComponent<StearShip>();
+			ship.AddComponent<PlayerDeath>();
+			ship.AddComponent<SpaceShipPlayerController>();
+			Framework.Child("ReticlePoint", ship.transform).transform.localPosition = new Vector3(0f, 0f, 100f);
+			ship.SetActive(true);
+
+			GameObject rig = new GameObject("ShipCameraRig");
+			rig.AddComponent<SpaceCameraController>();
+			ShipCameraFollow follow = rig.AddComponent<ShipCameraFollow>();
+			follow.target = ship.transform;
+			follow.enabled = false;
+			GameObject.Find("Main Camera").transform.parent = rig.transform;
+
+			GameObject point = new GameObject("RadarPoint");
+			point.AddComponent<exSprite>();
+			point.AddComponent<exSpriteAnimation>();
+			Framework.Text("LockedInd", point.transform).enabled = false;
+			point.AddComponent<RadarPoint>();
+			Runtime.RegisterPrefab("PreFabs/Space Objects/Radar/RadarPoint", point);
+			GameObject hud = new GameObject("SpaceControls");
+			hud.AddComponent<HideSpaceControls>();
+			GameObject radar = Framework.Child("RadarSystem", hud.transform);
+			radar.AddComponent<AudioSource>();
+			radar.AddComponent<RadarControl>().playerCamera = Camera.main;
+			GameObject reticle = Framework.Child("TargetReticle", hud.transform);
+			reticle.AddComponent<exSprite>().color = new Color(1f, 1f, 1f, 0.5f);
+			Framework.Child("TargetReticle", reticle.transform).AddComponent<exSprite>();
+			reticle.AddComponent<TargetReticle>().ReticleSpacePoint = ship.transform.Find("ReticlePoint");
+
+			GameObject rock = new GameObject("Asteroid");
+			rock.SetActive(false);
+			rock.tag = "SpaceTarget";
+			rock.AddComponent<BoxCollider>().size = new Vector3(30f, 30f, 30f);
+			rock.AddComponent<ShipClass>().shipName = "Asteroid";
+			rock.AddComponent<ShipDamage>().destructPrefab = Prefab("AsteroidDust", new GameObject());
+			rock.AddComponent<asteroidmovingv2>().sprite = Framework.Sprite("object", rock.transform);
+			asteroidspawner field = new GameObject("AsteroidField").AddComponent<asteroidspawner>();
+			field.thePrefab = Prefab("Asteroid", rock);
+			field.desktopCount = asteroids;
+			field.desktopDistance = -3000f;
+			field.spawnXMax = 2000f;
+			field.spawnXMin = 1000f;
+
+			GameObject seq = new GameObject("SpaceSeqController");
+			seq.SetActive(false);
+			SpaceSeqSpawner spawner = seq.AddComponent<SpaceSeqSpawner>();
+			spawner.spawnParent = new GameObject("SpaceSpawns").transform;
+			spawner.SpawnForwardMax = spawner.SpawnBackMax = 2000f;
+			GameObject spawned = Fighter("SpawnedFighter", new Vector3(0f, 0f, -3000f));
+			spawned.GetComponent<SpaceSeqSpawnerAIBase>().fireWeapons = false;
+			spawner.randomSpawnObjects = new[] { Prefab("SpawnedFighter", spawned) };
+			Framework.Child("Pools", seq.transform).AddComponent<AS1>();
+			seq.AddComponent<SpaceSeqTimeLine>().sequenceQue.Add(new SpaceSeqTimeLine.SeqQue { runInSeconds = spawnAfter, seq = SpaceSeqTimeLine.SequenceNames.AS1_seq1 });
+			seq.SetActive(true);
+
+			GameObject ahead = Fighter("SETFighter1", new Vector3(0f, 0f, 600f));
+			fighter(ahead.GetComponent<SpaceSeqSpawnerAIBase>());
+			ahead.SetActive(true);
+		};
+		Application.LoadLevel(SpaceLevel);
+		Runtime.Run(2);
+		LoadAdventureFramework.adventureFrameWorkLoaded = true;
+		Runtime.Run(3);
+		// The player here is a ship, which has no inventory: the inventory logs so when it wakes, as in the game.
+		errors.Remove("ERROR, Briberio inventory not found");
+		return GameObject.Find("Briberio");
+	}
+
+	// A SET fighter as its prefab holds it (asleep): it shows on radar as an enemy, fires Missiles from a mount
+	// turned back toward the player, and stands still (speed 0) unless told otherwise.
+	static GameObject Fighter(string name, Vector3 position)
+	{
+		GameObject fighter = Ship(new GameObject(name), "SETFighter", "Missile", new Vector3(0f, 180f, 0f));
+		fighter.tag = "SpaceTarget";
+		fighter.transform.position = position;
+		SpaceSeqSpawnerAIBase ai = fighter.AddComponent<SpaceSeqSpawnerAIBase>();
+		ai.isSprite = false;
+		ai.speed = 0f;
+		ai.destructZPos = 5000f;
+		fighter.AddComponent<RegisterRadarObject>().TargetType = RadarControl.TargetType.enemy;
+		return fighter;
+	}
+
+	[Fact]
+	public void TheShipFliesOnceTheOpeningEndsIsSteeredWithTheBoundKeysAndTheAsteroidFieldGrowsIn()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			GameObject ship = Space(errors, 12, 60f, f => f.transform.position = new Vector3(3000f, 0f, 600f));
+			StearShip stear = ship.GetComponent<StearShip>();
+			Assert.Equal("Collect 10 probe cores.", GameObject.Find("SpaceReadout/Controls/CurrentObj").GetComponent<exSpriteFont>().text);
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("SpaceControls").transform.localPosition == Vector3.zero, 20));
+			Assert.True(GameObject.Find("SpaceControls/TargetReticle").GetComponent<TargetReticle>().enabled);
+			Assert.Same(GameObject.Find("UFO1").transform, RadarControl.Instance.currentLockedTarget.targetTrans);
+
+			Transform[] field = System.Array.ConvertAll(GameObject.Find("AsteroidField").GetComponentsInChildren<asteroidmovingv2>(), a => a.transform);
+			Assert.Equal(12, field.Length);
+			Vector2 small = field[0].Find("object").GetComponent<SpriteTranslator>().scale;
+			Assert.InRange(small.x, 0f, 0.1f);
+			EffectsTests.RunFor(1.5f);
+			Assert.InRange(field[0].Find("object").GetComponent<SpriteTranslator>().scale.x, 0.4f, 0.6f);
+			EffectsTests.RunFor(1.6f);
+			Assert.Equal(1f, field[0].Find("object").GetComponent<SpriteTranslator>().scale.x, 3);
+
+			Input.SetKey(KeyCode.R, true);
+			EffectsTests.RunFor(0.2f);
+			Input.SetKey(KeyCode.R, false);
+			Assert.Equal(10f, stear.desiredSpeed, 3);
+			Runtime.Run(10);
+			Assert.True(stear.GetAcceleration() >= 10f);
+			Assert.True(ship.transform.position.z > 0f);
+			float z = field[0].position.z;
+			Runtime.Step();
+			Assert.InRange(field[0].position.z - z, 15f, 25f);
+
+			Input.SetKey(KeyCode.D, true);
+			Input.SetKey(KeyCode.Q, true);
+			EffectsTests.RunFor(0.4f);
+			Input.SetKey(KeyCode.D, false);
+			Input.SetKey(KeyCode.Q, false);
+			Assert.True(ship.rigidbody.velocity.x > 0f);
+			Assert.NotEqual(0f, ship.transform.eulerAngles.z);
+			EffectsTests.RunFor(1.6f);
+			Transform passed = System.Array.Find(field, a => a.position.z < -2000f);
+			Assert.NotNull(passed);
+			Assert.InRange(passed.Find("object").GetComponent<SpriteTranslator>().scale.x, 0f, 0.9f);
+			Assert.All(field, a => Assert.True(a.position.z <= 520f));
+
+			Input.SetKey(KeyCode.Backspace, true);
+			Runtime.Step();
+			Input.SetKey(KeyCode.Backspace, false);
+			Assert.Equal(0f, stear.desiredSpeed);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	static SpriteFontTranslator LockedInd(RadarTarget target)
+	{
+		return target.radarPoint.transform.Find("LockedInd").GetComponent<SpriteFontTranslator>();
+	}
+
+	[Fact]
+	public void TheReticleLocksTheFighterAheadTheKeysCycleTheRadarAndBlasterHitsBreakIt()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Space(errors, 0, 60f, f => { });
+			GameObject fighter = GameObject.Find("SETFighter1");
+			Assert.True(Runtime.RunUntil(() => TargetReticle.Instance != null, 20));
+			TargetReticle reticle = TargetReticle.Instance;
+			Assert.True(Runtime.RunUntil(() => RadarControl.Instance.currentLockedTarget.targetTrans == fighter.transform, 20));
+			RadarTarget locked = RadarControl.Instance.currentLockedTarget;
+			Assert.Same(fighter, reticle.objectCurrentlyInReticle);
+			Assert.True(RadarControl.Instance.checkIfTransformLocked(fighter.transform));
+			Assert.True(LockedInd(locked).enabled);
+			Assert.True(locked.radarPoint.primaryTarget);
+
+			Press(KeyCode.X);
+			Assert.Same(GameObject.Find("UFO1").transform, RadarControl.Instance.currentLockedTarget.targetTrans);
+			Assert.False(locked.radarPoint.primaryTarget);
+			Assert.False(LockedInd(locked).enabled);
+			Press(KeyCode.Z);
+			Assert.Same(locked, RadarControl.Instance.currentLockedTarget);
+
+			ShipDamage hull = fighter.GetComponent<ShipDamage>();
+			for (int shot = 1; shot <= 4; shot++)
+			{
+				Press(KeyCode.Space);
+				Assert.True(Runtime.RunUntil(() => hull.damageLevel == 10f * shot, 60));
+				Assert.Equal(1f, reticle.GetComponent<exSprite>().color.a);
+				Assert.NotNull(GameObject.Find("BlasterImpact(Clone)"));
+				EffectsTests.RunFor(0.3f);
+				Assert.Equal(0.5f, reticle.GetComponent<exSprite>().color.a);
+			}
+			Press(KeyCode.Space);
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("SETFighter1") == null, 60));
+			Assert.NotNull(GameObject.Find("SETFighterExplosion(Clone)"));
+			Runtime.Step();
+			Assert.Same(GameObject.Find("UFO1").transform, RadarControl.Instance.currentLockedTarget.targetTrans);
+			Assert.True(locked.radarPoint == null);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void MissilesFromAFighterDestroyTheShipAndItsDeathStopsTheTimelineBeforeItStartsTheSpawner()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			GameObject ship = Space(errors, 0, 10f, f =>
+			{
+				f.transform.position = new Vector3(100f, 0f, 600f);
+				f.transform.Find("Mount").localEulerAngles = new Vector3(0f, 190f, 0f);
+				f.fireWeapons = true;
+				f.fireWeaponsDelayMin = 0.5f;
+				f.fireWeaponsDelayMax = 0.6f;
+			});
+			ShipDamage damage = ship.GetComponent<ShipDamage>();
+			Assert.True(Runtime.RunUntil(() => !damage.shieldsActive, 200));
+			Assert.Equal(0f, damage.damageLevel);
+			Assert.True(Runtime.RunUntil(() => damage.damageLevel == 100f, 300));
+			Assert.Null(GameObject.Find("BriberioExplosion(Clone)"));
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("BriberioExplosion(Clone)") != null, 300));
+			Runtime.Step();
+			float stoppedAt = SpaceSeqTimeLine.timer;
+			Assert.True(stoppedAt < 10f);
+			Assert.False(ship.collider.enabled);
+			Assert.False(ship.GetComponent<SpaceShipPlayerController>().enabled);
+			Assert.False(TargetReticle.Instance != null && TargetReticle.Instance.enabled);
+			Assert.True(ImageEffectsRenvevik.Instance.GetComponent<SpriteTranslator>().enabled);
+
+			EffectsTests.RunFor(17f);
+			Assert.Equal(stoppedAt, SpaceSeqTimeLine.timer);
+			Assert.Equal(0, GameObject.Find("SpaceSpawns").transform.childCount);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }

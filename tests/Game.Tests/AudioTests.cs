@@ -10,6 +10,7 @@ public class AudioTests
 	{
 		Framework.Fresh();
 		Scene.SetStatic(typeof(BackgroundMusic), "glbPlaying", false);
+		Scene.SetStatic(typeof(SoundEffects), "SetEffectsVolume", null);
 		Framework.Boot();
 		Framework.AutoSaved();
 		new GameObject("Background Music").AddComponent<AudioSource>();
