@@ -531,4 +531,118 @@ public class ArcadeTests
 		}
 		finally { Framework.Done(); }
 	}
+
+	// One of the alien bridge crew as the bridge prefab holds it: its sprites, animations, facing targets and the
+	// scripts that turn and animate it.
+	static void Crew(string name, Transform bridge)
+	{
+		SpriteTranslator sprite = Framework.Sprite(name, bridge, name + "-Front", name + "-Back", name + "-Side");
+		GameObject crew = sprite.gameObject;
+		crew.AddComponent<exSpriteAnimation>();
+		crew.AddComponent<SpriteAnimationTranslator>();
+		crew.AddComponent<AngleToTarget>();
+		crew.AddComponent<AIFollowNew>();
+		crew.AddComponent<CharacterWalkingAnimation>();
+		Transform targets = Framework.Child("Manual Facing Targets", crew.transform).transform;
+		foreach (string side in new[] { "Top", "Bottom", "Left", "Right" })
+			Framework.Child(side, targets).transform.localPosition = side == "Top" ? Vector3.forward * 20f
+				: side == "Bottom" ? Vector3.back * 20f : side == "Left" ? Vector3.left * 20f : Vector3.right * 20f;
+	}
+
+	// The Briberio level's exterior view during the escape (the level is played by EscapeRun, player Ammut): the
+	// framework with the AsteroidEscape sequence, music, image effects, the followed main camera, the exterior
+	// camera and its stars, the ship, the UFO and planet, four attack probes with their guns, the explosions,
+	// the asteroid cloud and field, and the prefabs it loads (an asteroid, the UFO bridge with its crew).
+	static void Escape(List<string> loaded)
+	{
+		Framework.Fresh();
+		Runtime.Levels.Add("EscapeRun");
+		Runtime.LevelLoader = level =>
+		{
+			loaded.Add(level);
+			Framework.AutoSaved();
+			if (level != "EscapeRun") return;
+			Framework.Boot();
+			Framework.Level("Ammut", typeof(AsteroidEscape));
+			GameObject fade = GameObject.Find("FadeOutToBlack");
+			fade.AddComponent<exSprite>();
+			fade.AddComponent<SpriteTranslator>();
+			EffectsTests.ImageEffects();
+			AO.camera2d = GameObject.Find("Camera2d").AddComponent<Camera>();
+			Camera.main.gameObject.AddComponent<CameraFollowGeneric>().target = new GameObject("CameraTarget").transform;
+			new GameObject("Background Music").AddComponent<AudioSource>();
+			new GameObject("Background Music 2").AddComponent<AudioSource>();
+			new GameObject("Music").AddComponent<BackgroundMusic>();
+			new GameObject("ExteriorShipCamStars").AddComponent<SGT_Starfield>().enabled = false;
+			new GameObject("MainCamStars").AddComponent<SGT_Starfield>();
+			new GameObject("ExteriorShipCamera").AddComponent<Camera>().enabled = false;
+			GameObject exterior = new GameObject("BriberioExterior");
+			Framework.Child("MovingStars", Framework.Child("BriberioCutScenes", exterior.transform).transform).AddComponent<ParticleSystem>();
+			Framework.Sprite("PelusiacPlanet", null).enabled = false;
+			Framework.Child("Sphere01", new GameObject("UFO1").transform).AddComponent<MeshRenderer>().enabled = false;
+			Framework.Sprite("AsteroidCloud", null).enabled = false;
+			new GameObject("AsteroidField");
+			foreach (string exp in new[] { "LatExp1", "LatExp2", "LatExp3", "LatExp5" })
+				new GameObject(exp).AddComponent<ParticleSystem>();
+			GameObject probes = new GameObject("AttackProbes");
+			for (int i = 1; i <= 4; i++)
+			{
+				SpriteTranslator probe = Framework.Sprite("attackProbe" + i, probes.transform);
+				probe.enabled = false;
+				GameObject gun = Framework.Child("Gun", probe.transform);
+				gun.AddComponent<ParticleSystem>();
+				probe.gameObject.AddComponent<GenericShipWeapons>().mountPoints = new[] { new GenericWeaponsClass { delayTime = 0.1f, trans = gun.transform } };
+			}
+			Runtime.RegisterPrefab("PreFabs/Space Objects/SpaceObjects/Asteroid2d/asteroid2dNonInteractive", Framework.Sprite("asteroid2d", null).gameObject);
+			GameObject bridge = new GameObject("Bridge");
+			for (int i = 1; i <= 3; i++)
+				Crew("AlienBridge" + i, bridge.transform);
+			Framework.Sprite("Console", bridge.transform).gameObject.tag = "blinkingLight";
+			GameObject.Find("Bridge/Console").AddComponent<BlinkingConsoles>().enabled = false;
+			Runtime.RegisterPrefab("PreFabs/UFOInternal/Bridge", bridge);
+		};
+		Application.LoadLevel("EscapeRun");
+		Runtime.Run(3);
+	}
+
+	[Fact]
+	public void TheAsteroidEscapeFliesTheShipPastTheFiringProbesJumpsCutsToTheBridgeAndLoadsBriberio()
+	{
+		List<string> errors = Framework.Errors();
+		List<string> loaded = new List<string>();
+		try
+		{
+			Escape(loaded);
+			SequenceController.Instance.StartSequence("AsteroidEscape");
+			Runtime.Step();
+			Transform ship = GameObject.Find("BriberioExterior").transform;
+			Assert.True(GameObject.Find("ExteriorShipCamera").camera.enabled);
+			Assert.False(AO.camera2d.enabled);
+			Assert.Equal(250, GameObject.Find("AsteroidField").transform.childCount);
+			Assert.True(GameObject.Find("AsteroidCloud").GetComponent<SpriteTranslator>().enabled);
+			Assert.Equal(new Vector3(16871f, -5436f, -21f), ship.position);
+
+			EffectsTests.RunFor(5f);
+			Assert.InRange(ship.position.x, 15300f, 15700f);
+			Assert.True(GameObject.Find("AttackProbes/attackProbe1/Gun").particleSystem.isPlaying);
+			Assert.Contains(new[] { "LatExp1", "LatExp2", "LatExp3", "LatExp5" }, e => GameObject.Find(e).particleSystem.isPlaying);
+			EffectsTests.RunFor(6.2f);
+			Assert.InRange(ship.position.x, 1078f, 14287f);
+			Assert.True(SequenceController.Instance.sequenceRunning);
+
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("Bridge(Clone)") != null, 400));
+			Runtime.Run(2);
+			Assert.False(GameObject.Find("ExteriorShipCamera").camera.enabled);
+			Assert.True(AO.camera2d.enabled);
+			Assert.Equal("up", GameObject.Find("AlienBridge1").GetComponent<AngleToTarget>().movingdir);
+			Assert.Equal("right", GameObject.Find("AlienBridge2").GetComponent<AngleToTarget>().movingdir);
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("Bridge(Clone)/Console").GetComponent<BlinkingConsoles>().enabled, 20));
+			Assert.True(ScanLines.Instance.scanning);
+
+			Assert.True(Runtime.RunUntil(() => loaded.Contains("Briberio"), 300));
+			Assert.Equal(GlobalVariablesHolder.BriberioState.BikBeforeBrownieParty, GlobalVariablesHolder.Instance.CurrentLateroursState);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
 }
