@@ -53,6 +53,15 @@ namespace UnityEngine
 			return l;
 		}
 
+		// A collider moves with a Rigidbody on its own object or on an ancestor (a compound collider).
+		static bool Moves(Collider c)
+		{
+			if (c is CharacterController) return true;
+			for (Transform t = c.transform; t != null; t = t.parent)
+				if (t.GetComponent<Rigidbody>() != null) return true;
+			return false;
+		}
+
 		static bool Valid(Collider c) { return !c.destroyed && c.enabled && c.go.live && c.go.activeInHierarchy; }
 
 		// One physics step: move rigidbodies, then send trigger (or collision) messages for overlapping boxes
@@ -65,7 +74,7 @@ namespace UnityEngine
 						if (c is Rigidbody) ((Rigidbody)c).Integrate(dt, gravity);
 			List<Collider> cols = Colliders();
 			Bounds[] bounds = cols.ConvertAll(c => c.bounds).ToArray();
-			bool[] moving = cols.ConvertAll(c => c is CharacterController || c.GetComponent<Rigidbody>() != null).ToArray();
+			bool[] moving = cols.ConvertAll(Moves).ToArray();
 			Dictionary<long, Collider[]> now = new Dictionary<long, Collider[]>();
 			for (int i = 0; i < cols.Count; i++)
 				for (int j = 0; j < cols.Count && moving[i]; j++)

@@ -1,10 +1,35 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
+// The bridge fight level's one state, as the level holds it.
+public class State_BridgeFight_Default : DefaultSceneStateClass
+{
+	public override void SetupState() { stateName = "Default"; }
+	public override IEnumerator ImplementState() { yield return null; }
+}
+
 public class ArcadeTests
 {
 	const string ChaseLevel = "OrbitChase";
+
+	// An arcade level's framework as LoadAdventureFramework builds it, with the boot objects and
+	// what these levels use that Framework.Level leaves bare: the black fade's sprite, the music tracks with
+	// BackgroundMusic, the image effects, and the 2D camera, which it returns.
+	static Camera ArcadeFramework(string player, params System.Type[] sequences)
+	{
+		Framework.Boot();
+		Framework.Level(player, sequences);
+		GameObject fade = GameObject.Find("FadeOutToBlack");
+		fade.AddComponent<exSprite>();
+		fade.AddComponent<SpriteTranslator>();
+		new GameObject("Background Music").AddComponent<AudioSource>();
+		new GameObject("Background Music 2").AddComponent<AudioSource>();
+		new GameObject("Music").AddComponent<BackgroundMusic>();
+		EffectsTests.ImageEffects();
+		return AO.camera2d = GameObject.Find("Camera2d").AddComponent<Camera>();
+	}
 
 	static GameObject Prefab(string name, GameObject prefab)
 	{
@@ -42,22 +67,12 @@ public class ArcadeTests
 		Scene.SetStatic(typeof(ActionModeManager), "PlayerDead", null);
 		Runtime.LevelLoader = level =>
 		{
-			Framework.Boot();
 			Framework.AutoSaved();
-			Framework.Level("Ammut");
-			new GameObject("InputManager").AddComponent<InputManagerRenvevik>();
-			new GameObject("ActionModeManager").AddComponent<ActionModeManager>();
-			EffectsTests.ImageEffects();
-			GameObject fade = GameObject.Find("FadeOutToBlack");
-			fade.AddComponent<exSprite>();
-			fade.AddComponent<SpriteTranslator>();
-			Camera cam2d = GameObject.Find("Camera2d").AddComponent<Camera>();
+			Camera cam2d = ArcadeFramework("Ammut");
 			cam2d.orthographic = true;
 			cam2d.orthographicSize = 150f;
-			AO.camera2d = cam2d;
-			new GameObject("Background Music").AddComponent<AudioSource>();
-			new GameObject("Background Music 2").AddComponent<AudioSource>();
-			new GameObject("Music").AddComponent<BackgroundMusic>();
+			new GameObject("InputManager").AddComponent<InputManagerRenvevik>();
+			new GameObject("ActionModeManager").AddComponent<ActionModeManager>();
 			new GameObject("ChaseStartLine").AddComponent<BoxCollider>().transform.position = new Vector3(0f, 0f, 500f);
 
 			Meter("TimeLeftLine", "TLLongLine/TLCurrentLoc").AddComponent<ChaseSeqDistanceMeter>();
@@ -286,17 +301,11 @@ public class ArcadeTests
 		Scene.SetStatic(typeof(PlayerDeath), "PlayerHasDied", null);
 		Runtime.LevelLoader = level =>
 		{
-			Framework.Boot();
 			Framework.AutoSaved();
-			Framework.Level("Briberio", typeof(Opening_AsteroidField_SpaceSequence));
+			ArcadeFramework("Briberio", typeof(Opening_AsteroidField_SpaceSequence));
 			GameObject.Find("Control Center").GetComponent<GameManager>().spaceScene = true;
 			GameObject.Find("Control Center").AddComponent<State_AsteroidTest_Default>();
 			new GameObject("InputManager").AddComponent<InputManagerRenvevik>();
-			GameObject fade = GameObject.Find("FadeOutToBlack");
-			fade.AddComponent<exSprite>();
-			fade.AddComponent<SpriteTranslator>();
-			EffectsTests.ImageEffects();
-			AO.camera2d = GameObject.Find("Camera2d").AddComponent<Camera>();
 			new GameObject("Space");
 			new GameObject("LeftJoystick").AddComponent<Joystick>();
 			new GameObject("Planet");
@@ -532,12 +541,20 @@ public class ArcadeTests
 		finally { Framework.Done(); }
 	}
 
-	// One of the alien bridge crew as the bridge prefab holds it: its sprites, animations, facing targets and the
-	// scripts that turn and animate it.
-	static void Crew(string name, Transform bridge)
+	// A character as its level or prefab holds it: its sprites, animations, facing targets and the scripts that
+	// walk, turn and animate it.
+	static GameObject Character(string name, Transform parent)
 	{
-		SpriteTranslator sprite = Framework.Sprite(name, bridge, name + "-Front", name + "-Back", name + "-Side");
-		GameObject crew = sprite.gameObject;
+		return Character(Framework.Child(name, parent));
+	}
+
+	static GameObject Character(GameObject crew)
+	{
+		string name = crew.name;
+		exAtlas atlas = new exAtlas();
+		atlas.elements = System.Array.ConvertAll(new[] { "-Front", "-Back", "-Side" }, n => new exAtlas.Element { name = name + n });
+		crew.AddComponent<exSprite>().atlas = atlas;
+		crew.AddComponent<SpriteTranslator>();
 		crew.AddComponent<exSpriteAnimation>();
 		crew.AddComponent<SpriteAnimationTranslator>();
 		crew.AddComponent<AngleToTarget>();
@@ -547,6 +564,7 @@ public class ArcadeTests
 		foreach (string side in new[] { "Top", "Bottom", "Left", "Right" })
 			Framework.Child(side, targets).transform.localPosition = side == "Top" ? Vector3.forward * 20f
 				: side == "Bottom" ? Vector3.back * 20f : side == "Left" ? Vector3.left * 20f : Vector3.right * 20f;
+		return crew;
 	}
 
 	// The Briberio level's exterior view during the escape (the level is played by EscapeRun, player Ammut): the
@@ -562,17 +580,8 @@ public class ArcadeTests
 			loaded.Add(level);
 			Framework.AutoSaved();
 			if (level != "EscapeRun") return;
-			Framework.Boot();
-			Framework.Level("Ammut", typeof(AsteroidEscape));
-			GameObject fade = GameObject.Find("FadeOutToBlack");
-			fade.AddComponent<exSprite>();
-			fade.AddComponent<SpriteTranslator>();
-			EffectsTests.ImageEffects();
-			AO.camera2d = GameObject.Find("Camera2d").AddComponent<Camera>();
+			ArcadeFramework("Ammut", typeof(AsteroidEscape));
 			Camera.main.gameObject.AddComponent<CameraFollowGeneric>().target = new GameObject("CameraTarget").transform;
-			new GameObject("Background Music").AddComponent<AudioSource>();
-			new GameObject("Background Music 2").AddComponent<AudioSource>();
-			new GameObject("Music").AddComponent<BackgroundMusic>();
 			new GameObject("ExteriorShipCamStars").AddComponent<SGT_Starfield>().enabled = false;
 			new GameObject("MainCamStars").AddComponent<SGT_Starfield>();
 			new GameObject("ExteriorShipCamera").AddComponent<Camera>().enabled = false;
@@ -596,7 +605,7 @@ public class ArcadeTests
 			Runtime.RegisterPrefab("PreFabs/Space Objects/SpaceObjects/Asteroid2d/asteroid2dNonInteractive", Framework.Sprite("asteroid2d", null).gameObject);
 			GameObject bridge = new GameObject("Bridge");
 			for (int i = 1; i <= 3; i++)
-				Crew("AlienBridge" + i, bridge.transform);
+				Character("AlienBridge" + i, bridge.transform);
 			Framework.Sprite("Console", bridge.transform).gameObject.tag = "blinkingLight";
 			GameObject.Find("Bridge/Console").AddComponent<BlinkingConsoles>().enabled = false;
 			Runtime.RegisterPrefab("PreFabs/UFOInternal/Bridge", bridge);
@@ -641,6 +650,106 @@ public class ArcadeTests
 
 			Assert.True(Runtime.RunUntil(() => loaded.Contains("Briberio"), 300));
 			Assert.Equal(GlobalVariablesHolder.BriberioState.BikBeforeBrownieParty, GlobalVariablesHolder.Instance.CurrentLateroursState);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The UFO bridge fight (level BridgeFight, player Ammut with his blaster): the framework with the fight's
+	// sequences, the 2D camera that takes world clicks, the blaster's prefabs (arm, beam with its hit effects),
+	// and two Houns that a click shoots: each is hidden by a hit and then runs the check for both.
+	static void BridgeFight(List<string> loaded)
+	{
+		Framework.Fresh();
+		Runtime.Levels.Add("BridgeFight");
+		Runtime.LevelLoader = level =>
+		{
+			loaded.Add(level);
+			Framework.AutoSaved();
+			if (level != "BridgeFight") return;
+			Camera cam2d = ArcadeFramework("Ammut", typeof(CheckIfBothHounsDestroyed), typeof(DefeatedBothHouns));
+			GameObject.Find("Control Center").AddComponent<State_BridgeFight_Default>();
+			cam2d.orthographic = true;
+			cam2d.orthographicSize = 200f;
+			cam2d.transform.position = new Vector3(0f, 500f, 0f);
+			cam2d.transform.eulerAngles = new Vector3(90f, 0f, 0f);
+			cam2d.gameObject.AddComponent<testTouch>();
+
+			string arms = "PreFabs/AllScenes/CharacterPrefabs/Ammut/";
+			GameObject armContainer = new GameObject("ArmContainer");
+			Framework.Child("BlasterTip", Framework.Sprite("Arm", armContainer.transform).transform).transform.localPosition = new Vector3(10f, 0f, 0f);
+			Runtime.RegisterPrefab(arms + "ArmContainer", armContainer);
+			Runtime.RegisterPrefab(arms + "ArmLeft", Framework.Sprite("ArmLeft", null).gameObject);
+			Runtime.RegisterPrefab(arms + "ArmRight", Framework.Sprite("ArmRight", null).gameObject);
+			GameObject beam = new GameObject("LaserBeam");
+			beam.AddComponent<Rigidbody>().useGravity = false;
+			beam.AddComponent<BlasterBeamPreFab>().speed = 600f;
+			GameObject inner = Framework.Sprite("Beam", beam.transform).gameObject;
+			inner.AddComponent<BoxCollider>().isTrigger = true;
+			BlasterBeamInternalPrefab hit = inner.AddComponent<BlasterBeamInternalPrefab>();
+			hit.explosionParticle = Prefab("BlasterExplosion", new GameObject());
+			hit.smokeParticle = Prefab("BlasterSmoke", new GameObject());
+			Runtime.RegisterPrefab("PreFabs/UFOInternal/LaserBeam", beam);
+			Runtime.RegisterPrefab("MultiLevel/BikElectrified", new GameObject("BikElectrified").AddComponent<ParticleSystem>().gameObject);
+			Character(GameObject.Find("Ammut")).AddComponent<FireBlasterPlayerScript>();
+
+			foreach (string name in new[] { "Houn", "Houn2" })
+			{
+				GameObject houn = Character(name, null);
+				houn.tag = "Enemy";
+				houn.transform.position = new Vector3(name == "Houn" ? 150f : -150f, 0f, 60f);
+				houn.AddComponent<BoxCollider>().size = new Vector3(40f, 200f, 60f);
+				houn.AddComponent<Interactor>().DirectTouchInteract = true;
+				houn.AddComponent<DestroyFromBlasterFireDetector>();
+				houn.AddComponent<FireBlasterDestroyedSequence>().SequenceToStart = "CheckIfBothHounsDestroyed";
+				foreach (string pos in new[] { "firePos1", "firePosLeft", "firePosRight" })
+					Framework.Child(pos, houn.transform);
+				houn.AddComponent<FireBlasterTimer>();
+			}
+		};
+		Application.LoadLevel("BridgeFight");
+		Runtime.Run(2);
+		LoadAdventureFramework.adventureFrameWorkLoaded = true;
+		Runtime.Run(3);
+	}
+
+	static void ClickOn(string name)
+	{
+		Vector3 at = AO.camera2d.WorldToScreenPoint(GameObject.Find(name).transform.position);
+		Input.SetMousePosition(new Vector3(at.x, at.y, 0f));
+		Runtime.Run(2);
+		Input.SetMouseButton(0, true);
+		Runtime.Step();
+		Input.SetMouseButton(0, false);
+		Runtime.Step();
+	}
+
+	[Fact]
+	public void ClickingEachHounFiresAmmutsBlasterAtItAndDowningBothWinsTheFight()
+	{
+		List<string> errors = Framework.Errors();
+		List<string> loaded = new List<string>();
+		try
+		{
+			BridgeFight(loaded);
+			GameObject ammut = GameObject.Find("Ammut");
+			FireBlasterPlayerScript blaster = ammut.GetComponent<FireBlasterPlayerScript>();
+
+			ClickOn("Houn");
+			Assert.True(Runtime.RunUntil(() => blaster.fired, 50));
+			Assert.NotNull(GameObject.Find("LaserBeam(Clone)"));
+			Assert.True(ammut.transform.Find("ArmContainer/Arm").GetComponent<SpriteTranslator>().enabled);
+			Assert.True(Runtime.RunUntil(() => !GameObject.Find("Houn").collider.enabled, 50));
+			Assert.False(GameObject.Find("Houn").GetComponent<SpriteTranslator>().enabled);
+			Assert.NotNull(GameObject.Find("BlasterExplosion(Clone)"));
+			Assert.True(Runtime.RunUntil(() => !blaster.fired && !SequenceController.Instance.sequenceRunning, 100));
+			Assert.Equal("CheckIfBothHounsDestroyed", SequenceController.Instance.currentSequence);
+
+			ClickOn("Houn2");
+			Assert.True(Runtime.RunUntil(() => !GameObject.Find("Houn2").collider.enabled, 100));
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "DefeatedBothHouns", 50));
+			Assert.True(Runtime.RunUntil(() => loaded.Contains("BasteFarm"), 500));
+			Assert.Equal(GlobalVariablesHolder.BasteFarmState.BasteIntroduction, GlobalVariablesHolder.Instance.CurrentBasteFarmState);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
