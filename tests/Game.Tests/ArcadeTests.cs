@@ -28,7 +28,7 @@ public class ArcadeTests
 		new GameObject("Background Music 2").AddComponent<AudioSource>();
 		new GameObject("Music").AddComponent<BackgroundMusic>();
 		EffectsTests.ImageEffects();
-		return AO.camera2d = GameObject.Find("Camera2d").AddComponent<Camera>();
+		return AO.camera2d = GameObject.Find("Camera2d").camera;
 	}
 
 	static GameObject Prefab(string name, GameObject prefab)
