@@ -46,11 +46,35 @@ static class PuzzleDeck
 	}
 
 	/// <summary>A screen lying in the x/z plane: its children's local x/y are the screen's.</summary>
-	public static GameObject Screen(string name, Transform parent = null)
+	public static GameObject Screen(string name)
 	{
-		GameObject g = Framework.Child(name, parent);
+		GameObject g = new GameObject(name);
 		g.transform.localEulerAngles = new Vector3(90f, 0f, 0f);
 		return g;
+	}
+
+	/// <summary>The level's parts keep their place under their parent (Unity keeps a re-parented object's world place).</summary>
+	public static GameObject Part(string name, Transform parent)
+	{
+		return Local(Framework.Child(name, parent).transform).gameObject;
+	}
+
+	public static SpriteTranslator Sprite(string name, Transform parent, params string[] atlasNames)
+	{
+		return Local(Framework.Sprite(name, parent, atlasNames));
+	}
+
+	public static SpriteFontTranslator Label(string name, Transform parent)
+	{
+		return Local(Framework.Text(name, parent));
+	}
+
+	static T Local<T>(T part) where T : Component
+	{
+		part.transform.localPosition = Vector3.zero;
+		part.transform.localRotation = Quaternion.identity;
+		part.transform.localScale = Vector3.one;
+		return part;
 	}
 
 	/// <summary>Puts a screen and everything under it on the pointer layer, which the pointer camera sees.</summary>
@@ -93,7 +117,7 @@ static class PuzzleDeck
 		return errors;
 	}
 
-	public static string Text(string name)
+	public static string Readout(string name)
 	{
 		return GameObject.Find(name).GetComponent<exSpriteFont>().text;
 	}
@@ -112,31 +136,31 @@ public class PuzzleTests
 			nav.DirectTouchInteract = true;
 			nav.transform.position = new Vector3(-300f, 0f, -300f);
 
-			GameObject back = Framework.Sprite("BackFromPlanetReadout", null, "NavButton").gameObject;
-			Framework.Text("label", back.transform);
+			GameObject back = PuzzleDeck.Sprite("BackFromPlanetReadout", null, "NavButton").gameObject;
+			PuzzleDeck.Label("label", back.transform);
 			back.AddComponent<ComputerSystemBackToSystemsListButton>();
 			PuzzleDeck.Button(back);
 			back.transform.position = new Vector3(1000f, 0f, -100f);
-			Framework.Sprite("yellowScreen", null);
-			Framework.Sprite("PlanetDisplay", null, "Pelusiac", "Baste", "SET");
-			Framework.Sprite("PlanetCircles", null);
-			Framework.Text("planetdescriptive", null);
-			Framework.Text("addplanetdescriptive", null);
+			PuzzleDeck.Sprite("yellowScreen", null);
+			PuzzleDeck.Sprite("PlanetDisplay", null, "Pelusiac", "Baste", "SET");
+			PuzzleDeck.Sprite("PlanetCircles", null);
+			PuzzleDeck.Label("planetdescriptive", null);
+			PuzzleDeck.Label("addplanetdescriptive", null);
 			foreach (string sweep in new[] { "SensorSweep", "SensorSweepHorz" })
-				Framework.Sprite(sweep, null).gameObject.AddComponent<Animation>();
+				PuzzleDeck.Sprite(sweep, null).gameObject.AddComponent<Animation>();
 			new GameObject("sensornoise").AddComponent<ParticleSystem>();
-			Framework.Sprite("Asteroid Field sensorblip", null);
-			Framework.Sprite("Umarian Vessel sensorblip", null);
+			PuzzleDeck.Sprite("Asteroid Field sensorblip", null);
+			PuzzleDeck.Sprite("Umarian Vessel sensorblip", null);
 
-			GameObject planetButton = Framework.Sprite("ComputerPlanetButtons", null, "NavButtonRoundPink", "NavButtonRoundBlue", "NavButtonRoundYellow").gameObject;
-			Framework.Text("label", planetButton.transform);
+			GameObject planetButton = PuzzleDeck.Sprite("ComputerPlanetButtons", null, "NavButtonRoundPink", "NavButtonRoundBlue", "NavButtonRoundYellow").gameObject;
+			PuzzleDeck.Label("label", planetButton.transform);
 			planetButton.AddComponent<ComputerPlanetButton>();
 			PuzzleDeck.Button(planetButton, 40f);
 			PuzzleDeck.PointerLayer(planetButton);
 			planetButton.SetActive(false);
 			Runtime.RegisterPrefab("PreFabs/briberio/Computer/ComputerPlanetButtons", planetButton);
-			GameObject sensorButton = Framework.Sprite("SensorTargetButtons", null, "SensorButton").gameObject;
-			Framework.Text("label", sensorButton.transform);
+			GameObject sensorButton = PuzzleDeck.Sprite("SensorTargetButtons", null, "SensorButton").gameObject;
+			PuzzleDeck.Label("label", sensorButton.transform);
 			sensorButton.AddComponent<ComputerSensorTargetButton>();
 			PuzzleDeck.Button(sensorButton, 20f);
 			PuzzleDeck.PointerLayer(sensorButton);
@@ -144,15 +168,15 @@ public class PuzzleTests
 			Runtime.RegisterPrefab("PreFabs/briberio/Computer/SensorTargetButtons", sensorButton);
 
 			GameObject computer = PuzzleDeck.Screen("NavHolder");
-			GameObject navBak = Framework.Child("NavBak", computer.transform);
+			GameObject navBak = PuzzleDeck.Part("NavBak", computer.transform);
 			navBak.SetActive(false);
 			navBak.transform.localPosition = new Vector3(1000f, 0f, 0f);
-			Framework.Child("PlanetButtons", navBak.transform).transform.localPosition = new Vector3(0f, 100f, -1f);
-			Framework.Child("SensorButtons", navBak.transform).transform.localPosition = new Vector3(1000f, 0f, -1f);
+			PuzzleDeck.Part("PlanetButtons", navBak.transform).transform.localPosition = new Vector3(0f, 100f, -1f);
+			PuzzleDeck.Part("SensorButtons", navBak.transform).transform.localPosition = new Vector3(1000f, 0f, -1f);
 			string[] bottom = { "Engage", "Poweroff", "Sensors" };
 			for (int i = 0; i < bottom.Length; i++)
 			{
-				GameObject b = Framework.Child(bottom[i], navBak.transform);
+				GameObject b = PuzzleDeck.Part(bottom[i], navBak.transform);
 				b.transform.localPosition = new Vector3(-150f + 150f * i, -250f, -1f);
 				b.AddComponent<ComputerSystemBottomButtons>();
 				PuzzleDeck.Button(b, 40f);
@@ -171,7 +195,7 @@ public class PuzzleTests
 
 	static bool Typed(string readout, string text)
 	{
-		return Runtime.RunUntil(() => PuzzleDeck.Text(readout).TrimEnd('_') == text, 200);
+		return Runtime.RunUntil(() => PuzzleDeck.Readout(readout).TrimEnd('_') == text, 200);
 	}
 
 	[Fact]
@@ -227,7 +251,7 @@ public class PuzzleTests
 			Assert.True(Typed("planetdescriptive", "Pelusiac system."));
 			PuzzleDeck.Click("Engage");
 			Assert.True(Typed("addplanetdescriptive", "Already at this destination."));
-			Assert.Equal("", PuzzleDeck.Text("planetdescriptive"));
+			Assert.Equal("", PuzzleDeck.Readout("planetdescriptive"));
 
 			PuzzleDeck.Click("Poweroff");
 			Assert.True(Runtime.RunUntil(() => !GameManager.Instance.overlayEnabled && !AO.waiting, 20));
@@ -237,6 +261,155 @@ public class PuzzleTests
 			Assert.Equal(3, GameObject.Find("PlanetButtons").transform.childCount);
 			PuzzleDeck.Click("SET");
 			Assert.True(Typed("planetdescriptive", "SET system."));
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The airlock pad in the ship's corridor and its close-up: the keypad, readout and cancel button, the wire
+	// panel behind it (live wires carry a spark), the twisted pairs the level lists and the three indicators.
+	static readonly string[] Wires = { "RedWire", "GreenWire", "BlueWire", "YellowWire", "WhiteWire", "PurpleWire" };
+
+	static void Airlock()
+	{
+		PuzzleDeck.Load(() =>
+		{
+			GameObject.Find("Control Center").AddComponent<ObjectstatesUFOInternal>();
+			GameObject.Find("Control Center").AddComponent<UFOInternalFunctions>();
+			Interactor pad = PuzzleDeck.Button(new GameObject("AirlockPAD")).gameObject.AddComponent<Interactor>();
+			pad.DirectTouchInteract = true;
+			pad.transform.position = new Vector3(-300f, 0f, -300f);
+			PuzzleDeck.Sprite("AirlockPADHole", null).gameObject.AddComponent<BoxCollider>().enabled = false;
+
+			GameObject closeUp = PuzzleDeck.Screen("AirlockPADCloseUp");
+			PuzzleDeck.Label("ReadOut", closeUp.transform).transform.localPosition = new Vector3(0f, 150f, 0f);
+			GameObject buttons = PuzzleDeck.Part("Buttons", closeUp.transform);
+			for (int i = 0; i < 10; i++)
+			{
+				GameObject b = PuzzleDeck.Part("Button" + i, buttons.transform);
+				b.transform.localPosition = new Vector3(-200f + 40f * i, 100f, -1f);
+				b.AddComponent<AirlockPadButton>();
+				PuzzleDeck.Button(b);
+			}
+			GameObject cancel = PuzzleDeck.Label("Cancel", closeUp.transform).gameObject;
+			cancel.transform.localPosition = new Vector3(250f, 100f, -1f);
+			cancel.AddComponent<AirlockPadCancelButton>();
+			PuzzleDeck.Button(cancel);
+			for (int i = 1; i <= 3; i++)
+				PuzzleDeck.Sprite("Indicator" + i, closeUp.transform).enabled = false;
+
+			GameObject single = PuzzleDeck.Part("SingleWires", closeUp.transform);
+			for (int i = 0; i < Wires.Length; i++)
+			{
+				GameObject wire = PuzzleDeck.Sprite(Wires[i], single.transform).gameObject;
+				wire.GetComponent<SpriteTranslator>().enabled = false;
+				wire.transform.localPosition = new Vector3(-250f + 100f * i, -50f, -1f);
+				GameObject hit = PuzzleDeck.Part("Collider", wire.transform);
+				hit.AddComponent<WireCollision2d>();
+				PuzzleDeck.Button(hit, 40f).enabled = false;
+				if (i < 3)
+					PuzzleDeck.Part("WireElectricMeshParticle", wire.transform).AddComponent<ParticleSystem>();
+			}
+			GameObject twisted = PuzzleDeck.Part("WirePairs", closeUp.transform);
+			List<WirePairs> pairs = new List<WirePairs>();
+			foreach (string[] p in new[] { new[] { "RedWire", "GreenWire" }, new[] { "RedWire", "YellowWire" }, new[] { "GreenWire", "WhiteWire" }, new[] { "BlueWire", "PurpleWire" } })
+			{
+				GameObject pair = PuzzleDeck.Sprite(p[0] + p[1], twisted.transform).gameObject;
+				pair.GetComponent<SpriteTranslator>().enabled = false;
+				pair.transform.localPosition = new Vector3(-250f + 100f * pairs.Count, -200f, -1f);
+				GameObject hit = PuzzleDeck.Part("Collider", pair.transform);
+				hit.AddComponent<WirePairCollision2d>();
+				PuzzleDeck.Button(hit, 40f).enabled = false;
+				pairs.Add(new WirePairs { obj = pair, wire1 = p[0], wire2 = p[1] });
+			}
+			closeUp.AddComponent<Animation>();
+			closeUp.AddComponent<ZoomedInteractionToggle>();
+			closeUp.AddComponent<AirlockPad>();
+			closeUp.AddComponent<WireWatcher2d>().wirePairList = pairs;
+			PuzzleDeck.PointerLayer(closeUp);
+			closeUp.transform.position = new Vector3(2000f, 2000f, 2000f);
+		}, typeof(AirlockPADmouseHand));
+	}
+
+	static void Code(string digits)
+	{
+		foreach (char d in digits)
+		{
+			PuzzleDeck.Click("Button" + d);
+			Runtime.Step();
+		}
+	}
+
+	[Fact]
+	public void TheAirlockPadRejectsEveryCodeAndLocksAfterTheFourthTry()
+	{
+		List<string> errors = PuzzleDeck.Errors();
+		try
+		{
+			Airlock();
+			PuzzleDeck.Click("AirlockPAD");
+			Assert.True(Runtime.RunUntil(() => PuzzleDeck.Readout("ReadOut") == "Enter Access Code" && !AO.waiting, 100));
+			Assert.True(GameManager.Instance.overlayEnabled);
+			Code("123");
+			Assert.Equal("1 2 3 ", PuzzleDeck.Readout("ReadOut"));
+			Code("45");
+			Assert.True(Runtime.RunUntil(() => PuzzleDeck.Readout("ReadOut") == "Code Error", 200));
+			Assert.True(Runtime.RunUntil(() => PuzzleDeck.Readout("ReadOut") == "Enter Access Code" && !AO.waiting, 200));
+			for (int i = 0; i < 3; i++)
+			{
+				Code("00000");
+				Assert.True(Runtime.RunUntil(() => !AO.waiting && (PuzzleDeck.Readout("ReadOut") == "Enter Access Code" || PuzzleDeck.Readout("ReadOut") == "System locked."), 300));
+			}
+			Assert.Equal("System locked.", PuzzleDeck.Readout("ReadOut"));
+			Code("7");
+			Assert.Equal("System locked.", PuzzleDeck.Readout("ReadOut"));
+			Assert.True(Runtime.RunUntil(() => !AO.waiting, 200));
+
+			PuzzleDeck.Click("Cancel");
+			Assert.True(Runtime.RunUntil(() => !GameManager.Instance.overlayEnabled, 50));
+			Assert.Equal(new Vector3(2000f, 2000f, 2000f), GameObject.Find("AirlockPADCloseUp").transform.localPosition);
+			Assert.Equal(1, ObjectstatesUFOInternal.Instance.entryPortUnlocked);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void TheShotPadsWiresOpenTheAirlockOnThreeLiveToDeadCrossesAndATwoLiveCrossIsUndone()
+	{
+		List<string> errors = PuzzleDeck.Errors();
+		try
+		{
+			Airlock();
+			// As the shot at the pad leaves it.
+			ObjectstatesUFOInternal.Instance.entryPortUnlocked = 3;
+			UFOInternalFunctions.Instance.TurnOnHoleandWires();
+			PuzzleDeck.Click("AirlockPAD");
+			Assert.True(Runtime.RunUntil(() => GameManager.Instance.overlayEnabled && !AO.waiting, 100));
+			Assert.Equal(Vector3.zero, GameObject.Find("Buttons").transform.localScale);
+
+			PuzzleDeck.Click("RedWire/Collider");
+			PuzzleDeck.Click("GreenWire/Collider");
+			Assert.False(GameObject.Find("RedWire").GetComponent<SpriteTranslator>().enabled);
+			Assert.True(GameObject.Find("RedWireGreenWire").GetComponent<SpriteTranslator>().enabled);
+			Assert.Equal(0, WireWatcher2d.Instance.numWiresCrossed);
+			PuzzleDeck.Click("RedWireGreenWire/Collider");
+			Assert.True(GameObject.Find("RedWire").GetComponent<SpriteTranslator>().enabled);
+			Assert.False(GameObject.Find("RedWireGreenWire").GetComponent<SpriteTranslator>().enabled);
+
+			PuzzleDeck.Click("RedWire/Collider");
+			PuzzleDeck.Click("YellowWire/Collider");
+			PuzzleDeck.Click("WhiteWire/Collider");
+			PuzzleDeck.Click("GreenWire/Collider");
+			Assert.Equal(2, WireWatcher2d.Instance.numWiresCrossed);
+			Assert.True(GameObject.Find("Indicator2").GetComponent<SpriteTranslator>().enabled);
+			Assert.False(GameObject.Find("Indicator3").GetComponent<SpriteTranslator>().enabled);
+			PuzzleDeck.Click("BlueWire/Collider");
+			PuzzleDeck.Click("PurpleWire/Collider");
+			Assert.Equal(6, ObjectstatesUFOInternal.Instance.entryPortUnlocked);
+			Assert.True(GameObject.Find("Indicator3").GetComponent<SpriteTranslator>().enabled);
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "AirlockOpened", 100));
+			Assert.True(Runtime.RunUntil(() => !GameManager.Instance.overlayEnabled, 100));
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
