@@ -77,6 +77,35 @@ static class PuzzleDeck
 		return part;
 	}
 
+	/// <summary>The inventory prefab's pages, page buttons, icon pool and icon, current-item box and texts, which
+	/// giving and taking items lay out.</summary>
+	public static void InventoryIcons(params string[] items)
+	{
+		Inventory inventory = GameObject.Find("Inventory").GetComponent<Inventory>();
+		Transform menu = inventory.transform.parent;
+		Part("Pages", menu);
+		Transform pageButtons = Part("InteractionButtonsInventory", menu.Find("InventoryMenuButtons")).transform;
+		foreach (string name in new[] { "pgUp", "pgDown", "pgUp2", "pgDown2" })
+		{
+			GameObject button = Label(name, pageButtons).gameObject;
+			button.AddComponent<BoxCollider>();
+			button.AddComponent<InvPagebutton>();
+		}
+		inventory.poolParent = Part("InventoryPool", menu).transform;
+		foreach (string name in new[] { "UseWithTextInventory", "Description" })
+			Label(name, menu).gameObject.AddComponent<Ex2dWrapText>();
+		Sprite("buttonCurrentInvPicInv", menu, items);
+		Sprite("InventoryUseWithButton", menu);
+		Sprite("InventoryCurrentInv", menu).gameObject.AddComponent<CurrentInvItem>();
+		GameObject icon = Sprite("invItem", null, items).gameObject;
+		icon.SetActive(false);
+		icon.AddComponent<BoxCollider>();
+		Sprite("choiceOutline", icon.transform);
+		icon.AddComponent<IconInventory>();
+		inventory.invPrefab = icon;
+		Runtime.RegisterPrefab("PreFabs/Inventory/invItem", icon);
+	}
+
 	/// <summary>Puts a screen and everything under it on the pointer layer, which the pointer camera sees.</summary>
 	public static void PointerLayer(GameObject root)
 	{
@@ -410,6 +439,104 @@ public class PuzzleTests
 			Assert.True(GameObject.Find("Indicator3").GetComponent<SpriteTranslator>().enabled);
 			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "AirlockOpened", 100));
 			Assert.True(Runtime.RunUntil(() => !GameManager.Instance.overlayEnabled, 100));
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// Room 2 of the alien ship: the four power units with their switches and indicators, the watcher and its
+	// save translator on the room's background, the probe arm, the power sprites that the failure lights up, and
+	// the clipping planes and main camera of the framework.
+	static void PowerRoom()
+	{
+		PuzzleDeck.Load(() =>
+		{
+			GameObject.Find("Control Center").AddComponent<ObjectstatesUFOInternal>();
+			Runtime.RegisterPrefab("PreFabs/UFOInternal/electrifyWithAutoDestruct", new GameObject("electrifyWithAutoDestruct"));
+			for (int i = 1; i <= 4; i++)
+			{
+				GameObject unit = PuzzleDeck.Sprite("Controls" + i, null, "PlasmaControls", "PlasmaControlsOFF").gameObject;
+				unit.transform.position = new Vector3(-300f + 100f * i, 0f, 0f);
+				PuzzleDeck.Sprite("Switch", unit.transform);
+				PuzzleDeck.Button(unit, 40f);
+				unit.AddComponent<Interactor>().DirectTouchInteract = true;
+				PuzzleDeck.Sprite("PowerUnitIndicator" + i, null).enabled = false;
+			}
+			PuzzleDeck.Sprite("ProbeArmRoom2", null).enabled = false;
+			new GameObject("PlasmaDistributer");
+			foreach (string arm in new[] { "PowerArmLeft", "PowerArmRight", "PowerOffCenter", "PowerArmDiagRight", "PowerArmDiagLeft" })
+				PuzzleDeck.Sprite(arm, null).Transparency = 0f;
+			new GameObject("PowerAnimation").AddComponent<Animation>();
+			PuzzleDeck.Sprite("PlasmaCouplingAnimation", null).gameObject.AddComponent<Animation>();
+			new GameObject("PlasmaCoupling").AddComponent<Interactor>();
+			GameObject main = new GameObject("Main Camera");
+			main.tag = "MainCamera";
+			main.AddComponent<Camera>();
+			main.AddComponent<CameraFollowGeneric>().enabled = false;
+			GameObject clipping = new GameObject("ClippingPlanes");
+			foreach (string plane in new[] { "TopClipPlane", "BottomClipPlane", "RightClipPlane", "LeftClipPlane" })
+				PuzzleDeck.Sprite(plane, clipping.transform).gameObject.AddComponent<BoxCollider>();
+			clipping.AddComponent<ClippingPlanesController>();
+			PuzzleDeck.InventoryIcons("ProbeArm");
+			GameObject room = new GameObject("Room2Bak");
+			room.AddComponent<PowerUnitWatcherCsharp>();
+			room.AddComponent<PowerUnitWatcherJSTranslater>();
+		}, typeof(ControlsRoom2), typeof(ProbeArmPowerSwitch));
+	}
+
+	static bool[] UnitsOn()
+	{
+		bool[] on = new bool[4];
+		for (int i = 0; i < 4; i++)
+			on[i] = GameObject.Find("Controls" + (i + 1)).GetComponent<SpriteTranslator>().CurrentSpriteName == "PlasmaControls";
+		return on;
+	}
+
+	static void Switch(int unit)
+	{
+		PuzzleDeck.Click("Controls" + unit);
+		Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning && !AO.waiting, 50));
+	}
+
+	[Fact]
+	public void OnePowerUnitIsOffAtATimeUntilTheProbeArmJamsOneThenAThirdOffFailsThePower()
+	{
+		List<string> errors = PuzzleDeck.Errors();
+		try
+		{
+			PowerRoom();
+			Switch(1);
+			Assert.Equal(new[] { false, true, true, true }, UnitsOn());
+			Switch(2);
+			Assert.Equal(new[] { true, false, true, true }, UnitsOn());
+			Assert.True(GameObject.Find("PowerUnitIndicator2").GetComponent<SpriteTranslator>().enabled);
+			Assert.False(GameObject.Find("PowerUnitIndicator1").GetComponent<SpriteTranslator>().enabled);
+			Assert.True(ObjectstatesUFOInternal.Instance.unit1);
+			Assert.False(ObjectstatesUFOInternal.Instance.unit2);
+
+			// The player uses the probe arm from the inventory on the first unit, as the interaction menu does.
+			AO.inventory.addinv("ProbeArm");
+			InteractionDialogue.SetActiveObject(GameObject.Find("Controls1"));
+			AO.cursor.currentInvItem = "ProbeArm";
+			InteractionDialogue.Instance.UseCurrentInvItem();
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning && !AO.waiting, 50));
+			Assert.Equal(new[] { false, false, true, true }, UnitsOn());
+			Assert.True(GameObject.Find("ProbeArmRoom2").GetComponent<SpriteTranslator>().enabled);
+			Assert.DoesNotContain("ProbeArm", AO.inventory.inventory);
+			Assert.True(ObjectstatesUFOInternal.Instance.powerOn);
+			Switch(1);
+			Assert.Equal("itsjammed", SequenceController.Instance.currentSequence);
+			Assert.False(UnitsOn()[0]);
+
+			PuzzleDeck.Click("Controls3");
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "PowerDisabled", 200));
+			Assert.Equal(new[] { false, false, false, false }, UnitsOn());
+			Assert.False(GameObject.Find("Controls4").collider.enabled);
+			Assert.Equal(2, GameObject.Find("PlasmaCoupling").GetComponent<Interactor>().objectState);
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "BrainWAlienMoveToPowerRoom", 200));
+			Assert.False(ObjectstatesUFOInternal.Instance.powerOn);
+			Assert.True(ObjectstatesUFOInternal.Instance.BrainWashedAlienInPowerRoom);
+			Assert.Equal(1, ObjectstatesUFOInternal.Instance.jammedUnit);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
