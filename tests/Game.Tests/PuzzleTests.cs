@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -124,10 +125,20 @@ static class PuzzleDeck
 	/// <summary>Moves the mouse over the object, presses and releases the left button, a frame each.</summary>
 	public static void Click(GameObject target)
 	{
+		Point(target);
+		Press();
+	}
+
+	public static void Point(GameObject target)
+	{
 		Vector3 point = GameObject.Find("Pointer").camera.WorldToScreenPoint(target.transform.position);
 		Assert.True(point.x >= 0f && point.x <= UnityEngine.Screen.width && point.y >= 0f && point.y <= UnityEngine.Screen.height, target.name + " is off screen");
 		Input.SetMousePosition(point);
 		Runtime.Run(2);
+	}
+
+	public static void Press()
+	{
 		Input.SetMouseButton(0, true);
 		Runtime.Step();
 		Input.SetMouseButton(0, false);
@@ -537,6 +548,109 @@ public class PuzzleTests
 			Assert.False(ObjectstatesUFOInternal.Instance.powerOn);
 			Assert.True(ObjectstatesUFOInternal.Instance.BrainWashedAlienInPowerRoom);
 			Assert.Equal(1, ObjectstatesUFOInternal.Instance.jammedUnit);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The plasma console in the ship's engine room and its zoomed panel: four step buttons with their lights, the
+	// main button, the indicator arrow that sweeps over the steps, and the level lights.
+	static void PlasmaConsole()
+	{
+		PuzzleDeck.Load(() =>
+		{
+			GameObject center = GameObject.Find("Control Center");
+			center.AddComponent<ObjectstatesBriberio>();
+			new GameObject("NavBak");
+			center.AddComponent<BriberioFunctions>();
+			Interactor console = PuzzleDeck.Button(new GameObject("PlasmaControls")).gameObject.AddComponent<Interactor>();
+			console.DirectTouchInteract = true;
+			console.transform.position = new Vector3(-300f, 0f, -300f);
+
+			GameObject panel = PuzzleDeck.Screen("PlasmaConZoomed");
+			for (int i = 1; i <= 5; i++)
+			{
+				GameObject button = PuzzleDeck.Part("PlasmaConButton" + i, panel.transform);
+				button.transform.localPosition = i < 5 ? new Vector3(-115f + 46f * i, -18f, -1f) : new Vector3(0f, 60f, -1f);
+				PuzzleDeck.Label("label", button.transform);
+				PuzzleDeck.Button(button, 40f).isTrigger = true;
+				button.AddComponent<PlasmaConButton>();
+			}
+			GameObject arrow = PuzzleDeck.Part("IndicatorArrows", PuzzleDeck.Part("IndicatorLine", panel.transform).transform);
+			arrow.transform.localPosition = new Vector3(-92f, -18f, -0.01f);
+			arrow.AddComponent<BoxCollider>().size = new Vector3(4f, 20f, 4f);
+			arrow.AddComponent<Rigidbody>().isKinematic = true;
+			PuzzleDeck.Label("PlConLevel1", panel.transform);
+			PuzzleDeck.Label("PlConLevel2", panel.transform);
+			panel.AddComponent<ZoomedInteractionToggle>();
+			panel.AddComponent<PlasmaConControl>();
+			PuzzleDeck.PointerLayer(panel);
+			panel.transform.position = new Vector3(2000f, 2000f, 2000f);
+		}, typeof(UsePlasmaCon));
+	}
+
+	static Color Light(int button)
+	{
+		return GameObject.Find("PlasmaConButton" + button + "/label").GetComponent<SpriteFontTranslator>().color;
+	}
+
+	// The order the console shows, each step's light going black in turn.
+	static List<int> ShownOrder()
+	{
+		List<int> order = new List<int>();
+		bool[] black = new bool[5];
+		Assert.True(Runtime.RunUntil(() =>
+		{
+			for (int i = 1; i <= 4; i++)
+			{
+				bool now = Light(i) == Color.black;
+				if (now && !black[i]) order.Add(i);
+				black[i] = now;
+			}
+			return GameObject.Find("IndicatorArrows").GetComponent<iTween>() != null;
+		}, 1000));
+		return order;
+	}
+
+	// Presses the step button once the sweeping arrow lights it.
+	static void PressWhenLit(int button)
+	{
+		PuzzleDeck.Point(GameObject.Find("PlasmaConButton" + button));
+		Assert.True(Runtime.RunUntil(() => Light(button) == Color.yellow, 200));
+		PuzzleDeck.Press();
+	}
+
+	[Fact]
+	public void ThePlasmaConsoleTakesItsShownOrderOnTheSweepOverTwoLevelsAndIgnoresAWrongButtonOrAnEarlyMainPress()
+	{
+		List<string> errors = PuzzleDeck.Errors();
+		try
+		{
+			PlasmaConsole();
+			PuzzleDeck.Click("PlasmaControls");
+			List<int> order = ShownOrder();
+			Assert.Equal(new[] { 1, 2, 3, 4 }, order.ToArray().OrderBy(b => b));
+			Assert.Equal(Vector3.zero, GameObject.Find("PlasmaConZoomed").transform.position);
+
+			PuzzleDeck.Click("PlasmaConButton5");
+			PressWhenLit(order[1]);
+			Assert.Equal(Color.red, Light(order[1]));
+			foreach (int button in order)
+			{
+				PressWhenLit(button);
+				Assert.Equal(Color.green, Light(button));
+			}
+			Assert.Equal(Color.white, GameObject.Find("PlConLevel1").GetComponent<SpriteFontTranslator>().color);
+			PuzzleDeck.Click("PlasmaConButton5");
+			Assert.Equal(Color.green, GameObject.Find("PlConLevel1").GetComponent<SpriteFontTranslator>().color);
+
+			order = ShownOrder();
+			Assert.Equal(5, order.Count);
+			foreach (int button in order)
+				PressWhenLit(button);
+			PuzzleDeck.Click("PlasmaConButton5");
+			Assert.Equal(Color.green, Light(5));
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "SuccessPlasmaSeq", 100));
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
