@@ -571,14 +571,14 @@ public class PuzzleTests
 			for (int i = 1; i <= 5; i++)
 			{
 				GameObject button = PuzzleDeck.Part("PlasmaConButton" + i, panel.transform);
-				button.transform.localPosition = i < 5 ? new Vector3(-115f + 46f * i, -18f, -1f) : new Vector3(0f, 60f, -1f);
+				button.transform.localPosition = i < 5 ? new Vector3(-115f + 46f * i, -18f, -0.5f) : new Vector3(0f, 60f, -0.5f);
 				PuzzleDeck.Label("label", button.transform);
 				PuzzleDeck.Button(button, 40f).isTrigger = true;
 				button.AddComponent<PlasmaConButton>();
 			}
 			GameObject arrow = PuzzleDeck.Part("IndicatorArrows", PuzzleDeck.Part("IndicatorLine", panel.transform).transform);
 			arrow.transform.localPosition = new Vector3(-92f, -18f, -0.01f);
-			arrow.AddComponent<BoxCollider>().size = new Vector3(4f, 20f, 4f);
+			arrow.AddComponent<BoxCollider>().size = new Vector3(4f, 20f, 1f);
 			arrow.AddComponent<Rigidbody>().isKinematic = true;
 			PuzzleDeck.Label("PlConLevel1", panel.transform);
 			PuzzleDeck.Label("PlConLevel2", panel.transform);
@@ -612,11 +612,13 @@ public class PuzzleTests
 		return order;
 	}
 
-	// Presses the step button once the sweeping arrow lights it.
+	// Presses the step button once the sweeping arrow, well inside it, lights it.
 	static void PressWhenLit(int button)
 	{
-		PuzzleDeck.Point(GameObject.Find("PlasmaConButton" + button));
-		Assert.True(Runtime.RunUntil(() => Light(button) == Color.yellow, 200));
+		Transform target = GameObject.Find("PlasmaConButton" + button).transform;
+		Transform arrow = GameObject.Find("IndicatorArrows").transform;
+		PuzzleDeck.Point(target.gameObject);
+		Assert.True(Runtime.RunUntil(() => Light(button) == Color.yellow && Math.Abs(arrow.localPosition.x - target.localPosition.x) < 10f, 300));
 		PuzzleDeck.Press();
 	}
 
@@ -626,6 +628,8 @@ public class PuzzleTests
 		List<string> errors = PuzzleDeck.Errors();
 		try
 		{
+			// Level 2's order then holds button 1 twice in a row.
+			UnityEngine.Random.seed = 12;
 			PlasmaConsole();
 			PuzzleDeck.Click("PlasmaControls");
 			List<int> order = ShownOrder();
@@ -646,11 +650,268 @@ public class PuzzleTests
 
 			order = ShownOrder();
 			Assert.Equal(5, order.Count);
+			Assert.Equal(new[] { 2, 3, 1, 1, 4 }, order);
 			foreach (int button in order)
 				PressWhenLit(button);
 			PuzzleDeck.Click("PlasmaConButton5");
 			Assert.Equal(Color.green, Light(5));
 			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "SuccessPlasmaSeq", 100));
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The ship's life-support panel, zoomed in on the wall unit, with its gravity and vent buttons.
+	static void LifeSupport()
+	{
+		PuzzleDeck.Load(() =>
+		{
+			GameObject.Find("Control Center").AddComponent<ObjectstatesBriberio>();
+			Interactor unit = PuzzleDeck.Button(new GameObject("LifeSupport")).gameObject.AddComponent<Interactor>();
+			unit.DirectTouchInteract = true;
+			unit.transform.position = new Vector3(-300f, 0f, -300f);
+			GameObject panel = PuzzleDeck.Screen("LifeSupportZoomed");
+			string[] messages = { "GravityOff", "GravityOn", "VentOxUpperLev", "VentOxLowerLev" };
+			for (int i = 0; i < messages.Length; i++)
+			{
+				GameObject button = PuzzleDeck.Part(messages[i] + "Button", panel.transform);
+				button.transform.localPosition = new Vector3(-150f + 100f * i, 0f, -1f);
+				PuzzleDeck.Button(button, 40f);
+				button.AddComponent<LifeSupportButton>().MessageToSend = messages[i];
+			}
+			PuzzleDeck.Button(panel, 400f).enabled = false;
+			panel.AddComponent<Animation>()["NavsystemOnOffSize1"].clip.length = 0.5f;
+			panel.AddComponent<LifeSupportController>();
+			PuzzleDeck.PointerLayer(panel);
+		}, typeof(LifeSupportMouseHand));
+	}
+
+	[Fact]
+	public void TheLifeSupportPanelRefusesGravityOnWhileGravityIsOnThenClosesForGravityOffAndVents()
+	{
+		List<string> errors = PuzzleDeck.Errors();
+		try
+		{
+			LifeSupport();
+			PuzzleDeck.Click("LifeSupport");
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("LifeSupportZoomed").collider.enabled && !AO.waiting, 100));
+			Assert.True(GameManager.Instance.overlayEnabled);
+			PuzzleDeck.Click("GravityOnButton");
+			Runtime.Run(30);
+			Assert.True(GameObject.Find("LifeSupportZoomed").collider.enabled);
+			Assert.Equal("LifeSupportMouseHand", SequenceController.Instance.currentSequence);
+
+			PuzzleDeck.Click("GravityOffButton");
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "GravityOff", 100));
+			Assert.False(GameObject.Find("LifeSupportZoomed").collider.enabled);
+			Assert.False(GameManager.Instance.overlayEnabled);
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 100));
+
+			PuzzleDeck.Click("LifeSupport");
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("LifeSupportZoomed").collider.enabled && !AO.waiting, 100));
+			PuzzleDeck.Click("VentOxUpperLevButton");
+			Assert.Equal("VentOxyUpper", SequenceController.Instance.currentSequence);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The coolant rod lock on the orbiting station, zoomed in: four toggle buttons, the key slot and the indicator.
+	static void CoolantLock()
+	{
+		PuzzleDeck.Load(() =>
+		{
+			Interactor lockUnit = PuzzleDeck.Button(new GameObject("CoolantLock")).gameObject.AddComponent<Interactor>();
+			lockUnit.DirectTouchInteract = true;
+			lockUnit.transform.position = new Vector3(-300f, 0f, -300f);
+			GameObject panel = PuzzleDeck.Screen("CoolantRodUnlockZoomed");
+			for (int i = 1; i <= 4; i++)
+			{
+				GameObject button = PuzzleDeck.Sprite("coolantUnlockButton" + i, panel.transform, "ButtonOffState", "ButtonOnState").gameObject;
+				button.transform.localPosition = new Vector3(-150f + 60f * i, 0f, -1f);
+				PuzzleDeck.Button(button, 40f);
+				button.AddComponent<CoolantRodLockButton>();
+			}
+			PuzzleDeck.Sprite("KeyInCoolantLock", panel.transform).enabled = false;
+			PuzzleDeck.Sprite("coolantUnlockZoomedIndicator", panel.transform, "IndicatorLocked", "IndicatorUnlocked");
+			panel.AddComponent<ZoomedInteractionToggle>();
+			PuzzleDeck.PointerLayer(panel);
+			panel.transform.position = new Vector3(2000f, 2000f, 2000f);
+		}, typeof(StartCoolantRodUnlock));
+	}
+
+	static string[] LockButtons()
+	{
+		return Enumerable.Range(1, 4).Select(i => GameObject.Find("coolantUnlockButton" + i).GetComponent<SpriteTranslator>().CurrentSpriteName).ToArray();
+	}
+
+	[Fact]
+	public void TheCoolantLockOpensOnAllFourButtonsWithTheKeyInAndResetsThemWithout()
+	{
+		List<string> errors = PuzzleDeck.Errors();
+		try
+		{
+			CoolantLock();
+			PuzzleDeck.Click("CoolantLock");
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning && !AO.waiting, 100));
+			for (int i = 1; i <= 4; i++)
+				PuzzleDeck.Click("coolantUnlockButton" + i);
+			Assert.Equal(new[] { "ButtonOffState", "ButtonOffState", "ButtonOffState", "ButtonOffState" }, LockButtons());
+			Assert.Equal("ErrorCoolantRod", SequenceController.Instance.currentSequence);
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning && !AO.waiting, 100));
+
+			// The key is in the lock, as using it there leaves it.
+			GameObject.Find("KeyInCoolantLock").GetComponent<SpriteTranslator>().enabled = true;
+			PuzzleDeck.Click("coolantUnlockButton2");
+			PuzzleDeck.Click("coolantUnlockButton2");
+			Assert.Equal("ButtonOffState", LockButtons()[1]);
+			foreach (int i in new[] { 4, 1, 3 })
+				PuzzleDeck.Click("coolantUnlockButton" + i);
+			Assert.Equal("IndicatorLocked", GameObject.Find("coolantUnlockZoomedIndicator").GetComponent<SpriteTranslator>().CurrentSpriteName);
+			PuzzleDeck.Click("coolantUnlockButton2");
+			Assert.Equal("IndicatorUnlocked", GameObject.Find("coolantUnlockZoomedIndicator").GetComponent<SpriteTranslator>().CurrentSpriteName);
+			Assert.Equal("SuccessGetCoolingRod", SequenceController.Instance.currentSequence);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The probe-hacking screens of the ship's bridge: the prompt with its hack button, and the hack itself with its
+	// layer bar, readouts, health bar, hit flash, explosion, the firing point that sweeps up and down with the shot
+	// it fires, the probe prefab and the three colour buttons; the scan lines and screen particles.
+	static void ProbeHack()
+	{
+		PuzzleDeck.Load(() =>
+		{
+			GameObject prompt = PuzzleDeck.Screen("HackProbeText");
+			PuzzleDeck.Sprite("HackBlink", prompt.transform);
+			GameObject hack = PuzzleDeck.Part("HackButton", prompt.transform);
+			PuzzleDeck.Button(hack, 40f);
+			hack.AddComponent<SequenceClickTrigger>().sequenceToTrigger = "HackProbe";
+			prompt.AddComponent<ZoomedInteractionToggle>();
+
+			GameObject screen = PuzzleDeck.Screen("ProbeHackingZoomed");
+			foreach (string part in new[] { "currentLayerStatus", "screenProbeHack", "screenProbeHit" })
+				PuzzleDeck.Sprite(part, screen.transform);
+			PuzzleDeck.Sprite("HackEnemyKeyInd", screen.transform).scale = new Vector2(38f, 2f);
+			PuzzleDeck.Label("readout2Hack", screen.transform);
+			PuzzleDeck.Part("Enemies", screen.transform);
+			SpriteTranslator explosion = PuzzleDeck.Sprite("HackEnemyExp", screen.transform, "probeExp");
+			explosion.gameObject.AddComponent<exSpriteAnimation>().AddAnimation(new exSpriteAnimClip { name = "probeExp" });
+			explosion.gameObject.AddComponent<SpriteAnimationTranslator>();
+			explosion.enabled = false;
+			Transform fireFrom = PuzzleDeck.Part("FireFrom", screen.transform).transform;
+			GameObject shot = PuzzleDeck.Sprite("shot", fireFrom).gameObject;
+			shot.AddComponent<BoxCollider>().size = new Vector3(6f, 12f, 4f);
+			for (int i = 1; i <= 3; i++)
+			{
+				GameObject button = PuzzleDeck.Part("HackButton" + i, screen.transform);
+				button.transform.localPosition = new Vector3(-60f + 60f * i, -110f, -1f);
+				PuzzleDeck.Button(button, 40f);
+				button.AddComponent<ProbeHackFireButton>();
+			}
+			GameObject probe = PuzzleDeck.Sprite("probe", null).gameObject;
+			BoxCollider probeBox = probe.AddComponent<BoxCollider>();
+			probeBox.size = new Vector3(10f, 20f, 4f);
+			probeBox.isTrigger = true;
+			probe.AddComponent<Rigidbody>().isKinematic = true;
+			probe.AddComponent<ProbeHackEnemy>();
+			Runtime.RegisterPrefab("PreFabs/briberio/ProbeHack/probe", probe);
+			screen.AddComponent<ZoomedInteractionToggle>();
+			ProbeHackMasterCon master = screen.AddComponent<ProbeHackMasterCon>();
+			master.fireFromObject = fireFrom;
+			master.projectile = shot;
+			master.enemies = new[] { probe };
+			master.buttons = new Transform[0];
+			master.successSeq = "SuccessfulProbeHack";
+			PuzzleDeck.PointerLayer(screen);
+			PuzzleDeck.PointerLayer(prompt);
+			screen.transform.position = new Vector3(2000f, 2000f, 2000f);
+
+			GameObject scan = PuzzleDeck.Sprite("ScanLinesOverlay", null).gameObject;
+			PuzzleDeck.Sprite("ScanLines", scan.transform);
+			scan.AddComponent<ScanLines>();
+			new GameObject("ScreenParticlesHack").AddComponent<ParticleSystem>();
+		}, typeof(HackProbe));
+		// The asteroid approach leaves the prompt up.
+		AO.StartZoomedObject("HackProbeText", true);
+		Runtime.Run(2);
+	}
+
+	static readonly Color[] ProbeColors = { ProbeHackEnemy.enemyColorPurp, ProbeHackEnemy.enemyColorYellow, ProbeHackEnemy.enemyColorBlue };
+
+	// Plays the hack as a player would: when the sweeping firing point is level with a probe (or at its top, for
+	// the probes above its reach) that has not been shot at lately, clicks the button of the probe's colour (or of the next colour, to miss on purpose).
+	static void PlayHack(Func<bool> until, int frames, bool wrongColour = false)
+	{
+		Dictionary<GameObject, float> shotAt = new Dictionary<GameObject, float>();
+		Transform fireFrom = GameObject.Find("FireFrom").transform;
+		for (int frame = 0; frame < frames && !until(); frame++)
+		{
+			GameObject target = null;
+			foreach (Transform probe in GameObject.Find("Enemies").transform)
+			{
+				float last;
+				float lane = Math.Min(probe.localPosition.y, 0f);
+				if (Mathf.Abs(lane - fireFrom.localPosition.y) < 3f && probe.localPosition.x > -60f
+					&& (!shotAt.TryGetValue(probe.gameObject, out last) || Time.time - last > 1.1f))
+					target = probe.gameObject;
+			}
+			if (target == null)
+			{
+				Runtime.Step();
+				continue;
+			}
+			shotAt[target] = Time.time;
+			int colour = Array.IndexOf(ProbeColors, target.GetComponent<SpriteTranslator>().spriteColor);
+			PuzzleDeck.Click("HackButton" + ((colour + (wrongColour ? 1 : 0)) % 3 + 1));
+		}
+	}
+
+	[Fact]
+	public void TheProbeHackIsWonBySurvivingItsFourFirewallsShootingProbesInTheirColourAndAWrongColourLeavesAProbe()
+	{
+		List<string> errors = PuzzleDeck.Errors();
+		try
+		{
+			UnityEngine.Random.seed = 12;
+			ProbeHack();
+			PuzzleDeck.Click("HackButton");
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("Enemies").transform.childCount > 0, 200));
+			Assert.Equal("Firewalls Remaining: 3 (((-)))", PuzzleDeck.Readout("readout2Hack"));
+			Assert.Equal(new Vector3(2000f, 2000f, 2000f), GameObject.Find("HackProbeText").transform.position);
+			GameObject first = GameObject.Find("Enemies").transform.GetChild(0).gameObject;
+			PlayHack(() => GameObject.Find("projectile") != null && !GameObject.Find("projectile").collider.enabled, 200, true);
+			Runtime.Step();
+			Assert.True(first != null);
+
+			PlayHack(() => PuzzleDeck.Readout("readout2Hack") == "Hacking Success", 6000);
+			Assert.Equal("Hacking Success", PuzzleDeck.Readout("readout2Hack"));
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "SuccessfulProbeHack", 300));
+			Assert.Equal(0, GameObject.Find("Enemies").transform.childCount);
+			Assert.Equal(new Vector3(2000f, 2000f, 2000f), GameObject.Find("ProbeHackingZoomed").transform.position);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void TenProbesGettingThroughFailTheHackAndItStartsOverAtThreeFirewalls()
+	{
+		List<string> errors = PuzzleDeck.Errors();
+		try
+		{
+			UnityEngine.Random.seed = 12;
+			ProbeHack();
+			PuzzleDeck.Click("HackButton");
+			SpriteTranslator health = GameObject.Find("HackEnemyKeyInd").GetComponent<SpriteTranslator>();
+			Assert.True(Runtime.RunUntil(() => health.scale.x < 38f, 600));
+			Assert.Equal(AO.TranslateScale(9, 1, 10, 1, 38), health.scale.x, 3);
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "ProbeHackFail", 3000));
+			Assert.Equal(1f, health.scale.x, 3);
+			Assert.True(Runtime.RunUntil(() => health.scale.x == 38f, 200));
+			Assert.Equal("Firewalls Remaining: 3 (((-)))", PuzzleDeck.Readout("readout2Hack"));
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("Enemies").transform.childCount > 0, 300));
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
