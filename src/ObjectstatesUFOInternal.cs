@@ -137,7 +137,6 @@ public class ObjectstatesUFOInternal : MonoBehaviour {
 		unit2 = boolSaves["unit2"];
 		unit3 = boolSaves["unit3"];
 		unit4 = boolSaves["unit4"];
-		// Called once for any room and once more when in Room2.
 		GameObject.Find("Room2Bak").GetComponent<PowerUnitWatcherJSTranslater>().toggleOnLoad();
 		GameObject ugh = GameObject.Find("Room2Bak");
 		if (SceneStatesController.Instance.GetState() == "RoomsEnterRoom2") {
@@ -145,7 +144,6 @@ public class ObjectstatesUFOInternal : MonoBehaviour {
 				GameObject.Find("PowerAnimation").animation.Play();
 				GameObject.Find("PlasmaCouplingAnimation").animation.Play();
 			} 
-			ugh.GetComponent<PowerUnitWatcherJSTranslater>().toggleOnLoad();
 			if (powerOn) {
 				SoundEffects.PlayRepeatingSound("Sounds/UFO Internal/MainPowerUnit", "MainPowerUnit", 0.06f);
 			}

@@ -4,10 +4,16 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The made-up level's one scene state.
+// The made-up level's scene states: its default, and the alien ship's room 2, which a restore asks about.
 public class State_PuzzleDeck_Default : DefaultSceneStateClass
 {
 	public override void SetupState() { stateName = "Default"; }
+	public override System.Collections.IEnumerator ImplementState() { yield return null; }
+}
+
+public class State_PuzzleDeck_RoomsEnterRoom2 : DefaultSceneStateClass
+{
+	public override void SetupState() { stateName = "RoomsEnterRoom2"; }
 	public override System.Collections.IEnumerator ImplementState() { yield return null; }
 }
 
@@ -24,10 +30,18 @@ static class PuzzleDeck
 		Runtime.Levels.Add(Level);
 		Runtime.LevelLoader = level =>
 		{
-			Framework.Boot();
+			if (level == "LoadingScreen")
+			{
+				Framework.Text("Loading", null);
+				return;
+			}
+			if (SaveSystemV1.Instance == null)
+				Framework.Boot();
 			Framework.AutoSaved();
 			Framework.Level("Bik", sequences);
 			GameObject.Find("Control Center").AddComponent<State_PuzzleDeck_Default>();
+			GameObject.Find("Control Center").AddComponent<State_PuzzleDeck_RoomsEnterRoom2>();
+			new GameObject("DefaultScripts").AddComponent<DefaultScriptsFinishedLoading>();
 			GameObject.Find("Bik").AddComponent<AIFollowNew>();
 			foreach (string name in new[] { "Pointer", "Camera2d" })
 			{
@@ -463,6 +477,9 @@ public class PuzzleTests
 		PuzzleDeck.Load(() =>
 		{
 			GameObject.Find("Control Center").AddComponent<ObjectstatesUFOInternal>();
+			GameObject.Find("Control Center").AddComponent<UFOInternalFunctions>();
+			new GameObject("SoundEffects").AddComponent<SoundEffects>();
+			InterfaceTheme();
 			Runtime.RegisterPrefab("PreFabs/UFOInternal/electrifyWithAutoDestruct", new GameObject("electrifyWithAutoDestruct"));
 			for (int i = 1; i <= 4; i++)
 			{
@@ -479,7 +496,7 @@ public class PuzzleTests
 				PuzzleDeck.Sprite(arm, null).Transparency = 0f;
 			new GameObject("PowerAnimation").AddComponent<Animation>();
 			PuzzleDeck.Sprite("PlasmaCouplingAnimation", null).gameObject.AddComponent<Animation>();
-			new GameObject("PlasmaCoupling").AddComponent<Interactor>();
+			PuzzleDeck.Button(new GameObject("PlasmaCoupling")).gameObject.AddComponent<Interactor>();
 			GameObject main = new GameObject("Main Camera");
 			main.tag = "MainCamera";
 			main.AddComponent<Camera>();
@@ -548,6 +565,43 @@ public class PuzzleTests
 			Assert.False(ObjectstatesUFOInternal.Instance.powerOn);
 			Assert.True(ObjectstatesUFOInternal.Instance.BrainWashedAlienInPowerRoom);
 			Assert.Equal(1, ObjectstatesUFOInternal.Instance.jammedUnit);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The framework's interface theme, which a load puts back for the saved lead character (the menu bar and the
+	// themed text borders), and the black screen it fades in from.
+	static void InterfaceTheme()
+	{
+		new GameObject("Menus").AddComponent<changeInterfaceColors>();
+		GameObject.Find("FadeOutToBlack").AddComponent<exSprite>();
+		GameObject.Find("FadeOutToBlack").AddComponent<SpriteTranslator>();
+		PuzzleDeck.Part("InventorySpriteBorder", null).AddComponent<exSpriteBorder>();
+		exAtlas borders = new exAtlas { elements = new[] { new exAtlas.Element { name = "textbak_Bik" } } };
+		foreach (string name in new[] { "InventorySpriteBorder", "NarrationSpriteBorder", "InteractWithTextBorder", "SpeakingText/Box", "CharacterName/Box", "QuestionsBak", "BigHeadBoxBak" })
+			(GameObject.Find(name).GetComponent<exSpriteBorder>() ?? GameObject.Find(name).AddComponent<exSpriteBorder>()).atlas = borders;
+	}
+
+	[Fact]
+	public void APowerUnitSwitchedOffInRoom2IsStillOffAfterLoadingASaveMadeThere()
+	{
+		List<string> errors = PuzzleDeck.Errors();
+		try
+		{
+			PowerRoom();
+			SceneStatesController.Instance.SetState("RoomsEnterRoom2");
+			Assert.True(Runtime.RunUntil(() => !SceneStatesController.stateLoading, 50));
+			Switch(2);
+			SaveSystemV1.Instance.MenuSave("Slot");
+
+			SaveSystemV1.Instance.Menuload("Slot.sav");
+			Assert.True(Runtime.RunUntil(() => Application.loadedLevelName == "LoadingScreen", 5));
+			Assert.True(Runtime.RunUntil(() => Application.loadedLevelName == PuzzleDeck.Level && !SaveSystemV1.Instance.saveLoaded, 500));
+			Assert.Equal("RoomsEnterRoom2", SceneStatesController.Instance.GetState());
+			Assert.Equal(new[] { true, false, true, true }, UnitsOn());
+			Assert.True(GameObject.Find("PowerUnitIndicator2").GetComponent<SpriteTranslator>().enabled);
+			Assert.False(ObjectstatesUFOInternal.Instance.unit2);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
