@@ -5,19 +5,17 @@ using Xunit;
 // The alien ship's puzzles on the made-up PuzzleDeck level: the airlock pad and its wires, the power units of room 2.
 public class AlienShipPuzzleTests
 {
-	// The airlock pad in the ship's corridor and its close-up: the keypad, readout and cancel button, the wire
-	// panel behind it (live wires carry a spark), the twisted pairs the level lists and the three indicators.
 	static readonly string[] Wires = { "RedWire", "GreenWire", "BlueWire", "YellowWire", "WhiteWire", "PurpleWire" };
 
+	// The airlock pad in the ship's corridor and its close-up: the keypad, readout and cancel button, the wire
+	// panel behind it (live wires carry a spark), the twisted pairs the level lists and the three indicators.
 	static void Airlock()
 	{
 		PuzzleDeck.Load(() =>
 		{
 			GameObject.Find("Control Center").AddComponent<ObjectstatesUFOInternal>();
 			GameObject.Find("Control Center").AddComponent<UFOInternalFunctions>();
-			Interactor pad = PuzzleDeck.Button(new GameObject("AirlockPAD")).gameObject.AddComponent<Interactor>();
-			pad.DirectTouchInteract = true;
-			pad.transform.position = new Vector3(-300f, 0f, -300f);
+			PuzzleDeck.Touchable("AirlockPAD");
 			PuzzleDeck.Sprite("AirlockPADHole", null).gameObject.AddComponent<BoxCollider>().enabled = false;
 
 			GameObject closeUp = PuzzleDeck.Screen("AirlockPADCloseUp");

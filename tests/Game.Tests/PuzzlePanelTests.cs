@@ -18,9 +18,7 @@ public class ShipPanelPuzzleTests
 			center.AddComponent<ObjectstatesBriberio>();
 			new GameObject("NavBak");
 			center.AddComponent<BriberioFunctions>();
-			Interactor console = PuzzleDeck.Button(new GameObject("PlasmaControls")).gameObject.AddComponent<Interactor>();
-			console.DirectTouchInteract = true;
-			console.transform.position = new Vector3(-300f, 0f, -300f);
+			PuzzleDeck.Touchable("PlasmaControls");
 
 			GameObject panel = PuzzleDeck.Screen("PlasmaConZoomed");
 			for (int i = 1; i <= 5; i++)
@@ -122,9 +120,7 @@ public class ShipPanelPuzzleTests
 		PuzzleDeck.Load(() =>
 		{
 			GameObject.Find("Control Center").AddComponent<ObjectstatesBriberio>();
-			Interactor unit = PuzzleDeck.Button(new GameObject("LifeSupport")).gameObject.AddComponent<Interactor>();
-			unit.DirectTouchInteract = true;
-			unit.transform.position = new Vector3(-300f, 0f, -300f);
+			PuzzleDeck.Touchable("LifeSupport");
 			GameObject panel = PuzzleDeck.Screen("LifeSupportZoomed");
 			string[] messages = { "GravityOff", "GravityOn", "VentOxUpperLev", "VentOxLowerLev" };
 			for (int i = 0; i < messages.Length; i++)
@@ -176,9 +172,7 @@ public class ShipPanelPuzzleTests
 	{
 		PuzzleDeck.Load(() =>
 		{
-			Interactor lockUnit = PuzzleDeck.Button(new GameObject("CoolantLock")).gameObject.AddComponent<Interactor>();
-			lockUnit.DirectTouchInteract = true;
-			lockUnit.transform.position = new Vector3(-300f, 0f, -300f);
+			PuzzleDeck.Touchable("CoolantLock");
 			GameObject panel = PuzzleDeck.Screen("CoolantRodUnlockZoomed");
 			for (int i = 1; i <= 4; i++)
 			{

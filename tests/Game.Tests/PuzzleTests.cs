@@ -128,6 +128,15 @@ static class PuzzleDeck
 			PointerLayer(child.gameObject);
 	}
 
+	/// <summary>The thing in the room that the player touches to start a puzzle: clicking it touches it at once.</summary>
+	public static void Touchable(string name)
+	{
+		GameObject thing = new GameObject(name);
+		thing.transform.position = new Vector3(-300f, 0f, -300f);
+		Button(thing);
+		thing.AddComponent<Interactor>().DirectTouchInteract = true;
+	}
+
 	public static BoxCollider Button(GameObject g, float size = 20f)
 	{
 		BoxCollider box = g.AddComponent<BoxCollider>();
@@ -178,9 +187,7 @@ public class PuzzleTests
 		PuzzleDeck.Load(() =>
 		{
 			GameObject.Find("Control Center").AddComponent<ObjectstatesBriberio>();
-			Interactor nav = PuzzleDeck.Button(new GameObject("NavigationSystem")).gameObject.AddComponent<Interactor>();
-			nav.DirectTouchInteract = true;
-			nav.transform.position = new Vector3(-300f, 0f, -300f);
+			PuzzleDeck.Touchable("NavigationSystem");
 
 			GameObject back = PuzzleDeck.Sprite("BackFromPlanetReadout", null, "NavButton").gameObject;
 			PuzzleDeck.Label("label", back.transform);
