@@ -180,10 +180,7 @@ public class AlienShipPuzzleTests
 			new GameObject("PowerAnimation").AddComponent<Animation>();
 			PuzzleDeck.Sprite("PlasmaCouplingAnimation", null).gameObject.AddComponent<Animation>();
 			PuzzleDeck.Button(new GameObject("PlasmaCoupling")).gameObject.AddComponent<Interactor>();
-			GameObject main = new GameObject("Main Camera");
-			main.tag = "MainCamera";
-			main.AddComponent<Camera>();
-			main.AddComponent<CameraFollowGeneric>().enabled = false;
+			Camera.main.gameObject.AddComponent<CameraFollowGeneric>().enabled = false;
 			GameObject clipping = new GameObject("ClippingPlanes");
 			foreach (string plane in new[] { "TopClipPlane", "BottomClipPlane", "RightClipPlane", "LeftClipPlane" })
 				PuzzleDeck.Sprite(plane, clipping.transform).gameObject.AddComponent<BoxCollider>();

@@ -47,11 +47,8 @@ static class PuzzleDeck
 				GameObject cam = GameObject.Find(name);
 				cam.transform.position = new Vector3(0f, 500f, 0f);
 				cam.transform.eulerAngles = new Vector3(90f, 0f, 0f);
-				Camera camera = cam.GetComponent<Camera>() ?? cam.AddComponent<Camera>();
-				camera.orthographic = true;
-				camera.orthographicSize = 384f;
+				cam.camera.orthographicSize = 384f;
 			}
-			GameObject.Find("Camera2d").AddComponent<testTouch>();
 			build();
 			LoadAdventureFramework.adventureFrameWorkLoaded = true;
 		};
