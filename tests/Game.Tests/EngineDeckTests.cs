@@ -18,9 +18,9 @@ public class EngineDeckTests
 	const string Level = "EngineDeck";
 	const int PointerLayer = 13;
 
-	// The level: the adventure framework; the main camera looking down on the level and following the player, with the
-	// game camera and its click handlers under it; the pointer camera looking down on the panels (where the framework
-	// loader puts it); the parts of the menu that it looks up as it starts; then what the puzzle adds.
+	// The level: the adventure framework (its cameras looking down on the level and on the panels), the main camera
+	// following the player, the game camera's walking and joystick handlers; the parts of the menu that it looks up
+	// as it starts; then what the puzzle adds.
 	static List<string> Deck(Action build, params Type[] sequences)
 	{
 		return Deck("Bik", build, sequences);
@@ -38,31 +38,10 @@ public class EngineDeckTests
 			Framework.AutoSaved();
 			Framework.Level(player, sequences);
 			GameObject.Find("Control Center").AddComponent<State_EngineDeck_Default>();
-			Camera pointer = GameObject.Find("Pointer").camera;
-			pointer.transform.position = new Vector3(5000f, 58.44247f, -5000f);
-			// The wait canceller covers the pointer camera's view, in front of the panels.
-			GameObject cancel = GameObject.Find("Pointer/CancelWaiting");
-			cancel.layer = PointerLayer;
-			cancel.transform.localPosition = new Vector3(0f, 0f, 10f);
-			cancel.GetComponent<BoxCollider>().size = new Vector3(2000f, 2000f, 1f);
-			Camera main = new GameObject("Main Camera").AddComponent<Camera>();
-			main.tag = "MainCamera";
-			main.transform.position = new Vector3(0f, 400f, 0f);
-			main.gameObject.AddComponent<CameraFollowGeneric>().target = AO.player.transform;
-			foreach (Camera c in new[] { pointer, main })
-			{
-				c.orthographic = true;
-				c.orthographicSize = 384f;
-				c.transform.eulerAngles = new Vector3(90f, 0f, 0f);
-			}
+			// The main camera follows the player; the game camera under it moves the walking target and takes the
+			// joystick's buttons.
+			Camera.main.gameObject.AddComponent<CameraFollowGeneric>().target = AO.player.transform;
 			GameObject cam2d = GameObject.Find("Camera2d");
-			cam2d.transform.parent = main.transform;
-			cam2d.transform.localPosition = Vector3.zero;
-			cam2d.transform.localEulerAngles = Vector3.zero;
-			AO.camera2d = cam2d.AddComponent<Camera>();
-			AO.camera2d.orthographic = true;
-			AO.camera2d.orthographicSize = 384f;
-			cam2d.AddComponent<testTouch>();
 			cam2d.AddComponent<TargetMoverForAIFollow>();
 			cam2d.AddComponent<JoystickButtons>();
 			Menu();
@@ -125,11 +104,13 @@ public class EngineDeckTests
 		Hold(target, 1);
 	}
 
-	// Moves the mouse onto the object (in a fifth of a second), presses the left button for that many frames, then
+	// Moves the mouse onto the object, through the pointer camera for the panels' items and the game camera for the
+	// level's (the cursor gets there in a fifth of a second), presses the left button for that many frames, then
 	// lets go.
 	static void Hold(GameObject target, int frames)
 	{
-		Input.SetMousePosition(AO.pCam.WorldToScreenPoint(target.transform.position));
+		Camera camera = target.layer == PointerLayer ? AO.pCam : AO.camera2d;
+		Input.SetMousePosition(camera.WorldToScreenPoint(target.transform.position));
 		Runtime.Run(10);
 		Input.SetMouseButton(0, true);
 		Runtime.Run(frames);
@@ -926,17 +907,6 @@ public class EngineDeckTests
 		Runtime.RegisterPrefab("PreFabs/UFOInternal/BlasterHitRenvevik1", new GameObject("BlasterHitRenvevik1"));
 	}
 
-	// Clicks an object of the level through the game camera.
-	static void ClickWorld(GameObject target)
-	{
-		Input.SetMousePosition(AO.camera2d.WorldToScreenPoint(target.transform.position));
-		Runtime.Run(10);
-		Input.SetMouseButton(0, true);
-		Runtime.Step();
-		Input.SetMouseButton(0, false);
-		Runtime.Step();
-	}
-
 	[Fact]
 	public void AmmutHidesBehindTheCrateFromTheProbesBeamUntilHeLeavesAndDiesWhenShot()
 	{
@@ -957,7 +927,7 @@ public class EngineDeckTests
 
 			// Clicked, the crate's cover takes him to its hiding point, crouched and held still; the beam still finds
 			// him there, but he is hiding.
-			ClickWorld(GameObject.Find("Crate/Cube"));
+			Click(GameObject.Find("Crate/Cube"));
 			Assert.True(Runtime.RunUntil(() => hiding.isHiding, 300));
 			Assert.InRange(AO.player.transform.position.z, 30f, 41f);
 			Assert.False(hiding.detected);
@@ -967,11 +937,11 @@ public class EngineDeckTests
 			Runtime.Run(2);
 			Assert.True(hiding.detected && hiding.isHiding);
 			beam.position = new Vector3(-300f, 2f, 0f);
-			ClickWorld(GameObject.Find("Crate/Cube"));
+			Click(GameObject.Find("Crate/Cube"));
 			Assert.True(hiding.isHiding);
 
 			// A click on the floor ends the hiding.
-			ClickWorld(GameObject.Find("Floor"));
+			Click(GameObject.Find("Floor"));
 			Assert.False(hiding.isHiding);
 			Assert.True(AO.player.GetComponent<AIFollowNew>().enabled);
 			Assert.Equal(standing, walking.top);
@@ -1067,7 +1037,6 @@ public class EngineDeckTests
 			List<string> errors = Deck(AbductorFlight);
 			DetectionController detection = GameObject.Find("DetectionController").GetComponent<DetectionController>();
 			SpriteTranslator meter = GameObject.Find("Detection1").GetComponent<SpriteTranslator>();
-			Runtime.RunUntil(() => Said() == "start!", 100);
 			Assert.True(Runtime.RunUntil(() => Said() == "start!", 100));
 
 			// Within the field the ship is not seen.
