@@ -6,10 +6,10 @@ public class ChangeInputScript : MonoBehaviour {
 	SpriteFontTranslator text;
 	
 	IEnumerator Start () {
+		text = GetComponent<SpriteFontTranslator>();
 		// The delay gives cInput time to load saved bindings before the label is read.
 		yield return new WaitForSeconds(2f);
 
-		text = GetComponent<SpriteFontTranslator>();
 		// The object's name is the cInput action it edits; "Reset" is a special button that resets
 		// all bindings.
 		if (name != "Reset")

@@ -199,8 +199,6 @@ public class DropBoxSyncing : MonoBehaviour
                     File.Copy(file, tempDir + "/" + info.Name, true);
                 }
             }
-            // Assumes at least one matching file. An empty list throws here.
-            UploadOneFile(filesToUpload[currentFile]);
         }
         else
         {
@@ -214,6 +212,13 @@ public class DropBoxSyncing : MonoBehaviour
                     filesToUpload.Add(file);
                 }
             }
+        }
+        if (filesToUpload.Count == 0)
+        {
+            SuccessFinalUploadFile(0, null);
+        }
+        else
+        {
             UploadOneFile(filesToUpload[currentFile]);
         }
     }
@@ -249,14 +254,14 @@ public class DropBoxSyncing : MonoBehaviour
         trans.Find("DBLoginStatus").GetComponent<SpriteFontTranslator>().text = "Uploading...\n " + info.Name;
 
         // Only the last file uses SuccessFinalUploadFile, which cleans up the temporary folder and
-        // reports success. That final upload has no failure callback.
+        // reports success.
         if (currentFile != filesToUpload.Count - 1)
         {
             client.UploadFile(ROOT.app_folder, tempDir + "/" + info.Name, "Bik Save Games/" + info.Name, SuccessUploadOneFile, FailUpload);
         }
         else
         {
-            client.UploadFile(ROOT.app_folder, tempDir + "/" + info.Name, "Bik Save Games/" + info.Name, SuccessFinalUploadFile);
+            client.UploadFile(ROOT.app_folder, tempDir + "/" + info.Name, "Bik Save Games/" + info.Name, SuccessFinalUploadFile, FailUpload);
         }
     }
 

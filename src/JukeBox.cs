@@ -121,7 +121,7 @@ public class JukeBox : MonoBehaviour
 	
 	/// <summary>
 	/// Waits for the current clip to end, then plays the next key in order. After the last track,
-	/// or when the next key is the unlock placeholder, it still calls PlaySong on that key.
+	/// or when the next key is the unlock placeholder, it plays nothing.
 	/// </summary>
 	IEnumerator AutoPlay()
 	{
@@ -139,7 +139,7 @@ public class JukeBox : MonoBehaviour
 			{
 				if( file.Key == currentlyPlaying ) nextOne = true;
 			}
-			else
+			else if( file.Key != "UNLOCK" )
 			{
 				nextOne = false;
 				PlaySong( file.Key );
@@ -161,7 +161,7 @@ public class JukeBox : MonoBehaviour
 			{
 				if( file.Key == currentlyPlaying ) nextOne = true;
 			}
-			else
+			else if( file.Key != "UNLOCK" )
 			{
 				nextOne = false;
 				PlaySong( file.Key );

@@ -693,7 +693,7 @@ public class MainMenuEx2d : MonoBehaviour {
 		switch( currentConfMode ) {
 		case confirmMode.quitMain:
 			if(buttonName == "Option1" ) {
-				SaveSystemV1.Instance.LoadLevelFresh("Opening Menu");
+				SaveSystemV1.Instance.LoadLevelFresh("Bik_MainMenu");
 			}
 			if(buttonName == "Option2" ) {
 				confirmBoxToggle ( false );

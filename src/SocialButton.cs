@@ -8,7 +8,7 @@ public class SocialButton : TextButtonBase
 		// Routes by the displayed label; any text other than the two login labels sends Dismiss to
 		// the parent.
 		if(this.GetComponent<SpriteFontTranslator>().text == "Log In") {
-			message = "LogIn";
+			message = "Login";
 		}
 		else if(this.GetComponent<SpriteFontTranslator>().text == "Log Out") {
 			message = "LogOut";
