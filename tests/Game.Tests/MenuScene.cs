@@ -12,9 +12,10 @@ public class State_Observatory_Default : DefaultSceneStateClass
 // The menus' part of the scenes, as the levels and the prefabs hold them: the framework with the
 // MainMenuEx2d prefab and its pages, the title level Bik_MainMenu (its boxes of menuClicks buttons and
 // its state) and the made-up level Observatory (a jukebox, a shir-shir nest). A click goes through
-// Input, the cursor, the Pointer camera (looking down, so the screen shows x and z and y is depth) and
-// testTouch on Camera2d, onto the nearest collider on the pointer layer: the title's buttons lie at
-// y 0, the menu's back at 10 and the menu's buttons at 20, each page on its own spots.
+// Input, the cursor, the framework's Pointer camera (looking down, so the screen shows x and z and y is
+// depth) and testTouch on Camera2d, onto the nearest collider on the pointer layer: under the camera's
+// view the title's buttons lie at y 0, the menu's back at 10 and the menu's buttons at 20, each page on
+// its own spots.
 static class Menus
 {
 	public const string Title = "Bik_MainMenu";
@@ -36,15 +37,7 @@ static class Menus
 
 	static void Populate(string level)
 	{
-		if (level == "LoadingScreen")
-		{
-			Framework.Text("Loading", null);
-			return;
-		}
-		if (SaveSystemV1.Instance == null)
-			Framework.Boot();
-		Framework.AutoSaved();
-		if (level != Title && level != Level)
+		if (!Framework.LevelStart(level) || level != Title && level != Level)
 			return;
 		Framework.Level("Bik", typeof(EatenByShirShir));
 		LoadAdventureFramework.adventureFrameWorkLoaded = true;
@@ -53,14 +46,6 @@ static class Menus
 		center.AddComponent<SecondarSequenceRunner>();
 		center.AddComponent<InputManagerRenvevik>();
 		center.AddComponent<JoystickButtons>();
-		center.AddComponent<JoystickPadSelect>();
-		Camera pointer = GameObject.Find("Pointer").camera;
-		pointer.orthographic = true;
-		pointer.orthographicSize = 192f;
-		pointer.transform.position = new Vector3(0f, 100f, 0f);
-		pointer.transform.eulerAngles = new Vector3(90f, 0f, 0f);
-		GameObject.Find("Camera2d").AddComponent<Camera>();
-		GameObject.Find("Camera2d").AddComponent<testTouch>();
 		Framework.Sprite("buttonReveal", null);
 		Framework.Sprite("buttonMenu", null);
 		GameObject music = new GameObject("Background Music");
@@ -96,6 +81,13 @@ static class Menus
 		}
 		GameObject.Find("FadeOutToBlack").AddComponent<exSprite>();
 		GameObject.Find("FadeOutToBlack").AddComponent<SpriteTranslator>();
+	}
+
+	/// <summary>A point in the Pointer camera's view: x and z from its centre, y from a plane 100 below it,
+	/// so that a held scroll button's grown collider still lies under the camera.</summary>
+	static Vector3 InView(float x, float y, float z)
+	{
+		return GameObject.Find("Pointer").transform.position + new Vector3(x, y - 100f, z);
 	}
 
 	// ---- clicks and keys
@@ -273,6 +265,7 @@ static class Menus
 		Framework.Text("NumberofAchievements", ScrollPage<AchievementsBox>("AchievementsBox", m, "AchieveScroll"));
 		Dropbox(m);
 		MenuPrefabs();
+		frame.transform.position = InView(0f, 0f, -276f);
 	}
 
 	static void Settings(Transform m)
@@ -406,17 +399,20 @@ static class Menus
 	{
 		GameObject.Find("Control Center").AddComponent<State_Bik_MainMenu_Default>();
 		new GameObject("Bik_MainMenuFunctions").AddComponent<Bik_MainMenuFunctions>();
-		Transform main = new GameObject("MainBox").transform;
+		// The title's boxes stand under the pointer camera's view; each box is moved on and off it locally.
+		Transform view = new GameObject("TitleMenuBoxes").transform;
+		Transform main = Framework.Child("MainBox", view).transform;
 		Transform full = Framework.Child("FullGameBox", main).transform;
 		string[] names = { "NewGame", "LoadGame", "Settings", "Extras", "QuitGame", "RateButton" };
 		for (int i = 0; i < names.Length; i++)
 			Button(names[i], full, 0f, 0f, 60f - 20f * i, typeof(menuClicks));
 		Framework.Child("DemoBox", main);
-		Transform extras = new GameObject("ExtrasBoxMM").transform;
-		extras.position = new Vector3(4000f, 0f, 0f);
+		Transform extras = Framework.Child("ExtrasBoxMM", view).transform;
+		extras.localPosition = new Vector3(4000f, 0f, 0f);
 		names = new[] { "Jukebox", "News", "Website", "AchievementsMenuBut", "DropBoxMenuBut", "CredsMenuBut", "BackMM" };
 		for (int i = 0; i < names.Length; i++)
 			Button(names[i], extras, 0f, 0f, 60f - 20f * i, typeof(menuClicks));
+		view.position = InView(0f, 0f, 0f);
 		Framework.Text("MMVERNUM", null).gameObject.AddComponent<AlignObjectBase>();
 	}
 
@@ -471,7 +467,8 @@ static class Menus
 		Planes(unlock.transform, "SaveItemBak");
 		Runtime.RegisterPrefab("PreFabs/UnlockMusicItem", unlock);
 
-		GameObject open = Button("JukeboxButton", null, 150f, 30f, -150f);
+		Vector3 at = InView(150f, 30f, -150f);
+		GameObject open = Button("JukeboxButton", null, at.x, at.y, at.z);
 		TextButtonBase opener = open.AddComponent<TextButtonBase>();
 		opener.runSequence = false;
 		opener.sendmessage = true;

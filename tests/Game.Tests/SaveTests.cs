@@ -18,14 +18,8 @@ public class SaveTests
 	// framework, the camp's object states and two objects saved by SaveGeneric, one of them restored late.
 	static void Populate(string level)
 	{
-		if (level == "LoadingScreen")
-		{
-			Framework.Text("Loading", null);
+		if (!Framework.LevelStart(level))
 			return;
-		}
-		if (SaveSystemV1.Instance == null)
-			Framework.Boot();
-		Framework.AutoSaved();
 		Framework.Level("Bik");
 		new GameObject("Campfire").AddComponent<Objectstates>();
 		new GameObject("Lantern").AddComponent<SaveGeneric>().transformLocalPosSave = true;
