@@ -85,6 +85,7 @@ static class Framework
 		Scene.SetStatic(typeof(SoundEffects), "Instance", null);
 		Scene.SetStatic(typeof(BackgroundMusic), "instance", null);
 		Scene.SetStatic(typeof(BackgroundMusic), "glbPlaying", false);
+		Scene.SetStatic(typeof(BackgroundMusic), "glbLocalVolume", 0f);
 		Scene.SetStatic(typeof(BackgroundMusic), "glbBgmPlayTime", 0);
 		Scene.SetStatic(typeof(BackgroundMusic), "backgroundMusicVolume", 1f);
 		Scene.SetStatic(typeof(Achievements), "loadedAchievements", false);
