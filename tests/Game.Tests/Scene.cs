@@ -84,6 +84,10 @@ static class Framework
 		Scene.SetStatic(typeof(GenericSaveController), "instance", null);
 		Scene.SetStatic(typeof(SoundEffects), "Instance", null);
 		Scene.SetStatic(typeof(BackgroundMusic), "instance", null);
+		Scene.SetStatic(typeof(BackgroundMusic), "glbPlaying", false);
+		Scene.SetStatic(typeof(BackgroundMusic), "glbLocalVolume", 0f);
+		Scene.SetStatic(typeof(BackgroundMusic), "glbBgmPlayTime", 0);
+		Scene.SetStatic(typeof(BackgroundMusic), "backgroundMusicVolume", 1f);
 		Scene.SetStatic(typeof(Achievements), "loadedAchievements", false);
 		Scene.SetStatic(typeof(Achievements), "instance", null);
 		Scene.SetStatic(typeof(Achievements), "AchievementMade", null);
@@ -118,6 +122,21 @@ static class Framework
 		save.AddComponent<SaveSystemV1>();
 		save.AddComponent<GenericSaveController>();
 		new GameObject("Global Variable Holder").AddComponent<GlobalVariablesHolder>();
+	}
+
+	/// <summary>What a level holds before its own objects: the loading screen only its loading bar (false: nothing
+	/// more), any other level the boot scene's objects on the game's first load and the autosave notice.</summary>
+	public static bool LevelStart(string level)
+	{
+		if (level == "LoadingScreen")
+		{
+			Text("Loading", null);
+			return false;
+		}
+		if (SaveSystemV1.Instance == null)
+			Boot();
+		AutoSaved();
+		return true;
 	}
 
 	/// <summary>The autosave notice that every level but the loading screen holds.</summary>
