@@ -15,15 +15,12 @@ public class ArcadeTests
 	const string ChaseLevel = "OrbitChase";
 
 	// An arcade level's framework as LoadAdventureFramework builds it, with the boot objects and
-	// what these levels use that Framework.Level leaves bare: the black fade's sprite, the music tracks with
-	// BackgroundMusic, the image effects, and the 2D camera, which it returns.
+	// what these levels use that Framework.Level leaves out: the music tracks with BackgroundMusic, the image
+	// effects, and the 2D camera, which it returns.
 	static Camera ArcadeFramework(string player, params System.Type[] sequences)
 	{
 		Framework.Boot();
 		Framework.Level(player, sequences);
-		GameObject fade = GameObject.Find("FadeOutToBlack");
-		fade.AddComponent<exSprite>();
-		fade.AddComponent<SpriteTranslator>();
 		new GameObject("Background Music").AddComponent<AudioSource>();
 		new GameObject("Background Music 2").AddComponent<AudioSource>();
 		new GameObject("Music").AddComponent<BackgroundMusic>();
@@ -64,7 +61,6 @@ public class ArcadeTests
 	{
 		Framework.Fresh();
 		Runtime.Levels.Add(ChaseLevel);
-		Scene.SetStatic(typeof(ActionModeManager), "PlayerDead", null);
 		Runtime.LevelLoader = level =>
 		{
 			Framework.AutoSaved();
@@ -298,7 +294,6 @@ public class ArcadeTests
 	{
 		Framework.Fresh();
 		Runtime.Levels.Add(SpaceLevel);
-		Scene.SetStatic(typeof(PlayerDeath), "PlayerHasDied", null);
 		Runtime.LevelLoader = level =>
 		{
 			Framework.AutoSaved();

@@ -9,8 +9,6 @@ public class AudioTests
 	static GameObject Level()
 	{
 		Framework.Fresh();
-		Scene.SetStatic(typeof(BackgroundMusic), "glbPlaying", false);
-		Scene.SetStatic(typeof(SoundEffects), "SetEffectsVolume", null);
 		Framework.Boot();
 		Framework.AutoSaved();
 		new GameObject("Background Music").AddComponent<AudioSource>();

@@ -16,10 +16,7 @@ public class CameraTests
 		{
 			new CameraFollowLimitArea { AreaName = "Hangar", limitCoords = new CameraFollowLimit(1000f, 550f, 300f, -300f), CameraZoomLevel = CameraZoom.CameraZoomLevels.close },
 		};
-		GameObject planes = new GameObject("ClippingPlanes");
-		foreach (string plane in new[] { "TopClipPlane", "BottomClipPlane", "RightClipPlane", "LeftClipPlane" })
-			Framework.Sprite(plane, planes.transform).gameObject.AddComponent<BoxCollider>();
-		planes.AddComponent<ClippingPlanesController>();
+		Framework.ClippingPlanes();
 	}
 
 	// An area trigger at (x, z) that moves Bik to the first position and his followers to the next ones.

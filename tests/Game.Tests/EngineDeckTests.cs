@@ -30,8 +30,6 @@ public class EngineDeckTests
 	{
 		Framework.Fresh();
 		Runtime.Levels.Add(Level);
-		// The lift controls' buttons of an earlier run listen no more.
-		Scene.SetStatic(typeof(directionalMasterControl), "NewControlTarget", null);
 		Runtime.LevelLoader = level =>
 		{
 			Framework.Boot();
@@ -295,39 +293,11 @@ public class EngineDeckTests
 		return who;
 	}
 
-	// The parts of the inventory prefab that taking or losing an item rebuilds: the pages, the icon pool and the icon
-	// (with its choice outline), the page buttons, the use-with line and the current-item buttons.
-	static void InventoryIcons()
-	{
-		Transform items = GameObject.Find("InventoryItems").transform;
-		Transform buttons = items.Find("InventoryMenuButtons");
-		Framework.Child("Pages", items);
-		AO.inventory.poolParent = Framework.Child("IconPool", items).transform;
-		GameObject icon = Framework.Sprite("invItem", null).gameObject;
-		icon.AddComponent<BoxCollider>();
-		icon.AddComponent<IconInventory>();
-		Framework.Sprite("choiceOutline", icon.transform);
-		Runtime.RegisterPrefab("PreFabs/AllScenes/InventoryIcon", icon);
-		AO.inventory.invPrefab = icon;
-		Transform paging = Framework.Child("InteractionButtonsInventory", buttons).transform;
-		foreach (string page in new[] { "pgUp", "pgDown", "pgUp2", "pgDown2" })
-		{
-			GameObject b = Framework.Text(page, paging).gameObject;
-			b.AddComponent<BoxCollider>();
-			b.AddComponent<InvPagebutton>();
-		}
-		Framework.Text("UseWithTextInventory", buttons);
-		Framework.Sprite("InventoryUseWithButton", buttons);
-		Framework.Sprite("buttonCurrentInvPicInv", buttons);
-		Framework.Sprite("InventoryCurrentInv", buttons).gameObject.AddComponent<CurrentInvItem>();
-	}
-
 	// The ship's engine room: Bik, Tatenen milling about, the engine hatch with its open and closed spots and the
 	// hatch switch (a sequence class, on "Sequences"), the cooking smoke.
 	static void EngineRoom()
 	{
 		CharacterPrefabs();
-		InventoryIcons();
 		Walker("Bik", new Vector3(700f, 2f, -600f));
 		Walker("Tatenen", new Vector3(684.4f, 2f, -551.9f));
 		GameObject.Find("TatenenTarget").AddComponent<Tatenen_MilllingAboutInEngineRoom>();
@@ -809,7 +779,7 @@ public class EngineDeckTests
 
 	// The torture room's corridor: Bik, the guard Houn3 patrolling between two points (his target carries the
 	// patrol and its arrival trigger), the spot in his view that catches Bik unless he looks away (a trigger with
-	// the stay check), the peek door's trigger, the "hidden" notice, the brownie, and the fade to black.
+	// the stay check), the peek door's trigger, the "hidden" notice and the brownie.
 	static void GuardCorridor()
 	{
 		CharacterPrefabs();
@@ -831,7 +801,6 @@ public class EngineDeckTests
 		hidden.AddComponent<BoxCollider>();
 		hidden.AddComponent<TextButtonBase>();
 		Framework.Sprite("Brownie", null).gameObject.AddComponent<BoxCollider>();
-		GameObject.Find("FadeOutToBlack").AddComponent<exSprite>().gameObject.AddComponent<SpriteTranslator>();
 		new GameObject("ObjectStates").AddComponent<ObjectstatesBriberio>();
 	}
 

@@ -7,7 +7,7 @@ using Xunit;
 public class InputTests
 {
 	// The menu prefab's part that the input scripts look up (MainMenuEx2d.Instance and the mode marker), the
-	// input manager on a fresh run (its defaults are bound once a run) and the joystick cursor.
+	// input manager (it binds its defaults once a run, and Framework.Fresh starts one) and the joystick cursor.
 	static void Inputs()
 	{
 		GameObject menu = new GameObject("MainMenuEx2d");
@@ -18,7 +18,6 @@ public class InputTests
 			Framework.Text(name, menu.transform);
 		Framework.Child("selectedPoint", menu.transform);
 		menu.AddComponent<MainMenuEx2d>();
-		Scene.SetStatic(typeof(InputManagerRenvevik), "alreadyRun", false);
 		GameObject center = GameObject.Find("Control Center");
 		center.AddComponent<InputManagerRenvevik>();
 		center.AddComponent<JoystickCursorMovement>();

@@ -134,7 +134,6 @@ static class TradingPost
 	public static void Load(params string[] bikHolds)
 	{
 		Framework.Fresh();
-		InputManagerRenvevik.joystickMode = false;
 		Runtime.Levels.Add("TradingPost");
 		Inventory.SetInventory(new List<string>(bikHolds), "Bik");
 		Runtime.LevelLoader = level =>
@@ -277,15 +276,12 @@ static class TradingPost
 		return thing;
 	}
 
-	// Pointer-layer parts under the pointer camera: the menu bar (look verb, the held item's button) and the zoomed
-	// views, with the noticeboard's poster; the themes' sprites and borders.
+	// Pointer-layer parts under the pointer camera: the menu bar's buttons (look verb, the held item's button) and the
+	// zoomed views, with the noticeboard's poster; the cursor's item sprites.
 	static void Interface()
 	{
-		Transform pointer = GameObject.Find("Pointer").transform;
-		GameObject menus = Framework.Child("Menus", pointer);
-		menus.transform.localRotation = Quaternion.identity;
+		GameObject menus = GameObject.Find("Menus");
 		menus.transform.localPosition = new Vector3(0f, 0f, 20f);
-		menus.AddComponent<changeInterfaceColors>();
 		MenuButton("buttonLook", menus.transform, -400f, "eye").AddComponent<mouseIcons>().iconName = "mouseLook";
 		MenuButton("buttonCurrentInv", menus.transform, -300f, "blank").AddComponent<CurrentInvItem>();
 
@@ -301,19 +297,7 @@ static class TradingPost
 		poster.layer = 13;
 		poster.AddComponent<BoxCollider>().size = new Vector3(200f, 200f, 1f);
 		poster.AddComponent<InteractorZoomedView>();
-
-		exAtlas themes = new exAtlas { elements = new[] { new exAtlas.Element { name = "textbak_Bik" }, new exAtlas.Element { name = "textbak_Ammut" } } };
-		foreach (exSpriteBorder border in Object.FindObjectsOfType(typeof(exSpriteBorder)))
-			border.atlas = themes;
-		foreach (string cursor in new[] { "MouseCursor", "PointerArrow" })
-		{
-			exAtlas atlas = GameObject.Find(cursor).GetComponent<exSprite>().atlas;
-			List<exAtlas.Element> names = new List<exAtlas.Element>(atlas.elements);
-			foreach (exAtlas.Element e in atlas.elements)
-				names.Add(new exAtlas.Element { name = e.name.Replace("_Bik", "_Ammut") });
-			atlas.elements = names.ToArray();
-		}
-		AO.cursor.InventoryAtlas = ItemAtlas();
+		AO.cursor.InventoryAtlas = Framework.Atlas(Items);
 	}
 
 	static GameObject MenuButton(string name, Transform menus, float x, string sprite)
@@ -327,66 +311,40 @@ static class TradingPost
 		return button;
 	}
 
-	static exAtlas ItemAtlas()
-	{
-		return new exAtlas { elements = System.Array.ConvertAll(Items, n => new exAtlas.Element { name = n }) };
-	}
-
-	// The inventory's screen on the inventory layer (21), seen by its own camera looking down: the pages, the icon
-	// pool and the icon prefab, the menu's buttons (verbs, page buttons, use-with and exit) and its texts.
+	// The inventory's screen on the inventory layer (21), seen by its own camera looking down: the items' sprites, the
+	// menu's verb buttons (use-with among them) and exit, laid out with the page buttons for clicking.
 	static void InventoryScreen()
 	{
-		Transform items = GameObject.Find("InventoryItems").transform;
-		items.position = new Vector3(5000f, 5000f, 5000f);
 		GameObject inventoryCamera = GameObject.Find("Inventory");
 		inventoryCamera.transform.localPosition = new Vector3(0f, 100f, 0f);
 		inventoryCamera.transform.eulerAngles = new Vector3(90f, 0f, 0f);
 		inventoryCamera.camera.orthographic = true;
 		inventoryCamera.camera.orthographicSize = Screen.height / 2f;
 		inventoryCamera.GetComponent<TouchInteractionWithLayerSelect>().layerMask = new LayerMask { value = 1 << 21 };
-		Inventory inventory = inventoryCamera.GetComponent<Inventory>();
-		Framework.Child("Pages", items);
-		inventory.poolParent = Framework.Child("Pool", items).transform;
-		Framework.Child("InventorySpriteBorder", items).AddComponent<exSpriteBorder>().atlas = GameObject.Find("InteractWithTextBorder").GetComponent<exSpriteBorder>().atlas;
-		GameObject.Find("InventorySpriteBorder").AddComponent<SpriteBorderTranslator>();
+		Framework.ItemSprites(Items);
 
-		GameObject icon = Framework.Sprite("invItem", null, Items).gameObject;
-		icon.layer = 21;
-		icon.AddComponent<BoxCollider>();
-		icon.AddComponent<IconInventory>();
-		Framework.Sprite("choiceOutline", icon.transform);
-		Framework.Sprite("selection", icon.transform);
-		Runtime.RegisterPrefab("PreFabs/InventoryIcon", icon);
-		inventory.invPrefab = icon;
-
-		Transform buttons = GameObject.Find("InventoryMenuButtons").transform;
-		GameObject.Find("Description").AddComponent<Ex2dWrapText>();
-		Framework.Text("UseWithTextInventory", buttons).gameObject.AddComponent<Ex2dWrapText>();
-		GameObject current = Framework.Sprite("InventoryCurrentInv", buttons, Framework.Themed("blank")).gameObject;
-		current.AddComponent<CurrentInvItem>();
-		Framework.Sprite("buttonCurrentInvPicInv", current.transform, Items);
-		Transform row = Framework.Child("InteractionButtonsInventory", buttons).transform;
+		Transform row = GameObject.Find("InteractionButtonsInventory").transform;
 		string[] names = { "InventoryInteractButton", "InventoryLookButton", "InventoryCombineButton", "InventoryUseWithButton", "InventoryExitButton" };
 		string[] verbs = { "mouseHand", "mouseLook", "combineInv", "useWith", "exit" };
 		string[] sprites = { "hand", "eye", "combine", "check", "close" };
 		for (int i = 0; i < names.Length; i++)
 		{
-			GameObject button = Framework.Sprite(names[i], row, Framework.Themed(sprites[i])).gameObject;
-			button.transform.localPosition = new Vector3(-300f + 60f * i, 0f, -300f);
-			InventoryButton(button).AddComponent<InvButtons>().iconName = verbs[i];
+			Transform inPrefab = row.Find(names[i]);
+			GameObject button = inPrefab != null ? inPrefab.gameObject : Framework.Sprite(names[i], row, Framework.Themed(sprites[i])).gameObject;
+			InventoryButton(button, -300f + 60f * i, -300f).AddComponent<InvButtons>().iconName = verbs[i];
 		}
 		foreach (string page in new[] { "pgUp", "pgDown", "pgUp2", "pgDown2" })
-		{
-			GameObject button = Framework.Text(page, row).gameObject;
-			button.transform.localPosition = new Vector3(page.StartsWith("pgUp") ? 250f : 310f, 0f, page.EndsWith("2") ? -250f : -300f);
-			InventoryButton(button).AddComponent<InvPagebutton>();
-		}
+			InventoryButton(GameObject.Find(page), page.StartsWith("pgUp") ? 250f : 310f, page.EndsWith("2") ? -250f : -300f);
 	}
 
-	static GameObject InventoryButton(GameObject button)
+	// Lays an inventory button out at x, z of its row, its collider (the page buttons' comes with the framework)
+	// 40 wide.
+	static GameObject InventoryButton(GameObject button, float x, float z)
 	{
 		button.layer = 21;
-		button.AddComponent<BoxCollider>().size = new Vector3(40f, 1f, 40f);
+		button.transform.localPosition = new Vector3(x, 0f, z);
+		BoxCollider box = button.GetComponent<BoxCollider>() ?? button.AddComponent<BoxCollider>();
+		box.size = new Vector3(40f, 1f, 40f);
 		return button;
 	}
 }

@@ -53,34 +53,11 @@ static class Menus
 		Framework.Child("Background Music 2", music.transform).AddComponent<AudioSource>();
 		music.AddComponent<BackgroundMusic>();
 		new GameObject("Achievements").AddComponent<Achievements>();
-		RestoredParts();
 		MainMenu();
 		if (level == Title)
 			TitleBoxes();
 		else
 			Observatory();
-	}
-
-	// What a loaded save's restore reaches: the interface's borders in the colour of the player it
-	// switches to, the inventory's page buttons and the fade from black.
-	static void RestoredParts()
-	{
-		new GameObject("InventorySpriteBorder");
-		new GameObject("Menus").AddComponent<changeInterfaceColors>();
-		foreach (string border in new[] { "InventorySpriteBorder", "NarrationSpriteBorder", "InteractWithTextBorder", "SpeakingText/Box", "CharacterName/Box", "QuestionsBak", "BigHeadBoxBak" })
-		{
-			GameObject g = GameObject.Find(border);
-			(g.GetComponent<exSpriteBorder>() ?? g.AddComponent<exSpriteBorder>()).atlas = new exAtlas { elements = new[] { new exAtlas.Element { name = "textbak_Bik" } } };
-		}
-		Transform pages = Framework.Child("InteractionButtonsInventory", GameObject.Find("InventoryMenuButtons").transform).transform;
-		foreach (string page in new[] { "pgUp", "pgDown", "pgUp2", "pgDown2" })
-		{
-			GameObject g = Framework.Text(page, pages).gameObject;
-			g.AddComponent<BoxCollider>();
-			g.AddComponent<InvPagebutton>();
-		}
-		GameObject.Find("FadeOutToBlack").AddComponent<exSprite>();
-		GameObject.Find("FadeOutToBlack").AddComponent<SpriteTranslator>();
 	}
 
 	/// <summary>A point in the Pointer camera's view: x and z from its centre, y from a plane 100 below it,

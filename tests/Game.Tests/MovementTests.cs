@@ -10,12 +10,8 @@ public class MovementTests : System.IDisposable
 
 	public MovementTests()
 	{
-		Scene.Fresh();
+		Framework.Fresh();
 		Runtime.LogHandler = (type, text) => { if (type == LogType.Error || type == LogType.Exception) errors.Add(text); };
-		Scene.SetStatic(typeof(GenericSaveController), "instance", null);
-		Scene.SetStatic(typeof(GlobalVariablesHolder), "loadedGlVH", false);
-		Scene.SetStatic(typeof(GlobalVariablesHolder), "instance", null);
-		AO.cursor = null;
 		Scene.Add<GenericSaveController>("GenericSave");
 		Scene.Add<GlobalVariablesHolder>("GlobalVariables");
 		AO.camera2d = Scene.Add<Camera>("Camera2d");
@@ -44,7 +40,7 @@ public class MovementTests : System.IDisposable
 
 	public void Dispose()
 	{
-		Runtime.LogHandler = null;
+		Framework.Done();
 	}
 
 	static void Child(GameObject parent, string name, Vector3 localPosition)

@@ -162,7 +162,6 @@ public class AlienShipPuzzleTests
 			GameObject.Find("Control Center").AddComponent<ObjectstatesUFOInternal>();
 			GameObject.Find("Control Center").AddComponent<UFOInternalFunctions>();
 			new GameObject("SoundEffects").AddComponent<SoundEffects>();
-			InterfaceTheme();
 			Runtime.RegisterPrefab("PreFabs/UFOInternal/electrifyWithAutoDestruct", new GameObject("electrifyWithAutoDestruct"));
 			for (int i = 1; i <= 4; i++)
 			{
@@ -181,11 +180,8 @@ public class AlienShipPuzzleTests
 			PuzzleDeck.Sprite("PlasmaCouplingAnimation", null).gameObject.AddComponent<Animation>();
 			PuzzleDeck.Button(new GameObject("PlasmaCoupling")).gameObject.AddComponent<Interactor>();
 			Camera.main.gameObject.AddComponent<CameraFollowGeneric>().enabled = false;
-			GameObject clipping = new GameObject("ClippingPlanes");
-			foreach (string plane in new[] { "TopClipPlane", "BottomClipPlane", "RightClipPlane", "LeftClipPlane" })
-				PuzzleDeck.Sprite(plane, clipping.transform).gameObject.AddComponent<BoxCollider>();
-			clipping.AddComponent<ClippingPlanesController>();
-			PuzzleDeck.InventoryIcons("ProbeArm");
+			Framework.ClippingPlanes();
+			Framework.ItemSprites("ProbeArm");
 			GameObject room = new GameObject("Room2Bak");
 			room.AddComponent<PowerUnitWatcherCsharp>();
 			room.AddComponent<PowerUnitWatcherJSTranslater>();
@@ -248,19 +244,6 @@ public class AlienShipPuzzleTests
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
-	}
-
-	// The framework's interface theme, which a load puts back for the saved lead character (the menu bar and the
-	// themed text borders), and the black screen it fades in from.
-	static void InterfaceTheme()
-	{
-		new GameObject("Menus").AddComponent<changeInterfaceColors>();
-		GameObject.Find("FadeOutToBlack").AddComponent<exSprite>();
-		GameObject.Find("FadeOutToBlack").AddComponent<SpriteTranslator>();
-		PuzzleDeck.Part("InventorySpriteBorder", null).AddComponent<exSpriteBorder>();
-		exAtlas borders = new exAtlas { elements = new[] { new exAtlas.Element { name = "textbak_Bik" } } };
-		foreach (string name in new[] { "InventorySpriteBorder", "NarrationSpriteBorder", "InteractWithTextBorder", "SpeakingText/Box", "CharacterName/Box", "QuestionsBak", "BigHeadBoxBak" })
-			(GameObject.Find(name).GetComponent<exSpriteBorder>() ?? GameObject.Find(name).AddComponent<exSpriteBorder>()).atlas = borders;
 	}
 
 	[Fact]

@@ -88,35 +88,6 @@ static class PuzzleDeck
 		return part;
 	}
 
-	/// <summary>The inventory prefab's pages, page buttons, icon pool and icon, current-item box and texts, which
-	/// giving and taking items lay out.</summary>
-	public static void InventoryIcons(params string[] items)
-	{
-		Inventory inventory = GameObject.Find("Inventory").GetComponent<Inventory>();
-		Transform menu = inventory.transform.parent;
-		Part("Pages", menu);
-		Transform pageButtons = Part("InteractionButtonsInventory", menu.Find("InventoryMenuButtons")).transform;
-		foreach (string name in new[] { "pgUp", "pgDown", "pgUp2", "pgDown2" })
-		{
-			GameObject button = Label(name, pageButtons).gameObject;
-			button.AddComponent<BoxCollider>();
-			button.AddComponent<InvPagebutton>();
-		}
-		inventory.poolParent = Part("InventoryPool", menu).transform;
-		foreach (string name in new[] { "UseWithTextInventory", "Description" })
-			Label(name, menu).gameObject.AddComponent<Ex2dWrapText>();
-		Sprite("buttonCurrentInvPicInv", menu, items);
-		Sprite("InventoryUseWithButton", menu);
-		Sprite("InventoryCurrentInv", menu).gameObject.AddComponent<CurrentInvItem>();
-		GameObject icon = Sprite("invItem", null, items).gameObject;
-		icon.SetActive(false);
-		icon.AddComponent<BoxCollider>();
-		Sprite("choiceOutline", icon.transform);
-		icon.AddComponent<IconInventory>();
-		inventory.invPrefab = icon;
-		Runtime.RegisterPrefab("PreFabs/Inventory/invItem", icon);
-	}
-
 	/// <summary>Puts a screen and everything under it on the pointer layer, which the pointer camera sees.</summary>
 	public static void PointerLayer(GameObject root)
 	{

@@ -82,6 +82,7 @@ static class Framework
 		Scene.SetStatic(typeof(GlobalVariablesHolder), "loadedGlVH", false);
 		Scene.SetStatic(typeof(GlobalVariablesHolder), "instance", null);
 		Scene.SetStatic(typeof(GenericSaveController), "instance", null);
+		Scene.SetStatic(typeof(Inventory), "instance", null);
 		Scene.SetStatic(typeof(SoundEffects), "Instance", null);
 		Scene.SetStatic(typeof(BackgroundMusic), "instance", null);
 		Scene.SetStatic(typeof(BackgroundMusic), "glbPlaying", false);
@@ -92,6 +93,15 @@ static class Framework
 		Scene.SetStatic(typeof(Achievements), "instance", null);
 		Scene.SetStatic(typeof(Achievements), "AchievementMade", null);
 		Scene.SetStatic(typeof(Achievements), "AchievementsChanged", null);
+		// The deaths', the sound volume's and the lift controls' listeners of an earlier run, the input manager's
+		// once-a-run default bindings, its joystick mode and the platform it detected.
+		Scene.SetStatic(typeof(PlayerDeath), "PlayerHasDied", null);
+		Scene.SetStatic(typeof(ActionModeManager), "PlayerDead", null);
+		Scene.SetStatic(typeof(SoundEffects), "SetEffectsVolume", null);
+		Scene.SetStatic(typeof(directionalMasterControl), "NewControlTarget", null);
+		Scene.SetStatic(typeof(InputManagerRenvevik), "alreadyRun", false);
+		InputManagerRenvevik.joystickMode = false;
+		Scene.SetStatic(typeof(GlobalVariablesHolder), "_currentPlatform", GlobalVariablesHolder.Platform.Default);
 		foreach (Inventory.CharacterInventory c in Inventory.GetInventoriesList)
 			c.SetNewInventory(new List<string>());
 		LoadAdventureFramework.adventureFrameWorkLoaded = false;
@@ -146,9 +156,10 @@ static class Framework
 	}
 
 	/// <summary>The adventure framework of a level as LoadAdventureFramework and the level's prefabs build it:
-	/// control center, player, pointer camera with its click catcher, cursor, hover text, fast-forward button,
-	/// dialogue box, inventory, AO with the objects it looks up, and the sequence controller with the level's
-	/// sequence classes.</summary>
+	/// control center, player, pointer camera with its click catcher, the black fade and the menu bar
+	/// ("Menus", which re-themes the interface), cursor, hover text, fast-forward button, dialogue box,
+	/// inventory, AO with the objects it looks up, and the sequence controller with the level's sequence
+	/// classes. The cursor's pointers and the interface's borders come in both themes, Bik's and Ammut's.</summary>
 	public static void Level(string player, params Type[] sequences)
 	{
 		GameObject center = new GameObject("Control Center");
@@ -172,20 +183,31 @@ static class Framework
 		catcher.center = new Vector3(0f, 0f, 10f);
 		catcher.size = new Vector3(4000f, 4000f, 1f);
 		cancel.AddComponent<CancelWait>();
+		// LoadAdventureFramework puts the black fade at the pointer camera.
+		SpriteTranslator fade = Sprite("FadeOutToBlack", pointer.transform);
+		fade.transform.localPosition = Vector3.zero;
+		fade.transform.localRotation = Quaternion.identity;
+		GameObject menus = Child("Menus", pointer.transform);
+		menus.transform.localPosition = Vector3.zero;
+		menus.transform.localRotation = Quaternion.identity;
+		menus.AddComponent<changeInterfaceColors>();
 		PopUpMenu();
 
-		Sprite("PointerArrow", null, "arrow_Bik");
+		Sprite("PointerArrow", null, "arrow_Bik", "arrow_Ammut");
 		Sprite("NoInteraction", null);
 		Sprite("MouseWaitIcon", null);
-		SpriteTranslator cursor = Sprite("MouseCursor", null, "mousePointer_Bik", "mouseWait_Bik", "mouseWalking_Bik", "mouseTalk_Bik",
-			"mouseHande_Bik", "mouseLook_Bik", "mouseHide_Bik", "mouseDoor_Bik", "combineInv_Bik");
+		List<string> pointers = new List<string>();
+		foreach (string theme in new[] { "_Bik", "_Ammut" })
+			foreach (string p in new[] { "mousePointer", "mouseWait", "mouseWalking", "mouseTalk", "mouseHande", "mouseLook", "mouseHide", "mouseDoor", "combineInv" })
+				pointers.Add(p + theme);
+		SpriteTranslator cursor = Sprite("MouseCursor", null, pointers.ToArray());
 		// The prefab holds its atlases before the cursor wakes.
 		cursor.gameObject.SetActive(false);
 		CustomCursor custom = cursor.gameObject.AddComponent<CustomCursor>();
 		custom.mouseCursorAtlas = cursor.spriteAtlas;
 		cursor.gameObject.SetActive(true);
 
-		Child("InteractWithTextBorder", null).AddComponent<exSpriteBorder>();
+		Border("InteractWithTextBorder", null);
 		SpriteFontTranslator hover = Text("InteractWithText", null);
 		hover.gameObject.AddComponent<Ex2dWrapText>();
 		hover.gameObject.AddComponent<AlignObjectBase>();
@@ -199,20 +221,14 @@ static class Framework
 		GameObject.Find("FastForward").AddComponent<FastForward>();
 
 		DialogueBox();
+		InventoryPrefab();
 
-		GameObject items = new GameObject("InventoryItems");
-		Text("Description", Child("InventoryMenuButtons", items.transform).transform);
-		GameObject inventory = Child("Inventory", items.transform);
-		inventory.AddComponent<Camera>();
-		inventory.AddComponent<TouchInteractionWithLayerSelect>();
-		inventory.AddComponent<Inventory>();
-
-		foreach (string name in new[] { "MouseTarget", "Front Camera", "FadeOutToBlack", "FadingText" })
+		foreach (string name in new[] { "MouseTarget", "Front Camera", "FadingText" })
 			new GameObject(name);
 		SpriteFontTranslator narration = Text("NarrationTextBox", null);
 		narration.gameObject.AddComponent<Ex2dWrapText>();
 		narration.enabled = false;
-		Child("NarrationSpriteBorder", null).AddComponent<exSpriteBorder>();
+		Border("NarrationSpriteBorder", null);
 		Sprite("NarrationFade", null);
 		new GameObject("AO").AddComponent<AO>();
 
@@ -256,8 +272,7 @@ static class Framework
 			button.gameObject.AddComponent<InteractionPopupButton>();
 		}
 		Sprite("InventoryPopOutBlank", menu.transform, Themed("blank"));
-		exAtlas border = new exAtlas { elements = new[] { new exAtlas.Element { name = "textbak_Bik" }, new exAtlas.Element { name = "textbak_Ammut" } } };
-		Child("BackgroundPopup", menu.transform).AddComponent<exSpriteBorder>().atlas = border;
+		Border("BackgroundPopup", menu.transform);
 		Text("ItemTextUse", menu.transform).gameObject.AddComponent<Ex2dWrapText>();
 		Text("descText", menu.transform);
 		Runtime.RegisterPrefab("PreFabs/PopUpInteractionMenu", menu);
@@ -270,13 +285,11 @@ static class Framework
 		Transform area = Child("InteractiveDialogueArea", box.transform).transform;
 		SpriteFontTranslator speaking = Text("SpeakingText", area);
 		speaking.gameObject.AddComponent<Ex2dWrapText>();
-		Child("Box", speaking.transform).AddComponent<exSpriteBorder>();
-		GameObject back = Child("QuestionsBak", Child("Questions", area).transform);
-		back.AddComponent<exSpriteBorder>();
-		back.AddComponent<QuestionBakResize>();
+		Border("Box", speaking.transform);
+		Border("QuestionsBak", Child("Questions", area).transform).gameObject.AddComponent<QuestionBakResize>();
 		Sprite("BigHeadBox", box.transform, "bikBig", "tatenenBig");
-		Child("BigHeadBoxBak", box.transform).AddComponent<exSpriteBorder>();
-		Child("Box", Text("CharacterName", area).transform).AddComponent<exSpriteBorder>();
+		Border("BigHeadBoxBak", box.transform);
+		Border("Box", Text("CharacterName", area).transform);
 
 		GameObject question = new GameObject("Question");
 		question.AddComponent<exSpriteFont>();
@@ -286,6 +299,78 @@ static class Framework
 		Runtime.RegisterPrefab("PreFabs/Question", question);
 		box.AddComponent<DialogueDisplay>().questionPrefab = question;
 		box.AddComponent<DialogueXmlReader>();
+	}
+
+	// The inventory prefab, which LoadAdventureFramework puts far off: its camera over the pages, the icon pool and the
+	// icon prefab (on the inventory layer, 21), the border, and the menu's description, use-with line and button,
+	// current item with its picture, and page buttons.
+	static void InventoryPrefab()
+	{
+		GameObject items = new GameObject("InventoryItems");
+		items.transform.position = new Vector3(5000f, 5000f, 5000f);
+		Transform buttons = Child("InventoryMenuButtons", items.transform).transform;
+		Text("Description", buttons).gameObject.AddComponent<Ex2dWrapText>();
+		Text("UseWithTextInventory", buttons).gameObject.AddComponent<Ex2dWrapText>();
+		SpriteTranslator current = Sprite("InventoryCurrentInv", buttons, Themed("blank"));
+		current.gameObject.AddComponent<CurrentInvItem>();
+		Sprite("buttonCurrentInvPicInv", current.transform);
+		Transform row = Child("InteractionButtonsInventory", buttons).transform;
+		Sprite("InventoryUseWithButton", row, Themed("check"));
+		foreach (string page in new[] { "pgUp", "pgDown", "pgUp2", "pgDown2" })
+		{
+			GameObject button = Text(page, row).gameObject;
+			button.layer = 21;
+			button.AddComponent<BoxCollider>();
+			button.AddComponent<InvPagebutton>();
+		}
+		Child("Pages", items.transform);
+		Border("InventorySpriteBorder", items.transform).gameObject.AddComponent<SpriteBorderTranslator>();
+
+		GameObject camera = Child("Inventory", items.transform);
+		camera.AddComponent<Camera>();
+		camera.AddComponent<TouchInteractionWithLayerSelect>();
+		Inventory inventory = camera.AddComponent<Inventory>();
+		inventory.poolParent = Child("InventoryPool", items.transform).transform;
+		GameObject icon = Sprite("invItem", null).gameObject;
+		icon.layer = 21;
+		icon.AddComponent<BoxCollider>();
+		icon.AddComponent<IconInventory>();
+		Sprite("choiceOutline", icon.transform);
+		Sprite("selection", icon.transform);
+		Runtime.RegisterPrefab("PreFabs/InventoryIcon", icon);
+		inventory.invPrefab = icon;
+	}
+
+	/// <summary>The items' sprites that the inventory's icon prefab and its current-item picture show.</summary>
+	public static void ItemSprites(params string[] items)
+	{
+		GameObject.Find("Inventory").GetComponent<Inventory>().invPrefab.GetComponent<exSprite>().atlas = Atlas(items);
+		GameObject.Find("buttonCurrentInvPicInv").GetComponent<exSprite>().atlas = Atlas(items);
+	}
+
+	/// <summary>The framework's clipping planes: the four edge sprites with their colliders and their controller,
+	/// which takes the main camera's CameraFollowGeneric as it wakes (so a level builds them after its camera
+	/// follow).</summary>
+	public static void ClippingPlanes()
+	{
+		GameObject planes = new GameObject("ClippingPlanes");
+		foreach (string plane in new[] { "TopClipPlane", "BottomClipPlane", "RightClipPlane", "LeftClipPlane" })
+			Sprite(plane, planes.transform).gameObject.AddComponent<BoxCollider>();
+		planes.AddComponent<ClippingPlanesController>();
+	}
+
+	// An interface border, with the backs of both themes that changeInterfaceColors switches between.
+	static exSpriteBorder Border(string name, Transform parent)
+	{
+		exSpriteBorder border = Child(name, parent).AddComponent<exSpriteBorder>();
+		border.atlas = Atlas("textbak_Bik", "textbak_Ammut");
+		return border;
+	}
+
+	/// <summary>An atlas of the named sprites.</summary>
+	public static exAtlas Atlas(params string[] names)
+	{
+		return new exAtlas { elements = Array.ConvertAll(names, n => new exAtlas.Element { name = n }) };
 	}
 
 	public static GameObject Child(string name, Transform parent)
@@ -305,9 +390,7 @@ static class Framework
 	public static SpriteTranslator Sprite(string name, Transform parent, params string[] atlasNames)
 	{
 		GameObject g = Child(name, parent);
-		exAtlas atlas = new exAtlas();
-		atlas.elements = Array.ConvertAll(atlasNames, n => new exAtlas.Element { name = n });
-		g.AddComponent<exSprite>().atlas = atlas;
+		g.AddComponent<exSprite>().atlas = Atlas(atlasNames);
 		return g.AddComponent<SpriteTranslator>();
 	}
 }

@@ -34,13 +34,9 @@ public class SceneStateTests : System.IDisposable
 	// with a cutscene running (so loading a state leaves the mouse cursor, absent here, alone).
 	public SceneStateTests()
 	{
-		Scene.Fresh();
+		Framework.Fresh();
 		Ran.Clear();
 		Runtime.LogHandler = (type, text) => { if (type == LogType.Error || type == LogType.Exception) errors.Add(text); };
-		Scene.SetStatic(typeof(SaveSystemV1), "EasySaveObjcreated", false);
-		Scene.SetStatic(typeof(SaveSystemV1), "instance", null);
-		Scene.SetStatic(typeof(GenericSaveController), "instance", null);
-		Scene.SetStatic(typeof(Inventory), "instance", null);
 		SceneStatesController.overrideStateOnLevelLoad = string.Empty;
 		LoadAdventureFramework.adventureFrameWorkLoaded = true;
 		Scene.Add<SaveSystemV1>("SaveSystem");
@@ -57,7 +53,7 @@ public class SceneStateTests : System.IDisposable
 
 	public void Dispose()
 	{
-		Runtime.LogHandler = null;
+		Framework.Done();
 		LoadAdventureFramework.adventureFrameWorkLoaded = false;
 	}
 

@@ -10,15 +10,13 @@ using G = GlobalVariablesHolder;
 public class StoryTests
 {
 	// A story level as LoadAdventureFramework and the level's prefabs build it, over Framework.Level: the main
-	// camera following the player, the clipping planes, the music sources, the inventory's page buttons and the
-	// interface that a change of lead character re-themes, the characters (the player first, the others under
-	// "NPC"), the level's state components beside SceneStatesController, and LoadAdventureFramework's flag.
+	// camera following the player, the clipping planes, the music sources, the characters (the player first, the
+	// others under "NPC"), the level's state components beside SceneStatesController, and LoadAdventureFramework's
+	// flag.
 	static void Level(string[] characters, Type[] states, params Type[] sequences)
 	{
 		Framework.AutoSaved();
 		Framework.Level(characters[0], sequences);
-		GameObject.Find("FadeOutToBlack").AddComponent<exSprite>();
-		GameObject.Find("FadeOutToBlack").AddComponent<SpriteTranslator>();
 		new GameObject("A*").AddComponent<AstarPath>();
 		GameObject center = GameObject.Find("Control Center");
 		foreach (Type state in states)
@@ -28,10 +26,7 @@ public class StoryTests
 		GameObject camera = Camera.main.gameObject;
 		camera.AddComponent<CameraFollowGeneric>().target = GameObject.Find(characters[0]).transform;
 		camera.AddComponent<CameraZoom>();
-		GameObject planes = new GameObject("ClippingPlanes");
-		foreach (string plane in new[] { "TopClipPlane", "BottomClipPlane", "RightClipPlane", "LeftClipPlane" })
-			Framework.Sprite(plane, planes.transform).gameObject.AddComponent<BoxCollider>();
-		planes.AddComponent<ClippingPlanesController>();
+		Framework.ClippingPlanes();
 
 		if (GameObject.Find("Background Music") == null)
 		{
@@ -45,36 +40,12 @@ public class StoryTests
 			one.AddComponent<BackgroundMusic>();
 		}
 
-		GameObject pageButtons = Framework.Child("InteractionButtonsInventory", GameObject.Find("InventoryMenuButtons").transform);
-		foreach (string page in new[] { "pgUp", "pgDown", "pgUp2", "pgDown2" })
-		{
-			GameObject button = Framework.Text(page, pageButtons.transform).gameObject;
-			button.AddComponent<BoxCollider>();
-			button.AddComponent<InvPagebutton>();
-		}
-		new GameObject("Menus").AddComponent<changeInterfaceColors>();
-		new GameObject("InventorySpriteBorder").AddComponent<exSpriteBorder>();
-		exAtlas borders = Atlas("textbak_Bik", "textbak_Ammut");
-		foreach (string border in new[] { "InventorySpriteBorder", "NarrationSpriteBorder", "InteractWithTextBorder", "SpeakingText/Box",
-			"CharacterName/Box", "QuestionsBak", "BigHeadBoxBak" })
-			GameObject.Find(border).GetComponent<exSpriteBorder>().atlas = borders;
-		exAtlas cursor = AO.cursor.GetComponent<SpriteTranslator>().spriteAtlas;
-		List<exAtlas.Element> pointers = new List<exAtlas.Element>(cursor.elements);
-		foreach (exAtlas.Element pointer in cursor.elements)
-			pointers.Add(new exAtlas.Element { name = pointer.name.Replace("_Bik", "_Ammut") });
-		cursor.elements = pointers.ToArray();
-
 		CharacterPrefabs();
 		GameObject.Find("MouseTarget").AddComponent<SaveGeneric>().transformLocalPosSave = true;
 		GameObject npc = new GameObject("NPC");
 		foreach (string name in characters)
 			Character(name, name == characters[0] ? null : npc.transform);
 		center.AddComponent<FrameworkLoadedFlag>();
-	}
-
-	static exAtlas Atlas(params string[] names)
-	{
-		return new exAtlas { elements = Array.ConvertAll(names, n => new exAtlas.Element { name = n }) };
 	}
 
 	// The pieces that CharacterAISettings instantiates under each character.
@@ -99,7 +70,7 @@ public class StoryTests
 		GameObject target = Framework.Child(name + "Target", null);
 		target.transform.position = character.transform.position;
 		target.AddComponent<SaveGeneric>().transformLocalPosSave = true;
-		exAtlas atlas = Atlas(name + "-Front", name + "-Back", name + "-Side", name + "Walk");
+		exAtlas atlas = Framework.Atlas(name + "-Front", name + "-Back", name + "-Side", name + "Walk");
 		character.AddComponent<exSprite>().atlas = atlas;
 		exSpriteAnimation clips = character.AddComponent<exSpriteAnimation>();
 		foreach (string clip in new[] { "Front", "Back", "Right", "_FrontArm", "_BackArm", "_SideArm" })

@@ -11,7 +11,7 @@ public class State_Outpost_Default : DefaultSceneStateClass
 
 // The Outpost level, whose sequences are in Data/StreamingAssets/XML Files/Outpost/ActionsAndEventsOutpost_BikControl.xml,
 // over Framework.Level's framework and cameras: TargetMoverForAIFollow on Camera2d, the main camera following Bik
-// with its zoom, the fade sprite under the Pointer, the fast-forward button at the screen's bottom right, Bik
+// with its zoom, the black fade cleared, the fast-forward button at the screen's bottom right, Bik
 // dressed as a walking character on his MouseTarget, and a floor.
 static class Outpost
 {
@@ -22,8 +22,6 @@ static class Outpost
 	public static void Load(Action scene, params Type[] sequences)
 	{
 		Framework.Fresh();
-		Scene.SetStatic(typeof(GlobalVariablesHolder), "_currentPlatform", GlobalVariablesHolder.Platform.Default);
-		InputManagerRenvevik.joystickMode = false;
 		Runtime.Levels.Add("Outpost");
 		Runtime.LevelLoader = level =>
 		{
@@ -50,11 +48,7 @@ static class Outpost
 		Framework.Level("Bik", sequences);
 		GameObject.Find("Control Center").AddComponent<State_Outpost_Default>();
 
-		GameObject fade = GameObject.Find("FadeOutToBlack");
-		fade.transform.parent = GameObject.Find("Pointer").transform;
-		fade.transform.localPosition = Vector3.zero;
-		fade.AddComponent<exSprite>();
-		fade.AddComponent<SpriteTranslator>().spriteColor = new Color(1f, 1f, 1f, 0f);
+		GameObject.Find("FadeOutToBlack").GetComponent<SpriteTranslator>().spriteColor = new Color(1f, 1f, 1f, 0f);
 		GameObject fastForward = GameObject.Find("FastForward");
 		fastForward.layer = 13;
 		// Pressed while a sequence runs: nearer the Pointer camera than the wait clicker that covers its view.
