@@ -819,9 +819,8 @@ public class AO : MonoBehaviour {
         elapsed += Time.deltaTime;
         yield return null;
       }
-    } else {
-      obj.localPosition = newPos;
     }
+    obj.localPosition = newPos;
   }
 
   public IEnumerator MoveObjectOverTimeLerp(Transform obj, Vector3 newPos, float time)
@@ -834,10 +833,8 @@ public class AO : MonoBehaviour {
         elapsed += Time.deltaTime;
         yield return null;
       }
-      obj.position = newPos;
-    } else {
-      obj.position = newPos;
     }
+    obj.position = newPos;
   }
 
   /// <summary>
@@ -855,9 +852,8 @@ public class AO : MonoBehaviour {
         elapsed += Time.deltaTime;
         yield return null;
       }
-    } else {
-      obj.position = new Vector3(newPos.x, obj.position.y, newPos.y);
     }
+    obj.position = new Vector3(newPos.x, obj.position.y, newPos.y);
   }
 
   public IEnumerator MoveMainCameraToPosOverTime(Vector3 destination, float time)
