@@ -10,7 +10,7 @@ public static class Program
 	// The build's levels, the boot scene first.
 	public static readonly string[] Levels = { "XMLSetupScene", "LoadingScreen", "Bik_MainMenu", "Briberio", "AbductionRoom",
 		"AbductionRoomInteractive", "UFOInternal", "AsteroidTest", "CampScene", "BasteFarm", "BasteOrbitingStation", "SETRuralArea",
-		"SETCityOne", "SETCityTwo" };
+		"SETCityOne", "SETCityTwo", "asteroids", "SceneTemplate" };
 	// The project's script execution order: the sprite translators wake before the scripts that use them.
 	static readonly string[] RunFirst = { "SpriteTranslator", "SpriteFontTranslator", "SpriteBorderTranslator",
 		"SpriteClippingTranslator", "SpriteAnimationTranslator" };

@@ -309,7 +309,10 @@ public class ThirdPersonBriberioController : MonoBehaviour
 
     public void BriberioExplosion()
     {
-        detectionController.destroyed();                                                  //accessing the detectioncontroller public  method
+        // collisionbarupdate goes on calling this after the crash; the death runs once.
+        if (detectionController.BriberioDestroyed)
+            return;
+        detectionController.StartCoroutine(detectionController.destroyed());              //the detection controller runs the death, as it outlives the ship
         Instantiate(explosion, trans.position, trans.rotation);                           //instantiating the explosion game object
         explode1();                                                                         //call for sound to play
         Destroy(gameObject);                                                                //destroy the game object

@@ -1041,4 +1041,69 @@ public class EngineDeckTests
 		}
 		finally { Framework.Done(); }
 	}
+
+	// Past the field's end (its spawner already stopped and empty), the same flight at cruise speed, its readout
+	// set as the intro's speed-up sets it; the UFO comes in behind along z, off the ship's nose (local left), its
+	// docking port on the side facing the ship; the micro-jets' brake. Later loads are listed in loaded.
+	static List<string> PastTheField(List<string> loaded)
+	{
+		List<string> errors = Deck(AbductorFlight);
+		new GameObject("asteroidfield").AddComponent<asteroidspawner>().enabled = false;
+		GameObject ufo = GameObject.Find("UFO");
+		ufo.transform.position = new Vector3(-700f, 0f, -3000f);
+		Transform port = GameObject.Find("UFOdockingpos").transform;
+		port.parent = ufo.transform;
+		port.localPosition = new Vector3(60f, 0f, 0f);
+		port.gameObject.AddComponent<BoxCollider>().size = new Vector3(20f, 100f, 100f);
+		Framework.Child("MicroJetsBrake", GameObject.Find("MicroJetsControls").transform).AddComponent<microjetsbutton>();
+		ThirdPersonBriberioController.Instance.speed = 1000f;
+		ThirdPersonBriberioController.Instance.speedup();
+		ThirdPersonBriberioController.Instance.distancetraveled = 7001f;
+		Runtime.LevelLoader = level => { loaded.Add(level); Framework.LevelStart(level); };
+		Assert.True(Runtime.RunUntil(() => ufo.GetComponent<MoveUfo>().enabled, 100));
+		Assert.True(GameObject.Find("CollisionPoint").GetComponent<collisionbarupdate>().enabled);
+		return errors;
+	}
+
+	[Fact]
+	public void BrakedOnTheMicroJetsTheShipDocksOnThePortAndBriberioLoadsAfterDocking()
+	{
+		try
+		{
+			List<string> loaded = new List<string>();
+			List<string> errors = PastTheField(loaded);
+			GameObject brake = GameObject.Find("MicroJetsBrake");
+			brake.SendMessage("OnInputDown");
+			Assert.True(Runtime.RunUntil(() => ThirdPersonBriberioController.Instance.speed < 100f, 200));
+			brake.SendMessage("OnInputUp");
+			Assert.True(Runtime.RunUntil(() => loaded.Count > 0, 2000));
+
+			Assert.Equal("Briberio", Application.loadedLevelName);
+			Assert.Equal(GlobalVariablesHolder.BriberioState.AfterDocking, GlobalVariablesHolder.Instance.CurrentLateroursState);
+			Assert.Equal(0, GlobalVariablesHolder.Instance.failedAsteroid);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void AFastApproachCrashesTheShipAndTheDeadMenuComesOnceWithBiksLine()
+	{
+		try
+		{
+			List<string> errors = PastTheField(new List<string>());
+			DetectionController detection = GameObject.Find("DetectionController").GetComponent<DetectionController>();
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("BriberioExterior") == null, 300));
+			Assert.True(detection.BriberioDestroyed);
+			Assert.True(Runtime.RunUntil(() => Said() == "destroyed!", 20));
+			Assert.Equal("Bik", GameObject.Find("CharacterName").GetComponent<exSpriteFont>().text);
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("DeadMenu").transform.localPosition == Vector3.zero, 500));
+			Assert.Equal(1, GlobalVariablesHolder.Instance.failedAsteroid);
+			Runtime.Run(200);
+			Assert.Equal(1, GlobalVariablesHolder.Instance.failedAsteroid);
+			Assert.Equal(Vector3.zero, GameObject.Find("DeadMenu").transform.localPosition);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
 }

@@ -10,7 +10,7 @@ using G = GlobalVariablesHolder;
 public class StoryTests
 {
 	// A story level as LoadAdventureFramework and the level's prefabs build it, over Framework.Level: the main
-	// camera following the player, the clipping planes, the music sources, the characters (the player first, the
+	// camera following the player, the walking target's mover, the clipping planes, the music sources, the characters (the player first, the
 	// others under "NPC"), the level's state components beside SceneStatesController, and LoadAdventureFramework's
 	// flag.
 	static void Level(string[] characters, Type[] states, params Type[] sequences)
@@ -26,6 +26,7 @@ public class StoryTests
 		GameObject camera = Camera.main.gameObject;
 		camera.AddComponent<CameraFollowGeneric>().target = GameObject.Find(characters[0]).transform;
 		camera.AddComponent<CameraZoom>();
+		GameObject.Find("Camera2d").AddComponent<TargetMoverForAIFollow>();
 		Framework.ClippingPlanes();
 
 		if (GameObject.Find("Background Music") == null)
@@ -167,13 +168,15 @@ public class StoryTests
 			typeof(BossCutSceneBeforeArrivingOnSET));
 	}
 
-	// SETRuralArea: the party (Ammut leads) and Tatenen, the area's camera limits and object states, and Raylan and
-	// the junkyard gate whose states the area's sequences set.
+	// SETRuralArea: the party (Ammut leads) and Tatenen, the area's camera limits and object states, Raylan and
+	// the junkyard gate whose states the area's sequences set, and the monster on its path.
 	static void RuralArea()
 	{
 		Level(new[] { "Ammut", "Bik", "Talandra", "Tatenen" },
-			new[] { typeof(State_SETRuralArea_Default), typeof(State_SETRuralArea_AmmutSearching), typeof(State_SETRuralArea_BriberioFlyAwayFromCity) },
-			typeof(TalkToRaylanFirstTime), typeof(MoveToMonsterPath));
+			new[] { typeof(State_SETRuralArea_Default), typeof(State_SETRuralArea_AmmutSearching), typeof(State_SETRuralArea_BriberioFlyAwayFromCity),
+				typeof(State_SETRuralArea_RoadToFarm), typeof(State_SETRuralArea_BikJunkyard), typeof(State_SETRuralArea_BikSearching) },
+			typeof(TalkToRaylanFirstTime), typeof(MoveToMonsterPath), typeof(MonsterAttack), typeof(DecideGrenadePoll),
+			typeof(EnterAttackMonsterMode), typeof(GotBothParts), typeof(leavejunkyard), typeof(EnterJunkyard));
 		CameraFollowLimitArea raylan = new CameraFollowLimitArea { AreaName = "RaylanArea", limitCoords = new CameraFollowLimit(2000f, 400f, 900f, -200f) };
 		new GameObject("MoveToTriggers").AddComponent<CamFollowLimits>().LimitAreas = new[] { raylan };
 		new GameObject("ObjectStates").AddComponent<ObjectstatesSETRuralArea>();
@@ -181,6 +184,28 @@ public class StoryTests
 		GameObject gate = Framework.Sprite("Junkyard", null).gameObject;
 		gate.AddComponent<BoxCollider>();
 		gate.AddComponent<Interactor>();
+		MonsterPath();
+	}
+
+	// The monster (head and walking body) with the grenade in its mouth, Ammut's health text, the path's exit that
+	// the fight closes, and the grenade pole: Ammut's pose, the pole, its close-up and its put-away text.
+	static void MonsterPath()
+	{
+		GameObject monster = new GameObject("Monster");
+		monster.transform.position = new Vector3(-5550f, 2f, 219f);
+		Framework.Sprite("MonsterHead", monster.transform).gameObject.AddComponent<BoxCollider>();
+		GameObject body = Framework.Sprite("MonsterBody", monster.transform).gameObject;
+		body.AddComponent<BoxCollider>();
+		body.AddComponent<exSpriteAnimation>();
+		body.AddComponent<SpriteAnimationTranslator>();
+		monster.AddComponent<ShirShirMovement>();
+		Framework.Sprite("GrenadeInMonsterMouth", null).gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		Framework.Text("AmmutHealthMeterText", null).gameObject.AddComponent<TextButtonBase>();
+		Framework.Child("ExitMonsterPathDuringAttack", null).AddComponent<BoxCollider>().isTrigger = true;
+		GameObject.Find("Ammut").GetComponent<exSprite>().atlas.elements = Framework.Atlas("Ammut-Front", "Ammut-Back", "Ammut-Side", "AmmutWalk", "AmmutHoldingStick").elements;
+		Framework.Sprite("GrenadeOnStick", null).enabled = false;
+		Framework.Child("ThrustGrenade", null).AddComponent<ZoomedInteractionToggle>();
+		Framework.Text("poleawaytext", null).gameObject.AddComponent<TextButtonBase>();
 	}
 
 	// The loading screen between levels holds its loading bar.
@@ -299,6 +324,70 @@ public class StoryTests
 			Assert.Equal("AS_SETOutSkirts.sav", SaveSystemV1.Instance.LatestAutoSaveName);
 			Runtime.Run(50);
 			Assert.False(notice.enabled);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void TheMonsterPathLandsOnTheRoadToTheFarmWhereTheGrenadePoleStartsTheFightAndElsewhereIsPutAway()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			RuralAreaLoaded(RuralArea);
+			SequenceController.Instance.StartSequence("DecideGrenadePoll");
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "NegativeTakeOutGrenadePoll", 10));
+
+			Runtime.Run(30);
+			SequenceController.Instance.StartSequence("MoveToMonsterPath");
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "MonsterAttack", 300));
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 300));
+			Assert.Equal(G.SETRuralState.RoadToFarm, G.Instance.CurrentSETRuralState);
+			Assert.Equal("RoadToFarm", SceneStatesController.Instance.GetState());
+			Assert.Equal("Ammut", AO.player.name);
+			Assert.False(GameObject.Find("Tatenen").collider.enabled);
+			Assert.Equal("SETRuralAmutShirShirAttack", GameObject.Find("Background Music").audio.clip.name);
+
+			SequenceController.Instance.StartSequence("DecideGrenadePoll");
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "EnterAttackMonsterMode", 10));
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 100));
+			Assert.Equal("AmmutHoldingStick", AO.player.GetComponent<SpriteTranslator>().CurrentSpriteName);
+			Assert.True(GameObject.Find("GrenadeOnStick").GetComponent<SpriteTranslator>().enabled);
+			Assert.False(GameObject.Find("ExitMonsterPathDuringAttack").collider.enabled);
+			Assert.Equal(Vector3.zero, GameObject.Find("ThrustGrenade").transform.localPosition);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void WithBothPartsBikLeadsInTheJunkyardWhoseOpeningPlaysOnTheFirstEntryAndLeavingItHeSearches()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			RuralAreaLoaded(RuralArea);
+			SequenceController.Instance.StartSequence("GotBothParts");
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.currentSequence == "BikStartJunkyard", 20));
+			Assert.Equal(G.SETRuralState.BikJunkyard, G.Instance.CurrentSETRuralState);
+			Assert.Equal("BikJunkyard", SceneStatesController.Instance.GetState());
+			Assert.Equal("Bik", AO.player.name);
+			Assert.False(GameObject.Find("Tatenen").collider.enabled);
+
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 100));
+			SequenceController.Instance.StartSequence("leavejunkyard");
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 300));
+			Assert.Equal(G.SETRuralState.BikSearching, G.Instance.CurrentSETRuralState);
+			Assert.Equal("BikSearching", SceneStatesController.Instance.GetState());
+			Assert.Equal("Bik", AO.player.name);
+
+			SequenceController.Instance.StartSequence("EnterJunkyard");
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 300));
+			Runtime.Run(10);
+			Assert.Equal("BikJunkyard", SceneStatesController.Instance.GetState());
+			Assert.Equal("EnterJunkyard", SequenceController.Instance.currentSequence);
+			Assert.Equal("Bik", AO.player.name);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
