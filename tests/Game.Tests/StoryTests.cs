@@ -10,9 +10,9 @@ using G = GlobalVariablesHolder;
 public class StoryTests
 {
 	// A story level as LoadAdventureFramework and the level's prefabs build it, over Framework.Level: the main
-	// camera following the player, the walking target's mover, the clipping planes, the music sources, the characters (the player first, the
-	// others under "NPC"), the level's state components beside SceneStatesController, and LoadAdventureFramework's
-	// flag.
+	// camera following the player, the walking target's mover, the clipping planes, the music sources, the
+	// characters (the player first, the others under "NPC"), the level's state components beside
+	// SceneStatesController, and LoadAdventureFramework's flag.
 	static void Level(string[] characters, Type[] states, params Type[] sequences)
 	{
 		Framework.AutoSaved();
@@ -202,7 +202,9 @@ public class StoryTests
 		Framework.Sprite("GrenadeInMonsterMouth", null).gameObject.AddComponent<BoxCollider>().isTrigger = true;
 		Framework.Text("AmmutHealthMeterText", null).gameObject.AddComponent<TextButtonBase>();
 		Framework.Child("ExitMonsterPathDuringAttack", null).AddComponent<BoxCollider>().isTrigger = true;
-		GameObject.Find("Ammut").GetComponent<exSprite>().atlas.elements = Framework.Atlas("Ammut-Front", "Ammut-Back", "Ammut-Side", "AmmutWalk", "AmmutHoldingStick").elements;
+		// Added to the atlas that Ammut's clips share, which they set back on the sprite as they play.
+		exAtlas ammut = GameObject.Find("Ammut").GetComponent<exSprite>().atlas;
+		ammut.elements = new List<exAtlas.Element>(ammut.elements) { new exAtlas.Element { name = "AmmutHoldingStick" } }.ToArray();
 		Framework.Sprite("GrenadeOnStick", null).enabled = false;
 		Framework.Child("ThrustGrenade", null).AddComponent<ZoomedInteractionToggle>();
 		Framework.Text("poleawaytext", null).gameObject.AddComponent<TextButtonBase>();
