@@ -8,9 +8,9 @@ using UnityEngine;
 public static class Program
 {
 	// The build's levels, the boot scene first.
-	public static readonly string[] Levels = { "XMLSetupScene", "LoadingScreen", "Bik_MainMenu", "Briberio", "AbductionRoom",
-		"AbductionRoomInteractive", "UFOInternal", "AsteroidTest", "CampScene", "BasteFarm", "BasteOrbitingStation", "SETRuralArea",
-		"SETCityOne", "SETCityTwo", "asteroids", "SceneTemplate" };
+	public static readonly string[] Levels = { "XMLSetupScene", "LoadingScreen", "Bik_MainMenu", "AbductionRoom",
+		"AbductionRoomInteractive", "Briberio", "asteroids", "UFOInternal", "AsteroidTest", "CampScene", "BasteFarm",
+		"BasteOrbitingStation", "SETRuralArea", "SETCityOne", "SETCityTwo", "SceneTemplate", "Opening Menu" };
 	// The project's script execution order: the sprite translators wake before the scripts that use them.
 	static readonly string[] RunFirst = { "SpriteTranslator", "SpriteFontTranslator", "SpriteBorderTranslator",
 		"SpriteClippingTranslator", "SpriteAnimationTranslator" };

@@ -26,9 +26,7 @@ public class ElevatorCSharp : MonoBehaviour
        while(t < 1)
        {
            t += Time.deltaTime / timeToMove;
-           // MoveTowards takes t as a distance, not a fraction, so the object moves t units from
-           // its start and may stop short of the target when the distance is greater than 1.
-           obj.transform.position = Vector3.MoveTowards(currentPos, position, t);
+           obj.transform.position = Vector3.Lerp(currentPos, position, t);
            yield return null;
        }
    }

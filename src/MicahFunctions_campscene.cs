@@ -12,8 +12,7 @@ public class MicahFunctions_campscene : MonoBehaviour {
 		if (Objectstates.Instance.raccooncampsitetrigger < 5)  {
 			Objectstates.Instance.raccooncampsitetrigger += 1;
 		}
-		// The achievement id is sent here as a float, while the Cam version sends an int.
-		GameObject.Find("Achievements").SendMessage("SetAchievement", 2f);
+		GameObject.Find("Achievements").SendMessage("SetAchievement", 2);
 	}
 	void mallowstate3() {
 		// Stage 3 is what CoinsOnMicah checks, together with the deactivated marshmallowsM

@@ -16,7 +16,7 @@ public class ProbeDataPickup : DefaultEventSequence
 		
 		if(FragmentsCollected==10)
 		{
-			SequenceController.Instance.StartInnerSequence("AllFragmentsCollected");
+			yield return StartCoroutine(SequenceController.Instance.StartInnerSequence("AllFragmentsCollected"));
 		}
 		else
 		{

@@ -39,6 +39,11 @@ public class ShipAIStatesControl : MonoBehaviour
 		SetupStates();
 	}
 
+	private void Start ()
+	{
+		SetState(defaultState);
+	}
+
 	public void SetState (MovingStates state)
 	{
 		// Stops only this component's coroutines; each state stops its own in ExitState.

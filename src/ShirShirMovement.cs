@@ -107,7 +107,7 @@ public class ShirShirMovement : MonoBehaviour {
 		
 		// Each tween calls StartHeadBob when done, so the bob repeats after a random 0.3 to 1 s
 		// delay.
-		iTween.MoveTo(head,iTween.Hash("islocal",true,  "x",newx, "y",newy, "time", 1, "oncomplete","StartHeadBob"));
+		iTween.MoveTo(head,iTween.Hash("islocal",true,  "x",newx, "y",newy, "time", 1, "oncomplete","StartHeadBob", "oncompletetarget",gameObject));
 	}
 
 	IEnumerator lurchAtAmmut()

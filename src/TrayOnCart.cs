@@ -22,7 +22,7 @@ public class TrayOnCart : DefaultEventSequence
 		
 		yield return null;
 		
-		AO.Instance.PlayCharacterInteractionAni("Ammut");
+		StartCoroutine(AO.Instance.PlayCharacterInteractionAni("Ammut"));
 		
 		// Removes the take-back and pull-pin questions before the cart items change.
 		AO.dialoguebox.DeactivateQuestion("takebackgonc,takebacktoncNog,takebacktoncWg,pullpin");

@@ -22,7 +22,7 @@ public class TrayWithGrenadeOnCart : DefaultEventSequence
 		
 		yield return null;
 		
-		AO.Instance.PlayCharacterInteractionAni("Ammut");
+		StartCoroutine(AO.Instance.PlayCharacterInteractionAni("Ammut"));
 
 		// The combined item leaves the inventory and the cart shows tray with grenade.
 		Inventory.Instance.loseinv("servingtrayWithGrenade");

@@ -35,7 +35,7 @@ public class destroyMenuClicksUFO : MonoBehaviour {
 			Application.Quit();
 		}
 		else if (gameObject.name == "X") {
-			GameObject.Find("ActionMenuButton").GetComponent<AsteroidMenuButton>().OnInputDown();
+			StartCoroutine(GameObject.Find("ActionMenuButton").GetComponent<AsteroidMenuButton>().OnInputDown());
 		}
 		
 		// The hover colour is reset at the end of the same call, so a press shows no lasting
@@ -62,6 +62,6 @@ public class destroyMenuClicksUFO : MonoBehaviour {
 	}
 	
 	void MenuOff() {
-		GameObject.Find("ActionMenuButton").GetComponent<AsteroidMenuButton>().OnInputDown();
+		StartCoroutine(GameObject.Find("ActionMenuButton").GetComponent<AsteroidMenuButton>().OnInputDown());
 	}
 }

@@ -49,7 +49,8 @@ public class trigAbducDev : MonoBehaviour {
 			// abduction coroutine starts.
 			Destroy(GameObject.Find ("SkipOpening"));
 			GameObject.Find("gameboy").GetComponent<SpriteTranslator>().enabled = false;
-			StartCoroutine(GameObject.Find("TentsTrigger").GetComponent<abduction>().startabduction());
+			abduction abduct = GameObject.Find("TentsTrigger").GetComponent<abduction>();
+			abduct.StartCoroutine(abduct.startabduction());
 			// The coroutine runs on the abduction component, so it keeps running after this object
 			// is destroyed.
 			Destroy(gameObject);
