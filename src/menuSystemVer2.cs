@@ -190,7 +190,7 @@ public class menuSystemVer2 : MonoBehaviour
 	/// </summary>
 	private void saveCheck()
 	{
-		if(ES2.Exists(newsavestring + ".sav"))
+		if(SaveSystemV1.Instance.SaveExists(newsavestring))
         {
             // tempFile is the full path for File.Delete; tempFileName is the bare name passed to
             // the save system.

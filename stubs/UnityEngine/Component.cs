@@ -55,8 +55,8 @@ namespace UnityEngine
 				if (on == value) return;
 				on = value;
 				MonoBehaviour b = this as MonoBehaviour;
-				if (b != null && b.awoken && !destroyed && go.live && go.activeInHierarchy)
-					Runtime.Call(b, value ? "OnEnable" : "OnDisable");
+				if (b != null)
+					Runtime.Sync(b);
 			}
 		}
 	}

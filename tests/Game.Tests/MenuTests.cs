@@ -307,4 +307,66 @@ public class MenuTests : System.IDisposable
 		Assert.True(Shown("DBDownloadButton"));
 		NoErrors();
 	}
+
+	/// <summary>Lays the OnGUI menus out for a frame and clicks the nth button with the text where it lies on the screen.</summary>
+	static void ClickGui(string text, int nth = 0)
+	{
+		Runtime.Step();
+		Rect rect = GUILayout.Buttons.FindAll(b => b.Key == text)[nth].Value;
+		Menus.ClickAt(new Vector3(rect.center.x, rect.center.y, 0f));
+	}
+
+	[Fact]
+	public void TheFileMenuSavesAsksBeforeReplacingDeletesAfterConfirmingAndLoadsAChosenSave()
+	{
+		string save = Menus.Load(Menus.Level);
+		SaveSystemV1.Instance.MenuSave("deck");
+		menuSystemVer2 files = Scene.Add<menuSystemVer2>("FileMenu");
+		files.page = 3;
+		ClickGui("-Save-");
+		Assert.True(File.Exists(save + "/New Save.sav"));
+		G.Instance.ufoState = "Landed";
+		ClickGui("-Save-");
+		ClickGui("Replace New Save.sav?");
+		Assert.Equal("Landed", ES2.Load<string>(save + "/New Save.sav?tag=Global Variable HolderufoState"));
+		Assert.False(File.Exists(save + "/New Save_1.sav"));
+
+		files.page = 2;
+		ClickGui("- X -", 1);
+		ClickGui("<-- Cancel");
+		Assert.True(File.Exists(save + "/deck.sav"));
+		ClickGui("- X -", 1);
+		ClickGui("Delete deck.sav");
+		Assert.False(File.Exists(save + "/deck.sav"));
+
+		G.Instance.ufoState = "Flying";
+		ClickGui("New Save.sav");
+		ClickGui("Yes, load New Save.sav");
+		Assert.False(files.enabled);
+		Assert.True(Runtime.RunUntil(() => Application.loadedLevelName == "LoadingScreen", 5));
+		Assert.True(Runtime.RunUntil(() => Application.loadedLevelName == Menus.Level && !SaveSystemV1.Instance.saveLoaded, 300));
+		Assert.Equal("Landed", G.Instance.ufoState);
+		NoErrors();
+	}
+
+	[Fact]
+	public void BackOnTheHomeFileMenuHandsInputToTheFrontCameraAndOnTheSaveMenuBringsThePauseMenuBack()
+	{
+		Menus.Load(Menus.Level);
+		Screen.SetResolution(1920, 1080, false);
+		testTouch front = Scene.Add<Camera>("FrontCam2").gameObject.AddComponent<testTouch>();
+		front.enabled = false;
+		menuSystemHome files = Scene.Add<menuSystemHome>("HomeFileMenu");
+		ClickGui("<-- Back.");
+		Assert.False(files.enabled);
+		Assert.True(front.enabled);
+
+		menuSystemVer2 saves = Scene.Add<menuSystemVer2>("FileMenu");
+		saves.page = 3;
+		Vector3 shoved = MainMenuEx2d.Instance.transform.localPosition;
+		ClickGui("<-- Back.");
+		Assert.False(saves.enabled);
+		Assert.Equal(shoved - new Vector3(4000f, 0f, 0f), MainMenuEx2d.Instance.transform.localPosition);
+		NoErrors();
+	}
 }
