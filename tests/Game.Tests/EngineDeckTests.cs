@@ -10,6 +10,13 @@ public class State_EngineDeck_Default : DefaultSceneStateClass
 	public override System.Collections.IEnumerator ImplementState() { yield return null; }
 }
 
+// The UFO's hall, the state that the pause menu's Restart goes back to.
+public class State_EngineDeck_Quadrant1 : DefaultSceneStateClass
+{
+	public override void SetupState() { stateName = "Quadrant1"; }
+	public override System.Collections.IEnumerator ImplementState() { yield return null; }
+}
+
 // The puzzle screens of the made-up level EngineDeck (its sequences in Data/StreamingAssets/XML Files/EngineDeck),
 // played from their starts: a sequence that opens them, then clicks through the mouse, the cursor and the pointer
 // camera onto the zoomed panels (layer 13), as the level's prefabs hold them.
@@ -28,9 +35,16 @@ public class EngineDeckTests
 
 	static List<string> Deck(string player, Action build, params Type[] sequences)
 	{
+		return Deck(Level, player, build, sequences);
+	}
+
+	// The same in the named level.
+	static List<string> Deck(string level, string player, Action build, params Type[] sequences)
+	{
 		Framework.Fresh();
-		Runtime.Levels.Add(Level);
-		Runtime.LevelLoader = level =>
+		if (!Runtime.Levels.Contains(level))
+			Runtime.Levels.Add(level);
+		Runtime.LevelLoader = loading =>
 		{
 			Framework.Boot();
 			Framework.AutoSaved();
@@ -46,7 +60,7 @@ public class EngineDeckTests
 			build();
 		};
 		List<string> errors = Framework.Errors();
-		Application.LoadLevel(Level);
+		Application.LoadLevel(level);
 		Runtime.Step();
 		// What LoadAdventureFramework says once the framework's prefabs are in.
 		LoadAdventureFramework.adventureFrameWorkLoaded = true;
@@ -990,6 +1004,7 @@ public class EngineDeckTests
 		GameObject skip = Framework.Text("SkipLevel", null).gameObject;
 		skip.GetComponent<exSpriteFont>().enabled = false;
 		skip.AddComponent<BoxCollider>().enabled = false;
+		skip.AddComponent<nextscene>();
 		Framework.Sprite("UFOdockingpos", null).enabled = false;
 	}
 
@@ -1044,10 +1059,11 @@ public class EngineDeckTests
 
 	// Past the field's end (its spawner already stopped and empty), the same flight at cruise speed, its readout
 	// set as the intro's speed-up sets it; the UFO comes in behind along z, off the ship's nose (local left), its
-	// docking port on the side facing the ship; the micro-jets' brake. Later loads are listed in loaded.
-	static List<string> PastTheField(List<string> loaded)
+	// docking port on the side facing the ship; the micro-jets' brake; in the made-up level or the named one. Later
+	// loads are listed in loaded.
+	static List<string> PastTheField(List<string> loaded, string level = Level)
 	{
-		List<string> errors = Deck(AbductorFlight);
+		List<string> errors = Deck(level, "Bik", AbductorFlight);
 		new GameObject("asteroidfield").AddComponent<asteroidspawner>().enabled = false;
 		GameObject ufo = GameObject.Find("UFO");
 		ufo.transform.position = new Vector3(-700f, 0f, -3000f);
@@ -1102,6 +1118,104 @@ public class EngineDeckTests
 			Runtime.Run(200);
 			Assert.Equal(1, GlobalVariablesHolder.Instance.failedAsteroid);
 			Assert.Equal(Vector3.zero, GameObject.Find("DeadMenu").transform.localPosition);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void AfterTheThirdCrashTheSkipButtonTakesTheGameOnThroughBriberioToTheUFOWhosePauseMenuGoesToTheOpeningMenu()
+	{
+		try
+		{
+			// The real level, two runs already lost; each later level holds its skip button, the UFO its pause
+			// menu's MainMenu button.
+			List<string> loaded = new List<string>();
+			List<string> errors = PastTheField(loaded, "asteroids");
+			GlobalVariablesHolder.Instance.failedAsteroid = 2;
+			Runtime.LevelLoader = level =>
+			{
+				loaded.Add(level);
+				Framework.LevelStart(level);
+				Framework.Text("SkipLevel", null).gameObject.AddComponent<nextscene>();
+				if (level == "UFOInternal")
+					Framework.Text("MainMenu", null).gameObject.AddComponent<destroyMenuClicksUFO>();
+			};
+
+			// The third crash shows the skip button; it goes on to Briberio after the docking, and from there to the UFO.
+			GameObject skip = GameObject.Find("SkipLevel");
+			Assert.True(Runtime.RunUntil(() => skip.collider.enabled, 800));
+			Assert.True(skip.GetComponent<exSpriteFont>().enabled);
+			Click(skip);
+			Assert.Equal("Briberio", Application.loadedLevelName);
+			Assert.Equal(GlobalVariablesHolder.BriberioState.AfterDocking, GlobalVariablesHolder.Instance.CurrentLateroursState);
+			Runtime.Step();
+			GameObject.Find("SkipLevel").SendMessage("OnInputDown");
+			Runtime.Step();
+			Assert.Equal("UFOInternal", Application.loadedLevelName);
+
+			// The UFO's pause menu goes back to the opening menu.
+			Runtime.Step();
+			GameObject.Find("MainMenu").SendMessage("OnInputDown");
+			Runtime.Step();
+			Assert.Equal("Opening Menu", Application.loadedLevelName);
+
+			// Skipped from the abduction room, the game goes on to Briberio's start.
+			Application.LoadLevel("AbductionRoomInteractive");
+			Runtime.Run(2);
+			GameObject.Find("SkipLevel").SendMessage("OnInputDown");
+			Runtime.Step();
+			Assert.Equal(new[] { "Briberio", "UFOInternal", "Opening Menu", "AbductionRoomInteractive", "Briberio" }, loaded);
+			Assert.Equal(GlobalVariablesHolder.BriberioState.Default, GlobalVariablesHolder.Instance.CurrentLateroursState);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The UFO's pause menu: the action menu button (with its press animation) and the dead menu that it brings in,
+	// parked far off, with its buttons, all on the pointer layer; the UFO's functions and its hall state on the
+	// control center.
+	static void UFOPauseMenu()
+	{
+		Item("ActionMenuButton", Zoomed(), -100f, 100f).AddComponent<Animation>().gameObject.AddComponent<AsteroidMenuButton>();
+		GameObject menu = Framework.Child("DeadMenu", Zoomed());
+		menu.transform.localPosition = new Vector3(10000f, 0f, 0f);
+		foreach (string button in new[] { "X", "Restart", "MainMenu", "Quit" })
+		{
+			GameObject b = Item(button, menu.transform, 0f, 0f);
+			b.AddComponent<exSpriteFont>();
+			b.AddComponent<destroyMenuClicksUFO>();
+		}
+		GameObject center = GameObject.Find("Control Center");
+		center.AddComponent<UFOInternalFunctions>();
+		center.AddComponent<State_EngineDeck_Quadrant1>();
+	}
+
+	[Fact]
+	public void TheUFOsPauseMenuClosesOnItsXAndOnRestartWhichSendsAmmutBackToTheHall()
+	{
+		try
+		{
+			List<string> errors = Deck("Ammut", UFOPauseMenu);
+			GameObject button = GameObject.Find("ActionMenuButton");
+			Transform menu = GameObject.Find("DeadMenu").transform;
+
+			// The button opens the menu and pauses the game; X closes it and the game goes on.
+			button.SendMessage("OnInputDown");
+			Assert.True(Runtime.RunUntil(() => menu.localPosition.x == 0f, 30));
+			Assert.Equal(0f, Time.timeScale);
+			GameObject.Find("X").SendMessage("OnInputDown");
+			Runtime.Step();
+			Assert.Equal(10000f, menu.localPosition.x);
+			Assert.Equal(1f, Time.timeScale);
+
+			// Opened again, Restart closes it and sends Ammut back to the hall.
+			button.SendMessage("OnInputDown");
+			Assert.True(Runtime.RunUntil(() => menu.localPosition.x == 0f, 30));
+			GameObject.Find("Restart").SendMessage("OnInputDown");
+			Runtime.Step();
+			Assert.Equal(10000f, menu.localPosition.x);
+			Assert.Equal("Quadrant1", SceneStatesController.Instance.GetState());
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
