@@ -395,6 +395,125 @@ public class StoryTests
 		finally { Framework.Done(); }
 	}
 
+	[Fact]
+	public void TheMonsterAttackSetsTheMonstersHeadBobbingBetweenItsTwoPosesAgainAndAgain()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			RuralAreaLoaded(RuralArea);
+			Transform head = GameObject.Find("Monster/MonsterHead").transform;
+			Vector2[] poses = { new Vector2(89f, 131f), new Vector2(100f, 124f) };
+			List<Vector2> reached = new List<Vector2>();
+			SequenceController.Instance.StartSequence("MonsterAttack");
+			Assert.True(Runtime.RunUntil(() =>
+			{
+				Vector2 at = new Vector2(head.localPosition.x, head.localPosition.y);
+				if (Array.IndexOf(poses, at) >= 0 && (reached.Count == 0 || reached[reached.Count - 1] != at))
+					reached.Add(at);
+				return reached.Count == 4;
+			}, 600), "poses reached: " + string.Join(", ", reached));
+
+			Assert.Equal(new[] { poses[0], poses[1], poses[0], poses[1] }, reached);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// The camp at night as the abduction finds it: Bik, Ean and the dog, the others and the fire, the darkness and the
+	// UFO's light, beam and particles, the 2d/3d camera, the music, the skip text (off until the cutscene turns it
+	// on) and the tents' trigger that holds the cutscene; the developers' button that starts it.
+	static void Camp()
+	{
+		Framework.AutoSaved();
+		Framework.Level("Bik");
+		new GameObject("Background Music").AddComponent<AudioSource>();
+		// AO's object holds the shared sounds beside AO, which takes them as it wakes.
+		UnityEngine.Object.DestroyImmediate(GameObject.Find("AO"));
+		GameObject ao = new GameObject("AO");
+		ao.AddComponent<GlobalSounds>();
+		ao.AddComponent<AO>();
+		GameObject.Find("FadeOutToBlack").AddComponent<Animation>();
+		Camera.main.gameObject.AddComponent<Animation>();
+		CharacterPrefabs();
+		GameObject npc = new GameObject("NPC");
+		foreach (string name in new[] { "Bik", "Ean", "Dog" })
+			Character(name, name == "Bik" ? null : npc.transform);
+		foreach (string sprite in new[] { "Cam", "Micah", "Fire", "UFO", "2dFadeArea", "2dUfoLight", "gameboy" })
+			Framework.Sprite(sprite, null);
+		foreach (string particles in new[] { "CamMarshmallowParticles", "UFOParticleBeam", "UFODustParticles" })
+			new GameObject(particles).AddComponent<ParticleSystem>();
+		new GameObject("UFOBeam").AddComponent<Light>();
+		new GameObject("BugsParticlesFlat");
+		new GameObject("Camera2d3d").AddComponent<Camera>().enabled = false;
+		GameObject skip = Framework.Text("NextLevel", null).gameObject;
+		skip.AddComponent<BoxCollider>();
+		skip.AddComponent<SkipToBriberioFromUFOAbduction>().enabled = false;
+		new GameObject("TentsTrigger").AddComponent<abduction>();
+		new GameObject("SkipOpening");
+		GameObject button = Framework.Text("Trigger Abduction", null).gameObject;
+		button.AddComponent<BoxCollider>();
+		button.AddComponent<trigAbducDev>();
+	}
+
+	[Fact]
+	public void TheTriggerAbductionButtonRunsTheCutsceneThroughTheCameraSwitchAndTheSkipToTheAbductionRoom()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			List<string> loaded = Booted(new Dictionary<string, Action> { { "Campsite", Camp }, { "AbductionRoomInteractive", Framework.AutoSaved } });
+			Application.LoadLevel("Campsite");
+			Runtime.Run(2);
+			GameObject.Find("Trigger Abduction").SendMessage("OnInputDown");
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("Camera2d3d").camera.enabled, 500));
+			Assert.False(AO.camera2d.enabled);
+			Assert.Null(GameObject.Find("Trigger Abduction"));
+
+			Assert.True(Runtime.RunUntil(() => GameObject.Find("NextLevel").GetComponent<SkipToBriberioFromUFOAbduction>().enabled, 2500));
+			Assert.True(Runtime.RunUntil(() => loaded.Count == 2, 4600));
+			Assert.Equal(new[] { "Campsite", "AbductionRoomInteractive" }, loaded);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	// SETCityOne's alley: Ammut, the camera's opening limits and place, the puzzle flags and the robot cart.
+	static void CityOne()
+	{
+		Level(new[] { "Ammut" }, new[] { typeof(State_SETCityOne_Default) }, typeof(TrayOnCart));
+		CameraFollowLimitArea alley = new CameraFollowLimitArea { AreaName = "FirstAlleyWay", limitCoords = new CameraFollowLimit(-9000f, -11000f, 300f, -300f) };
+		new GameObject("MoveToTriggers").AddComponent<CamFollowLimits>().LimitAreas = new[] { alley };
+		new GameObject("openingcampos");
+		new GameObject("ObjectStates").AddComponent<ObjectstatesSETCityOne>();
+		Character("Cart", GameObject.Find("NPC").transform).transform.position = new Vector3(-10380f, 2f, -3f);
+	}
+
+	[Fact]
+	public void PuttingTheTrayOnTheCartPlaysAmmutsInteractionAndLeavesTheTrayOnTheCart()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Booted(new Dictionary<string, Action> { { "SETCityOne", CityOne } });
+			Application.LoadLevel("SETCityOne");
+			Assert.True(Runtime.RunUntil(() => Application.loadedLevelName == "SETCityOne" && !SceneStatesController.stateLoading, 20));
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 50));
+			AO.WarpMoveGlobalPlayerCharacter(new Vector2(-10500f, -3f));
+			Inventory.Instance.addinv("servingtray");
+			SpriteAnimationTranslator ammut = GameObject.Find("Ammut").GetComponent<SpriteAnimationTranslator>();
+			SequenceController.Instance.StartSequence("TrayOnCart");
+			Assert.True(Runtime.RunUntil(() => ammut.IsPlaying("Ammut_SideArm"), 300));
+
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 20));
+			Assert.True(ObjectstatesSETCityOne.Instance.trayoncartNoG);
+			Assert.Equal("CartSide1-trayNoG", GameObject.Find("Cart").GetComponent<CharacterWalkingAnimation>().StillRight);
+			Assert.False(Inventory.Instance.InventoryContains("servingtray"));
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
 	// One object of each kind that the save system keeps besides the characters, Raylan and the area's object
 	// states, as levels hold them: a lamp (position, light, renderer), a sign (sprite, collider), a camera and a
 	// radio (sound, animation).
