@@ -289,15 +289,18 @@ public class ArcadeTests
 	// The asteroid-field level from its Default state: the framework with Briberio as the player's ship (Blaster),
 	// the ship camera rig, the HUD (reticle and radar, with the radar point prefab), the readout, the planet and
 	// the UFO, the image effects, the asteroid field (growing asteroids) and the space timeline whose pool AS1
-	// starts the fighter spawner after spawnAfter seconds; the given fighter sits ahead.
-	static GameObject Space(List<string> errors, int asteroids, float spawnAfter, System.Action<SpaceSeqSpawnerAIBase> fighter)
+	// starts the fighter spawner after spawnAfter seconds; the given fighter sits ahead; the level's other sequence
+	// classes are given.
+	static GameObject Space(List<string> errors, int asteroids, float spawnAfter, System.Action<SpaceSeqSpawnerAIBase> fighter, params System.Type[] sequences)
 	{
 		Framework.Fresh();
 		Runtime.Levels.Add(SpaceLevel);
 		Runtime.LevelLoader = level =>
 		{
 			Framework.AutoSaved();
-			ArcadeFramework("Briberio", typeof(Opening_AsteroidField_SpaceSequence));
+			List<System.Type> classes = new List<System.Type> { typeof(Opening_AsteroidField_SpaceSequence) };
+			classes.AddRange(sequences);
+			ArcadeFramework("Briberio", classes.ToArray());
 			GameObject.Find("Control Center").GetComponent<GameManager>().spaceScene = true;
 			GameObject.Find("Control Center").AddComponent<State_AsteroidTest_Default>();
 			new GameObject("InputManager").AddComponent<InputManagerRenvevik>();
@@ -531,6 +534,88 @@ public class ArcadeTests
 			EffectsTests.RunFor(17f);
 			Assert.Equal(stoppedAt, SpaceSeqTimeLine.timer);
 			Assert.Equal(0, GameObject.Find("SpaceSpawns").transform.childCount);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void EachProbeCoreTheShipTouchesCountsDownTheObjectiveAndTheTenthRunsAllFragmentsCollected()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			GameObject ship = Space(errors, 0, 60f, f => f.transform.position = new Vector3(3000f, 0f, 600f), typeof(ProbeDataPickup));
+			// The cores lie off the ship's path, each a box named for the sequence that its SpaceTriggerZone starts;
+			// AllFragmentsCollected (in the made-up AsteroidRun file) fades the screen out.
+			Transform[] cores = new Transform[10];
+			for (int i = 0; i < cores.Length; i++)
+			{
+				GameObject core = new GameObject("ProbeDataPickup");
+				core.transform.position = new Vector3(-2000f, 0f, 200f * i);
+				core.AddComponent<BoxCollider>().size = new Vector3(20f, 20f, 20f);
+				core.AddComponent<SpaceTriggerZone>();
+				cores[i] = core.transform;
+			}
+			exSpriteFont objective = GameObject.Find("SpaceReadout/Controls/CurrentObj").GetComponent<exSpriteFont>();
+			// The level has faded in.
+			SpriteTranslator fade = GameObject.Find("FadeOutToBlack").GetComponent<SpriteTranslator>();
+			fade.spriteColor = new Color(1f, 1f, 1f, 0f);
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 20));
+
+			void Touch(Transform core)
+			{
+				ship.transform.position = core.position;
+				Runtime.Step();
+				Assert.True(SequenceController.Instance.sequenceRunning);
+				Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning, 60));
+			}
+			for (int i = 0; i < 9; i++)
+			{
+				Touch(cores[i]);
+				Assert.Equal("Collect " + (9 - i) + " probe cores.", objective.text);
+			}
+			Assert.Equal(0f, fade.spriteColor.a);
+			Touch(cores[9]);
+			Assert.Equal("Collect 1 probe cores.", objective.text);
+			Assert.True(Runtime.RunUntil(() => fade.spriteColor.a == 1f, 50));
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void AnEnemyShipSetToPatrolFliesToItsFirstPointThenTurnsToTheSecond()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Framework.Fresh();
+			Transform first = new GameObject("PatrolPoint1").transform;
+			first.position = new Vector3(0f, 0f, 1000f);
+			Transform second = new GameObject("PatrolPoint2").transform;
+			second.position = new Vector3(1000f, 0f, 1000f);
+			// A SET fighter as its prefab holds it (asleep, so that its ShipClass wakes with its name): its body and
+			// steering, the child with its AI controller and state switch, set to patrol, and the states on that
+			// child's AIStates.
+			GameObject ship = new GameObject("SETFighter1");
+			ship.SetActive(false);
+			ship.AddComponent<ShipClass>().shipName = "SETFighter";
+			ship.AddComponent<Rigidbody>().useGravity = false;
+			ship.AddComponent<StearShip>();
+			GameObject ai = Framework.Child("AI", ship.transform);
+			ai.AddComponent<ShipAIController>();
+			ai.AddComponent<ShipAIStatesControl>().defaultState = ShipAIStatesControl.MovingStates.ShipAIState_Patrol;
+			GameObject states = Framework.Child("AIStates", ai.transform);
+			states.AddComponent<ShipAIState_Stop>();
+			states.AddComponent<ShipAIState_Patrol>().patrolPoints = new[] { first, second };
+			ship.SetActive(true);
+
+			Assert.True(Runtime.RunUntil(() => Vector3.Distance(ship.transform.position, first.position) < 200f, 600));
+			Assert.Equal(0f, ship.transform.position.x, 3);
+			EffectsTests.RunFor(3f);
+			Assert.InRange(ship.transform.eulerAngles.y, 28f, 32f);
+			Assert.True(ship.transform.position.x > 0f);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }

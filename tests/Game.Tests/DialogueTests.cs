@@ -4,9 +4,9 @@ using Xunit;
 
 public class DialogueTests
 {
-	// The Campsite level with the framework and Tatenen to talk to; his lines are in
-	// Data/StreamingAssets/XML Files/Campsite/TatenenCampsite_BikControl.xml.
-	static void Campsite()
+	// The Campsite level with the framework and Tatenen to talk to, and what else the level holds for a test; his
+	// lines are in Data/StreamingAssets/XML Files/Campsite/TatenenCampsite_BikControl.xml.
+	static void Campsite(System.Action more = null)
 	{
 		Framework.Fresh();
 		Runtime.LevelLoader = level =>
@@ -15,6 +15,8 @@ public class DialogueTests
 			Framework.AutoSaved();
 			Framework.Level("Bik");
 			new GameObject("Tatenen");
+			if (more != null)
+				more();
 		};
 		Application.LoadLevel("Campsite");
 		Runtime.Run(3);
@@ -172,6 +174,38 @@ public class DialogueTests
 			Assert.True(Says("Trader: I put that poster up."));
 			Click();
 			Assert.True(Offers("1: What do you sell?", "2: Bye."));
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
+	public void LeavingMicahsConversationUnlocksAchievementTwoAndCountsTowardTheRaccoon()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			// The camp's object states, Micah with his conversation functions, and the framework's achievements
+			// (the shipped list) with their pop-up.
+			Campsite(() =>
+			{
+				new GameObject("Campfire").AddComponent<Objectstates>();
+				new GameObject("Micah").AddComponent<MicahFunctions_campscene>();
+				GameObject popUp = new GameObject("AchievementPopUp");
+				popUp.AddComponent<AudioSource>();
+				popUp.AddComponent<Animation>();
+				Framework.Text("PopUpDesc", popUp.transform).gameObject.AddComponent<Ex2dWrapText>();
+				Framework.Text("PopUpTitle", popUp.transform);
+				Framework.Sprite("PopUpicon", popUp.transform, "star", "medal");
+				popUp.AddComponent<AchievementPopUp>();
+				new GameObject("Achievements").AddComponent<Achievements>();
+			});
+			Assert.Equal(1, Objectstates.Instance.raccooncampsitetrigger);
+
+			GameObject.Find("Micah").SendMessage("exitconv");
+			Assert.True(Achievements.Instance.GetAchievementList()[2].achieved);
+			Assert.Equal("Achievement 2", GameObject.Find("PopUpTitle").GetComponent<exSpriteFont>().text);
+			Assert.Equal(2, Objectstates.Instance.raccooncampsitetrigger);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }

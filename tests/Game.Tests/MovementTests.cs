@@ -182,4 +182,28 @@ public class MovementTests : System.IDisposable
 		Assert.Equal(sprite, SpriteName(ammut));
 		Assert.Empty(errors);
 	}
+
+	[Fact]
+	public void AnObjectEnteringThePlatformIsCarriedToItsStopInTwoSeconds()
+	{
+		// The platform's trigger box lies 20 below its stop; the crate (with a kinematic body) is moved onto it.
+		GameObject platform = new GameObject("Elevator");
+		platform.transform.position = new Vector3(158.2261f, -17.1f, -139.2849f);
+		BoxCollider floor = platform.AddComponent<BoxCollider>();
+		floor.size = new Vector3(10f, 1f, 10f);
+		floor.isTrigger = true;
+		platform.AddComponent<ElevatorCSharp>();
+		GameObject crate = new GameObject("Crate");
+		crate.transform.position = new Vector3(100f, -17.1f, -139.2849f);
+		crate.AddComponent<BoxCollider>();
+		crate.AddComponent<Rigidbody>().isKinematic = true;
+		Runtime.Step();
+		Assert.Equal(100f, crate.transform.position.x);
+
+		crate.transform.position = platform.transform.position;
+		Runtime.Step();
+		EffectsTests.RunFor(2f);
+		Assert.True(Vector3.Distance(new Vector3(158.2261f, 2.9f, -139.2849f), crate.transform.position) < 0.001f, crate.transform.position.ToString());
+		Assert.Empty(errors);
+	}
 }
