@@ -191,14 +191,7 @@ public class DialogueTests
 			{
 				new GameObject("Campfire").AddComponent<Objectstates>();
 				new GameObject("Micah").AddComponent<MicahFunctions_campscene>();
-				GameObject popUp = new GameObject("AchievementPopUp");
-				popUp.AddComponent<AudioSource>();
-				popUp.AddComponent<Animation>();
-				Framework.Text("PopUpDesc", popUp.transform).gameObject.AddComponent<Ex2dWrapText>();
-				Framework.Text("PopUpTitle", popUp.transform);
-				Framework.Sprite("PopUpicon", popUp.transform, "star", "medal");
-				popUp.AddComponent<AchievementPopUp>();
-				new GameObject("Achievements").AddComponent<Achievements>();
+				Framework.Achievements();
 			});
 			Assert.Equal(1, Objectstates.Instance.raccooncampsitetrigger);
 

@@ -13,14 +13,7 @@ public class FrameworkTests
 		Framework.Fresh(save);
 		Framework.Boot();
 		Framework.AutoSaved();
-		GameObject popUp = new GameObject("AchievementPopUp");
-		popUp.AddComponent<AudioSource>();
-		popUp.AddComponent<Animation>();
-		Framework.Text("PopUpDesc", popUp.transform).gameObject.AddComponent<Ex2dWrapText>().width = 40 * 8;
-		Framework.Text("PopUpTitle", popUp.transform);
-		Framework.Sprite("PopUpicon", popUp.transform, "star", "medal");
-		popUp.AddComponent<AchievementPopUp>();
-		new GameObject("Achievements").AddComponent<Achievements>();
+		Framework.Achievements();
 		Runtime.Run(2);
 		return Achievements.Instance;
 	}

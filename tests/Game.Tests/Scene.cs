@@ -155,10 +155,23 @@ static class Framework
 		Text("AutoSaved", null).enabled = false;
 	}
 
+	/// <summary>The framework's achievements (the shipped list) with their pop-up.</summary>
+	public static void Achievements()
+	{
+		GameObject popUp = new GameObject("AchievementPopUp");
+		popUp.AddComponent<AudioSource>();
+		popUp.AddComponent<Animation>();
+		Text("PopUpDesc", popUp.transform).gameObject.AddComponent<Ex2dWrapText>().width = 40 * 8;
+		Text("PopUpTitle", popUp.transform);
+		Sprite("PopUpicon", popUp.transform, "star", "medal");
+		popUp.AddComponent<AchievementPopUp>();
+		new GameObject("Achievements").AddComponent<Achievements>();
+	}
+
 	/// <summary>The adventure framework of a level as LoadAdventureFramework and the level's prefabs build it:
 	/// control center, player, pointer camera with its click catcher, the black fade and the menu bar
 	/// ("Menus", which re-themes the interface), cursor, hover text, fast-forward button, dialogue box,
-	/// inventory, AO with the objects it looks up, and the sequence controller with the level's sequence
+	/// inventory, AO with the shared sounds and the objects it looks up, and the sequence controller with the level's sequence
 	/// classes. The cursor's pointers and the interface's borders come in both themes, Bik's and Ammut's.</summary>
 	public static void Level(string player, params Type[] sequences)
 	{
@@ -230,7 +243,7 @@ static class Framework
 		narration.enabled = false;
 		Border("NarrationSpriteBorder", null);
 		Sprite("NarrationFade", null);
-		new GameObject("AO").AddComponent<AO>();
+		new GameObject("AO").AddComponent<GlobalSounds>().gameObject.AddComponent<AO>();
 
 		GameObject sequenceClasses = Child("Sequences", center.transform);
 		foreach (Type sequence in sequences)

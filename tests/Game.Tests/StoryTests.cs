@@ -428,11 +428,6 @@ public class StoryTests
 		Framework.AutoSaved();
 		Framework.Level("Bik");
 		new GameObject("Background Music").AddComponent<AudioSource>();
-		// AO's object holds the shared sounds beside AO, which takes them as it wakes.
-		UnityEngine.Object.DestroyImmediate(GameObject.Find("AO"));
-		GameObject ao = new GameObject("AO");
-		ao.AddComponent<GlobalSounds>();
-		ao.AddComponent<AO>();
 		GameObject.Find("FadeOutToBlack").AddComponent<Animation>();
 		Camera.main.gameObject.AddComponent<Animation>();
 		CharacterPrefabs();
