@@ -82,20 +82,23 @@ namespace UnityEngine
 		static void End()
 		{
 			Group group = groups.Pop();
-			Group parent = groups.Peek();
 			// The group already holds its place at the parent's cursor; it now takes up its content's size there.
-			float size = parent.horizontal ? (group.horizontal ? group.used : group.width) : (group.horizontal ? group.across : group.used);
-			parent.used += size;
-			parent.across = Math.Max(parent.across, parent.horizontal ? (group.horizontal ? group.across : group.used) : group.width);
+			Take(groups.Peek(), group.horizontal ? group.used : group.width, group.horizontal ? group.across : group.used);
 		}
 
 		static Rect Control(string text)
 		{
 			Group group = groups.Peek();
 			Rect rect = Place(group, group.horizontal ? text.Length * CharWidth + Padding : group.width, LineHeight);
-			group.used += group.horizontal ? rect.width : rect.height;
-			group.across = Math.Max(group.across, group.horizontal ? rect.height : rect.width);
+			Take(group, rect.width, rect.height);
 			return rect;
+		}
+
+		// Moves the group's cursor past something of this size at it.
+		static void Take(Group group, float width, float height)
+		{
+			group.used += group.horizontal ? width : height;
+			group.across = Math.Max(group.across, group.horizontal ? height : width);
 		}
 
 		// The rect of a control of this size at the group's cursor.
