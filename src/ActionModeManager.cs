@@ -33,8 +33,8 @@ public class ActionModeManager : MonoBehaviour
     void OnDisable()
     {
 
-        // Cleared on disable, so Instance is null until another manager is enabled.
-        instance = null;
+        // Cleared when the singleton is disabled, so Instance is null until another manager is enabled.
+        if (instance == this) instance = null;
 
     }
 
