@@ -132,6 +132,7 @@ public class AdventureAIPatrolAdvanced : MonoBehaviour {
 		
 		if(StartMoving)
 		{
+			StopCoroutine("Move");
 			StartPatrolling();
 		}
 	}
