@@ -44,6 +44,7 @@ public class CameraZoom : MonoBehaviour
 	/// </summary>
 	void OnEnable ()
 	{
+		if(instance == null) instance = this;
 		// trigger save events when the game is saved.
 		SaveSystemV1.SaveEarly += Save;
 		// trigger load event when the game is loaded.
