@@ -116,10 +116,10 @@ public class ChaseSequenceMainTimeLine : MonoBehaviour
 
     IEnumerator RunTimeLine()
     {
+        totalTime = 0;
         foreach (SeqQue seq in sequenceQue)
         {
-            // totalTime is only added to and never reset, so each run adds to the total from the
-            // last one.
+            // totalTime is reset at the start of each run, so it holds only this run's total.
             totalTime += seq.runInSeconds;
         }
         timer = 0;
