@@ -35,7 +35,7 @@ public class ClippingPlanesController : MonoBehaviour {
 	
 	void Awake() {
 		
-		// Last one to wake wins; OnDisable clears it, so Instance is null while this is disabled.
+		// Last one to wake or be enabled wins; OnDisable clears it, so Instance is null while this is disabled.
 		instance = this;
 		
 		Transform CpParent = this.transform;
@@ -54,6 +54,10 @@ public class ClippingPlanesController : MonoBehaviour {
 		// Needs a CameraFollowGeneric on the main camera; without one MatchCamFollowLimits fails.
 		camFollow = Camera.main.GetComponent<CameraFollowGeneric>();
 		
+	}
+	
+	void OnEnable() {
+		instance = this;
 	}
 	
 	void OnDisable() {
