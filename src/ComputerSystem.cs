@@ -15,6 +15,7 @@ public class ComputerSystem : MonoBehaviour {
 	private float letterPause = 0.1f;
 	private bool sweepsoundstatus = false;
 	private bool breaktext;
+	private int readoutgen = 0;
 	private bool blink = true;
 	
 	public AudioClip blip;	
@@ -27,6 +28,7 @@ public class ComputerSystem : MonoBehaviour {
 	
 	public AudioClip redalertsound;
 	private bool redalerton = false;
+	private int redalertgen = 0;
 	
 	private string plotcourseName;
 	private bool courseplotted = false;
@@ -131,11 +133,12 @@ public class ComputerSystem : MonoBehaviour {
 	/// </summary>
 	IEnumerator TypeText (string text, string obj) {
 		breaktext = false;
+		int gen = readoutgen;
 		GameObject tempobj = GameObject.Find(obj);
 		tempobj.GetComponent<exSpriteFont>().text = string.Empty;
 		
 		foreach (char letter in text.ToCharArray()) {
-			if(breaktext == true){
+			if(breaktext == true || gen != readoutgen){
 				break;
 			}
 			else{
@@ -143,7 +146,7 @@ public class ComputerSystem : MonoBehaviour {
 				yield return new WaitForSeconds(letterPause); // wait until next character
 			}
 		}
-		if(breaktext == false){
+		if(breaktext == false && gen == readoutgen){
 			// This drops the final character, normally the "\n" appended after the last line, so
 			// the blinking underscore sits on the same line; on empty text Length - 1 is -1 and
 			// Remove throws.
@@ -151,9 +154,10 @@ public class ComputerSystem : MonoBehaviour {
 			blink = true;
 			// The cursor blinks until blink becomes false, so a finished TypeText never ends on
 			// its own; one second per cycle, half with "_" and half without.
-			while(blink == true){
+			while(blink == true && gen == readoutgen){
 				tempobj.GetComponent<exSpriteFont>().text = tempobj.GetComponent<exSpriteFont>().text.Insert(tempobj.GetComponent<exSpriteFont>().text.Length, "_");
 				yield return new WaitForSeconds(0.5f);
+				if(gen != readoutgen) { break; }
 				tempobj.GetComponent<exSpriteFont>().text = tempobj.GetComponent<exSpriteFont>().text.Remove(tempobj.GetComponent<exSpriteFont>().text.Length - 1, 1);
 				yield return new WaitForSeconds(0.5f);
 			}
@@ -168,7 +172,8 @@ public class ComputerSystem : MonoBehaviour {
 	private float randomnum;
 	
 	IEnumerator blipsound () {
-		while(blink == true) {
+		int gen = readoutgen;
+		while(blink == true && gen == readoutgen) {
 			
 			var randomNumber = Random.Range(0,7);
 			// Rerolls until the value differs from the last one, so no two pauses in a row come
@@ -218,6 +223,7 @@ public class ComputerSystem : MonoBehaviour {
 	void planetreadouton(bool on) {
 		if (on == true)
 		{ 
+			readoutgen++;
 			planetsens = true;
 			planetcircles.enabled = true;
 			blink = true;
@@ -227,6 +233,7 @@ public class ComputerSystem : MonoBehaviour {
 		}
 		else
 		{
+			readoutgen++;
 			planetsens = false;
 			planetcircles.enabled = false;
 			sp.enabled = false;
@@ -491,7 +498,8 @@ public class ComputerSystem : MonoBehaviour {
 		if (on == true)
 		{ 
 			redalerton = true;
-			while(redalerton == true) {
+			int gen = ++redalertgen;
+			while(redalerton == true && gen == redalertgen) {
 				AudioSource.PlayClipAtPoint(redalertsound, transform.position, 0.5f);
 				yield return new WaitForSeconds(redalertsound.length + 1.0f);
 			}
