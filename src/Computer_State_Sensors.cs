@@ -11,8 +11,8 @@ public class Computer_State_Sensors : Computer_State_DefaultClass
     }
     public override void BeginState(string optionalInput)
     {
-        // New buttons are instantiated every time this state begins, and EndState never destroys
-        // them. Entering the state again creates a second set.
+        // New buttons are instantiated every time this state begins. SetupButtons destroys the
+        // previous set first, so entering the state again does not stack a second set.
         SetupButtons();
         ComputerSystemV2.Instance.ResetDestAndFunc();
         // Brings the sensor panel in from 1000 units off screen. EndState adds the offset back.
@@ -41,6 +41,10 @@ public class Computer_State_Sensors : Computer_State_DefaultClass
     void SetupButtons()
     {
         float starty = 65f;
+        foreach (ComputerSensorTargetButton oldButton in transform.Find("SensorButtons").GetComponentsInChildren<ComputerSensorTargetButton>(true))
+        {
+            Destroy(oldButton.gameObject);
+        }
 
         foreach (SensorTarget st in ComputerSystemV2.Instance.sensorTargets.Values)
         {
