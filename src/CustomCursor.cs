@@ -357,6 +357,10 @@ public class CustomCursor : MonoBehaviour
 			if (mouseCycles[i] == currentPointer)
 			{
 				CyclePlus();
+				if (i == mouseCycles.Length && AO.cursor.currentInvItem != string.Empty)
+					return;
+				else if (i == mouseCycles.Length)
+					CyclePlus();
 			}
 			
 			SetMouseCursor(mouseCycles[i]); //this sets the colour of pointers etc
