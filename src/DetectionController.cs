@@ -221,7 +221,8 @@ public class DetectionController : MonoBehaviour
 	private void cancelspeak()
 	{
 		Debug.Log ("cancelspeak");
-		cancelwait = true;
+		if (sp.enabled)
+			cancelwait = true;
 		AO.Instance.cancelWait = true;
 	}
 	
