@@ -280,7 +280,8 @@ public class GenericSaveController : MonoBehaviour {
 		foreach(RegesteredSaveObject tempRegesteredSaveObj in regesteredGameObjectsLate)
 		{
 			if(registeredIds.Contains(tempRegesteredSaveObj.ID))
-				tempRegesteredSaveObj.Restore();
+				if( tempRegesteredSaveObj.gameObj != null)
+					tempRegesteredSaveObj.Restore();
 		}		
 	}
 	
