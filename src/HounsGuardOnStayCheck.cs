@@ -8,6 +8,8 @@ public class HounsGuardOnStayCheck : MonoBehaviour {
 	/// </summary>
 	static bool success = false;
 
+	bool caughtStarted = false;
+
 	public static bool failed
 	{
 		get { if (success) { return false; } else {return true;} }
@@ -54,8 +56,9 @@ public class HounsGuardOnStayCheck : MonoBehaviour {
 		if (col.name == "Bik")
 		{
 			CheckIfLooking();
-			if (!success)
+			if (!success && !caughtStarted)
 			{
+				caughtStarted = true;
 				StartCoroutine(caught());
 			}
 		}
@@ -67,8 +70,9 @@ public class HounsGuardOnStayCheck : MonoBehaviour {
 		GameObject.Find("HiddenText").GetComponent<TextButtonBase>().Hide();
 		SequenceController.Instance.StopSequence();
 		yield return null;
-		// Disabling the trigger ends OnTriggerStay, so caught starts only until this frame passes.
+		// Disabling the trigger ends OnTriggerStay.
 		collider.enabled = false;
+		caughtStarted = false;
 		AO.MouseWaitIcon(true);
 		SequenceController.Instance.StartSequence("GuardSeesBik");
 	}
