@@ -28,6 +28,7 @@ public class ImageEffectsRenvevik : MonoBehaviour {
     bool stopped;
     Vector3 origPosition;
     Vector3 origRotation;
+    Texture2D grabbedTexture;
 
     private static ImageEffectsRenvevik instance = null;
     public static ImageEffectsRenvevik Instance{
@@ -72,6 +73,18 @@ public class ImageEffectsRenvevik : MonoBehaviour {
             iTween.Stop (Camera.main.gameObject);
             // Stopping by name works because PlayEffect started the effect with the same string.
             StopCoroutine (CurrentPlayingEffect);
+            if(scanLinesStarted){
+                StopScanLines();
+            }
+            overlay1.enabled = false;
+            whiteOverlay.enabled = false;
+            if(CurrentPlayingEffect == OneTimeEffects.RedAlertBlink.ToString()){
+                redalertSp.enabled = false;
+            }
+            if(CurrentPlayingEffect == OneTimeEffects.Glitch1.ToString()){
+                glitch1Sp.enabled = false;
+                blackFade.enabled = false;
+            }
             EndEffect();
         }
         if(Time.timeScale > 0 && stopped == true){
@@ -104,7 +117,12 @@ public class ImageEffectsRenvevik : MonoBehaviour {
         }
         sp.enabled = true;
         bak.enabled = true;
-        yield return StartCoroutine (effect.ToString (),time);
+        if(effect == OneTimeEffects.Glitch1){
+            yield return StartCoroutine (effect.ToString ());
+        }
+        else{
+            yield return StartCoroutine (effect.ToString (),time);
+        }
         yield return null;
         EndEffect ();
     }
@@ -144,6 +162,10 @@ public class ImageEffectsRenvevik : MonoBehaviour {
         newText.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         newText.Apply();
         renderer.material.mainTexture = newText;
+        if(grabbedTexture != null){
+            Destroy(grabbedTexture);
+        }
+        grabbedTexture = newText;
         sp.customSize = false;
     }
 
@@ -436,6 +458,7 @@ public class ImageEffectsRenvevik : MonoBehaviour {
     /// </summary>
     bool scanLinesWerePlaying;
     bool scanLinesWereOn;
+    bool scanLinesStarted;
     void StartScanLines(){
         scanLinesWerePlaying = ScanLines.Instance.scanning;
         if(ScanLines.Instance.AreScanLinesOn()){
@@ -445,9 +468,11 @@ public class ImageEffectsRenvevik : MonoBehaviour {
             scanLinesWereOn = false;
         }
         ScanLines.Instance.StartScan();
+        scanLinesStarted = true;
     }
 
     void StopScanLines(){
+        scanLinesStarted = false;
         if(scanLinesWerePlaying == false){
             ScanLines.Instance.StopScan();
         }
