@@ -68,10 +68,12 @@ public class Interactor : MonoBehaviour {
             GenericSaveController.Instance.RegesterGameObjectSave(newSaveObj, false);
         }
 
-        // Registers without checking the flag. If OnEnable already registered this object because
-        // the controller was ready, it is added to the list twice.
-        InteractorController.Instance.RegisterInteractorObject(this);
-        registered = true;
+        // Registers only if OnEnable has not already registered this object because the
+        // controller was ready.
+        if (!registered) {
+            InteractorController.Instance.RegisterInteractorObject(this);
+            registered = true;
+        }
     }
 
     private bool registered = false;
