@@ -31,8 +31,8 @@ public class InteractorController : MonoBehaviour {
     List<Interactor> interactorObjectsList = new List<Interactor>();
 
     /// <summary>
-    /// A second controller destroys only its component. Its OnDisable then sets instance to null,
-    /// unregistering the live controller too.
+    /// A second controller destroys only its component. Its OnDisable leaves the live controller
+    /// registered.
     /// </summary>
     void OnEnable() {
         if (instance == null) {
@@ -43,7 +43,9 @@ public class InteractorController : MonoBehaviour {
     }
 
     void OnDisable() {
-        instance = null;
+        if (instance == this) {
+            instance = null;
+        }
     }
 
     void Start() {
