@@ -93,6 +93,8 @@ public class InteractorZoomedView : MonoBehaviour {
 	}
 	
 	void Restore() {
-		objectState = ES2.Load<int>(SaveSystemV1.Instance.saveFile + "?tag=" + gameObject.name + "objectState");
+		if (ES2.Exists(SaveSystemV1.Instance.saveFile + "?tag=" + gameObject.name + "objectState")) {
+			objectState = ES2.Load<int>(SaveSystemV1.Instance.saveFile + "?tag=" + gameObject.name + "objectState");
+		}
 	}
 }
