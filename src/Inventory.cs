@@ -289,7 +289,7 @@ public class Inventory : MonoBehaviour {
 					AO.cursor.SetMouseCursor("mouseHand");
 					TurnOnAllInvIcons();
 					TurnOffNonUsedItems();
-					descTextObj.text = "Use an item with: \n" + Instance.lastClickedWorldObject.objrealname;
+					descTextObj.text = "Use an item with: \n" + (Instance.lastClickedWorldObject != null ? Instance.lastClickedWorldObject.objrealname : string.Empty);
                     break;
                     
 			}
@@ -796,6 +796,8 @@ public class Inventory : MonoBehaviour {
 					SpriteTranslator outline = invGO.transform.Find("choiceOutline").GetComponent<SpriteTranslator>();
 					outline.color = new Color32(38, 37, 37, 255);
 					outline.enabled = true;
+					invGO.collider.enabled = true;
+					invGO.GetComponent<SpriteTranslator>().Transparency = 1f;
 				}
 				InvItem currentInvItem = null;
 
