@@ -45,6 +45,7 @@ public class JoystickCursorMovement : MonoBehaviour {
 		if (ScreenPos.x > Screen.width-2) {
 			cursor.position = pointerCam.ScreenToWorldPoint(new Vector3(Screen.width-2, ScreenPos.y, ScreenPos.z));
 		}
+		_ScreenPos = pointerCam.WorldToScreenPoint(cursor.position);
 		if (ScreenPos.y < 2) {
 			cursor.position = pointerCam.ScreenToWorldPoint(new Vector3(ScreenPos.x, 2, ScreenPos.z));
 		}
