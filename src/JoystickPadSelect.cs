@@ -99,12 +99,18 @@ public class JoystickPadSelect : MonoBehaviour {
 			if (currentPlace.x > transformsList.Count -1) {
 				currentPlace.x = 0;
 			}
+			if (currentPlace.y < 0) {
+				currentPlace.y = 0;
+			}
 			return transformsList[currentPlace.x][currentPlace.y];
 		}
 		private Transform DecreaseY () {
 			currentPlace.x--;
 			if (currentPlace.x < 0) {
 				currentPlace.x = transformsList.Count -1;
+			}
+			if (currentPlace.y < 0) {
+				currentPlace.y = 0;
 			}
 			return transformsList[currentPlace.x][currentPlace.y];
 		}
