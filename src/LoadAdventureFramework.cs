@@ -19,7 +19,7 @@ public class LoadAdventureFramework : MonoBehaviour {
 		}
 
 		#if UNITY_FLASH
-		Destroy(GameObject.Find("MainCamera").GetComponent<GUILayer>());
+		Destroy(GameObject.Find("Main Camera").GetComponent<GUILayer>());
 		#endif
 
 		if (GlobalVariablesHolder.demoMode) {
