@@ -686,6 +686,7 @@ public class MainMenuEx2d : MonoBehaviour {
 		currentActiveLayer = transform.Find("TopLevelMenu");
 		previousLayer = null;
 		hierarchyList.Clear();
+		hierarchyList.Add(currentActiveLayer);
 	}
 	
 	/// confrim exit game
