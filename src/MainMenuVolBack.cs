@@ -3,7 +3,7 @@ using UnityEngine;
 public class MainMenuVolBack : MonoBehaviour
 {
     /// <summary>
-    /// Static, so the open or closed state is shared by every instance and outlives scene loads.
+    /// Static, so the open or closed state is shared by every instance; it is reset when the scene starts.
     /// </summary>
     private static  bool clicked = false;
     private Color32 regularColor;
@@ -12,6 +12,7 @@ public class MainMenuVolBack : MonoBehaviour
 
     void Start()
     {
+        clicked = false;
         spFont = GetComponent<exSpriteFont>();
         regularColor = new Color32(255, 255, 255, 255);
         hoverColor = new Color32(237, 103, 3, 255);
