@@ -166,6 +166,7 @@ public class MenuInputField : MonoBehaviour
 			{
 				LoseFocus();
 				spFont.text = newString;
+				return;
 			}
 			
 			// Pressing done on the on-screen keyboard saves by clicking the sibling save button
