@@ -30,8 +30,8 @@ public class PlaceMeatInTrap : DefaultEventSequence {
 
 	IEnumerator waittospringtrap()
 	{
-		// Saving stays off until the pet leaves the trap, or for good if another sequence is still
-		// running then.
+		// Saving stays off until the pet's visit to the trap is over, even if another sequence has
+		// started by then.
 		SaveSystemV1.Instance.SetAllowSaving(false); 
 		
 		SequenceController.Instance.StartSequence("MeatTrapWithString"); 
@@ -59,8 +59,8 @@ public class PlaceMeatInTrap : DefaultEventSequence {
 			GameObject.Find("petTarget").GetComponent<AdventureAIPatrolAdvanced>().StartPatrolling(true);
 			yield return StartCoroutine(AO.Instance.ReturnCameraToFollowTarget(2f)); 
 			AO.MouseWaitIcon(false);
-			SaveSystemV1.Instance.SetAllowSaving(true); 
 		}
+		SaveSystemV1.Instance.SetAllowSaving(true); 
 	}
 
 	IEnumerator waitformeattrapnostring()
