@@ -324,5 +324,11 @@ public class ProbeHackMasterCon : MonoBehaviour {
 			yield return null;
 		}
 		yield return new WaitForSeconds(1f);
+		if(pauseSpawning){
+			ind.StopBlinking();
+			ind.enabled = true;
+			pauseSpawning = false;
+			AO.MouseWaitIcon(false);
+		}
 	}
 }
