@@ -75,9 +75,9 @@ public class RadarControl : MonoBehaviour
 
     public void RemoveTarget(Transform removeTarg)
     {
-        // The primary target is moved on before removal, so cycling never lands on the entry being
-        // deleted.
-        if (primaryTarget.targetTrans == removeTarg)
+        // The primary target is moved on before removal. If it is the only entry, it is cleared
+        // when the entry is deleted.
+        if (primaryTarget != null && primaryTarget.targetTrans == removeTarg)
         {
             CyclePrimaryTarget();
         }
@@ -85,6 +85,10 @@ public class RadarControl : MonoBehaviour
         {
             if (targ.targetTrans == removeTarg)
             {
+                if (primaryTarget == targ)
+                {
+                    primaryTarget = null;
+                }
                 Destroy(targ.radarPoint.gameObject);
                 // Removing an item while iterating the list is only possible because the loop
                 // breaks right after.
@@ -119,7 +123,7 @@ public class RadarControl : MonoBehaviour
         int index = 0;
         for (int i = 0; i < targets.Count; i++)
         {
-            if (targets[i].targetTrans == primaryTarget.targetTrans)
+            if (primaryTarget != null && targets[i].targetTrans == primaryTarget.targetTrans)
             {
                 index = i;
                 break;
@@ -147,7 +151,7 @@ public class RadarControl : MonoBehaviour
         int index = 0;
         for (int i = 0; i < targets.Count; i++)
         {
-            if (targets[i].targetTrans == primaryTarget.targetTrans)
+            if (primaryTarget != null && targets[i].targetTrans == primaryTarget.targetTrans)
             {
                 index = i;
                 break;
