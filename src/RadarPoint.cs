@@ -85,16 +85,8 @@ public class RadarPoint : MonoBehaviour
         // mirrored. Flipping them keeps the marker on the side the target actually is on.
         if (targetScreenPos.z < 0)
         {
-            x = targetScreenPos.x;
-            y = targetScreenPos.y;
-             if (targetScreenPos.x > 1)
-             {
-                 x *= -1;
-             }
-             if (targetScreenPos.y > 1)
-             {
-                 y *= -1;
-             }
+            x = Screen.width - targetScreenPos.x;
+            y = Screen.height - targetScreenPos.y;
 
             targetScreenPos = new Vector3(x, y, targetScreenPos.z);
         }
