@@ -55,7 +55,7 @@ public class RobotCountdown : DefaultEventSequence
 	
 		AO.MouseWaitIcon( true );
 		yield return StartCoroutine( AO.Instance.chars("L#JFL LKDJF(! LKJDF*#!", "BarRobot" ) );
-		AO.MouseWaitIcon( true );
+		AO.MouseWaitIcon( false );
 		
 		yield return null;
 		
