@@ -33,11 +33,13 @@ public class RoomLightFlicker : MonoBehaviour
 
     public void LightOn()
     {
+        StopCoroutine("Flicker");
         sp.enabled = true;
     }
 
     public void LightOff()
     {
+        StopCoroutine("Flicker");
         sp.enabled = false;
     }
 
