@@ -29,6 +29,14 @@ public class SecondarSequenceRunner : MonoBehaviour
     }
 
     List<string> runningSideSequences = new List<string>();
+    Dictionary<string, int> sideSeqRuns = new Dictionary<string, int>();
+
+    private int CurrentRun(string seq)
+    {
+        int run;
+        sideSeqRuns.TryGetValue(seq, out run);
+        return run;
+    }
     public List<string> GetRunningSideSeqs
     {
         get {return runningSideSequences;}
@@ -52,6 +60,7 @@ public class SecondarSequenceRunner : MonoBehaviour
 
         //add it to the list of running sequences
         runningSideSequences.Add(seq);
+        sideSeqRuns[seq] = CurrentRun(seq) + 1;
 
         //run the sequence
         if (!loop)
@@ -83,25 +92,30 @@ public class SecondarSequenceRunner : MonoBehaviour
     IEnumerator LoopSeq(string seq)
     {
         //this secondary sequence will itterate through the sequence until it is removed from the secondarySeq list
-        while (runningSideSequences.Contains(seq))
+        int run = CurrentRun(seq);
+        while (runningSideSequences.Contains(seq) && CurrentRun(seq) == run)
         {
             yield return StartCoroutine(RunSecondarySeq(seq));
         }
 
         //sequence has been removed from the secondary seq list, end it. Sequence can be restarted.
-        EndSeq(seq);
+        if (CurrentRun(seq) == run)
+            EndSeq(seq);
     }
 
     IEnumerator RunSeq(string seq)
     {
+        int run = CurrentRun(seq);
         yield return StartCoroutine(RunSecondarySeq(seq));
-        EndSeq(seq);
+        if (CurrentRun(seq) == run)
+            EndSeq(seq);
     }
 
     IEnumerator RunSecondarySeq(string seq)
     {
         // Returns immediately when the id is not found, which makes a looping run of a missing
         // sequence spin every pass without yielding a frame.
+        int run = CurrentRun(seq);
         Debug.Log("Secondary Seq Started: " + seq);string nodePath = "//functions/fncName[@id='" + seq + "']";
         XmlNode _node = SequenceController.Instance.sequenceDoc.DocumentElement.SelectSingleNode(nodePath);
         if (_node == null)
@@ -127,7 +141,7 @@ public class SecondarSequenceRunner : MonoBehaviour
 
         foreach (XmlNode node in nodeList)
         {
-            if (!runningSideSequences.Contains(seq))
+            if (!runningSideSequences.Contains(seq) || CurrentRun(seq) != run)
             {
                 break;
             }
@@ -155,6 +169,7 @@ public class SecondarSequenceRunner : MonoBehaviour
 
                 //destroy code and do conditional code
                 SequenceController.Instance.GetSeqDictionary[seq].AfterExit();
+                break;
             }
         }
 
