@@ -65,6 +65,9 @@ public class ShipAIState_Patrol : ShipAIClassParent
 	{
 		shipAICon.Thrust(ShipAIController.ShipSpeed.QuarterSpeed);
 
+		// Wait one frame so RotateToTarget has run for the new point before rotating is read.
+		yield return null;
+
 		while (shipAICon.rotating)
 		{
 			yield return null;
