@@ -99,10 +99,11 @@ public class ShipDamage : MonoBehaviour
 	
 	public void DamageHull ( float amount)
 	{
+		bool wasIntact = DamageLevel < MaxDamage + DamageModifier;
 		DamageLevel += amount;
 		
 		// Destroyed at hullStrength plus modifier, e.g. 100 + 20 means 120 total hull damage.
-		if (DamageLevel >= MaxDamage + DamageModifier)
+		if (wasIntact && DamageLevel >= MaxDamage + DamageModifier)
 		{
 			DestroyShip();
 		}
