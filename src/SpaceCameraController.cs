@@ -64,7 +64,7 @@ public class SpaceCameraController : MonoBehaviour {
 	{
 		_rotating = true;
 		CancelInvoke("DoneRotating");
-        iTween.LookTo(this.gameObject, target.up, time);
+        iTween.LookTo(this.gameObject, target.position, time);
 		Invoke("DoneRotating", time);
 	}
 	
