@@ -40,8 +40,9 @@ public abstract class SpaceSeqPoolBase : MonoBehaviour {
 	{
 		StopCoroutine("RunSequence");
 		// Stopping only RunSequence would leave the inner named coroutine running, so both are
-		// stopped; _seqRunning is not reset here.
+		// stopped, and _seqRunning is cleared so polling ends.
 		StopCoroutine(currentlyRunning);
 		currentlyRunning = string.Empty;
+		_seqRunning = false;
 	}
 }
