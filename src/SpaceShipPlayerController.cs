@@ -97,7 +97,7 @@ public class SpaceShipPlayerController : MonoBehaviour {
         if (cInput.GetKeyDown("PrimaryWeapon")){
             bool targetLocked = true;
             // if targeting reticle is on a locked target, fire at that target too
-            if (TargetReticle.Instance.objectCurrentlyInReticle.transform == RadarControl.Instance.currentLockedTarget.targetTrans){
+            if (TargetReticle.Instance != null && TargetReticle.Instance.objectCurrentlyInReticle != null && RadarControl.Instance.currentLockedTarget != null && TargetReticle.Instance.objectCurrentlyInReticle.transform == RadarControl.Instance.currentLockedTarget.targetTrans){
                 targetLocked = true;
             }else{ targetLocked = false; }
 
