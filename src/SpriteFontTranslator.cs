@@ -362,6 +362,7 @@ public class SpriteFontTranslator : MonoBehaviour{
 	public void StopBlinking(){
 		blinking = false;
 		StopCoroutine( "Blink" );
+		enabled = true;
 	}
 	
 }
