@@ -32,7 +32,7 @@ public class SpriteLayersManager : MonoBehaviour {
 
 	/// <summary>
 	/// Heights outside the band are clamped to its edge. Heights inside it are replaced by
-	/// currentIndex.
+	/// currentIndex, kept within the band.
 	/// </summary>
 	void Start () {
 		if (transform.position.y < GetLowerValue(spriteLayer)) {
@@ -42,7 +42,7 @@ public class SpriteLayersManager : MonoBehaviour {
 			transform.position = new Vector3 (transform.position.x, GetHighestValue(spriteLayer), transform.position.z);
 		}
 		else {
-			transform.position = new Vector3 (transform.position.x, currentIndex, transform.position.z);
+			transform.position = new Vector3 (transform.position.x, Mathf.Clamp(currentIndex, GetLowerValue(spriteLayer), GetHighestValue(spriteLayer)), transform.position.z);
 		}
 
 		// Baseline sets the height every frame, so this component is removed where Baseline is

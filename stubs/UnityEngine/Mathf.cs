@@ -13,6 +13,7 @@ namespace UnityEngine
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Round(float f) { return (float)Math.Round(f); }
+		public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
 
 		// t is clamped to [0, 1].
 		public static float Lerp(float a, float b, float t)
