@@ -43,7 +43,7 @@ public class SpriteMenuMPButtonText : SpriteMenuMPButton {
         // The collider is 5 units larger than the text in each axis. For example, 100x20 text
         // gives 105x25.
         GetComponent<BoxCollider>().size = new Vector3(spFont.textRect.width + 5, spFont.textRect.height + 5, 0.2f);
-        GetComponent<BoxCollider>().center = new Vector3(spFont.textRect.center.x, transform.position.y, spFont.textRect.center.y);
+        GetComponent<BoxCollider>().center = new Vector3(spFont.textRect.center.x, spFont.textRect.center.y, 0f);
         transform.parent = parent;
     }
 
