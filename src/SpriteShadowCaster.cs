@@ -81,7 +81,11 @@ public class SpriteShadowCaster : MonoBehaviour {
 		foreach(Transform child in transform){
 			
 			if( child.name == "AniShadow" ){
-				child.GetComponent<SpriteShadow>().StartShadow();
+				SpriteShadow shadow = child.GetComponent<SpriteShadow>();
+				// Disabling first runs OnDisable, so a running shadow is stopped before it starts again.
+				shadow.enabled = false;
+				shadow.enabled = true;
+				shadow.StartShadow();
 			}
 		}
 	}
