@@ -69,7 +69,7 @@ public class SpriteShadowMaster : MonoBehaviour {
 	public void DisableLights(){
 		
 		foreach(SpriteShadowCaster shadow in shadowCasters){
-			
+			if(shadow == null) continue;
 			shadow.TurnOffShadows();
 		}
 	}
@@ -77,7 +77,7 @@ public class SpriteShadowMaster : MonoBehaviour {
 	public void ReenableLights(){
 		
 		foreach(SpriteShadowCaster shadow in shadowCasters){
-			
+			if(shadow == null) continue;
 			shadow.ResumeShadows();
 		}
 	}
