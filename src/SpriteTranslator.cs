@@ -560,7 +560,7 @@ public class SpriteTranslator : MonoBehaviour
 	
 	public void ResetColor(float time)
 	{
-		ChangeSpriteColorOverTime(new Color(255,255,255,255), time);
+		ChangeSpriteColorOverTime(new Color(1,1,1,1), time);
 		changingColor = false;
 	}
 	
@@ -648,6 +648,7 @@ public class SpriteTranslator : MonoBehaviour
 					yield return new WaitForSeconds(colorChangeItem.delayAfterChange);	
 				}
 			}
+			yield return null;
 		}
 	}
 	
@@ -692,7 +693,7 @@ public class SpriteTranslator : MonoBehaviour
 				{
 					if (!spriteAnchor.StartsWith("Bot")&&!spriteAnchor.StartsWith("Top"))
 					{
-						sprite.offset += new Vector2(sprite.offset.x, 0.5f);
+						sprite.offset += new Vector2(0, 0.5f);
 					}
 				}
 			}
