@@ -42,7 +42,7 @@ public class StartRain : DefaultEventSequence
 			yield return null;
 	
 			// Fades the rain audio up to full volume over two seconds.
-			iTween.AudioTo(rain, 0.01f, 1f, 2f);	
+			iTween.AudioTo(rain, 1f, 1f, 2f);	
 			
 			ObjectstatesSETCityOne.Instance.raining = true;
 	
