@@ -75,7 +75,7 @@ public class State_Bik_MainMenu_Default : DefaultSceneStateClass
         GameObject uniRateMan = GameObject.Find("UniRateManager");
         // Without a UniRateManager in the scene the Rate button would do nothing on mobile, so it
         // is hidden.
-        if (uniRateMan == null && GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Mobile)
+        if (uniRateMan == null && GlobalVariablesHolder.demoMode != true && GlobalVariablesHolder.currentPlatform == GlobalVariablesHolder.Platform.Mobile)
         {
             GameObject.Find("FullGameBox/RateButton").SetActive(false);
         }
