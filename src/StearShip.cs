@@ -72,9 +72,9 @@ public class StearShip : MonoBehaviour {
 
         if (!NoPhysicalFwdMovement){
             // mass dealt with already in physics engine
-            if (reversePitch){ pitch *= -1;}
+            float appliedPitch = reversePitch ? -pitch : pitch;
             // Torque and thrust scale with Time.timeScale so slow motion also weakens the forces.
-            rigidbody.AddRelativeTorque(pitch * turnspeedModifier * Time.timeScale, yaw * turnspeedModifier * Time.timeScale, roll * turnspeedModifier * Time.timeScale); // turning Left&Right(yaw), Roll, and pitch Up&Down turning on 3 axis of xyz
+            rigidbody.AddRelativeTorque(appliedPitch * turnspeedModifier * Time.timeScale, yaw * turnspeedModifier * Time.timeScale, roll * turnspeedModifier * Time.timeScale); // turning Left&Right(yaw), Roll, and pitch Up&Down turning on 3 axis of xyz
 
             // forward acceleration, mass dealt with already in physics engine
             // acceleration = "engine speed"
