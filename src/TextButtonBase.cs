@@ -52,13 +52,15 @@ public class TextButtonBase : MonoBehaviour {
 	{
 		if(!_hidden)
 		{
+			CameraZoom.ResolutionChange -= ReAlign;
+			_hidden = true;
 			Align();
 		}
 	}
 	
 	public void Align() {
-		// Align only runs while hidden, so ReAlign, which requires not hidden, never moves a shown
-		// button.
+		// Align only runs while hidden, so ReAlign marks a shown button hidden before it moves
+		// the button.
 		if(!_hidden)
 		{
 			return;
