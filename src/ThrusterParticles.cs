@@ -9,8 +9,8 @@ public class ThrusterParticles : MonoBehaviour {
 
     ParticleSystem particles;
 
-    public float maxThrusterSize = 7;
-    public float lowestThursterSize = 20;
+    public float maxThrusterSize = 20;
+    public float lowestThursterSize = 7;
     
     void Start(){
         particles = particleSystem;
