@@ -104,6 +104,10 @@ public class TriggerMoveToNewArea : MonoBehaviour
     }
     void OnInputDown()
     {
+        if (!triggerEnabled)
+        {
+            return;
+        }
         StartCoroutine(MoveToArea(true));
 
     }
