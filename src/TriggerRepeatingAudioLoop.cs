@@ -84,6 +84,8 @@ public class TriggerRepeatingAudioLoop : MonoBehaviour
     void Restore()
     {
         //triggered
+        if (!ES2.Exists(SaveSystemV1.Instance.saveFile + "?tag=" + gameObject.name + "triggeredAudoLoop"))
+            return;
         triggered = ES2.Load<bool>(SaveSystemV1.Instance.saveFile + "?tag=" + gameObject.name + "triggeredAudoLoop");
         if (triggered)
         {
