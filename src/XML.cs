@@ -116,8 +116,11 @@ public class DialogueXmlReader : MonoBehaviour {
 					SaveSystemV1.Instance.AutoSaveNoYield();
 			}else{
 				nodeList = root.SelectNodes("//dialogueEntries/dialogue[@id='starttriggered']");
-				if(nodeList == null)
+				if(nodeList == null || nodeList.Count == 0){
 					dialoguebox.ForceEnd();
+					dialogueRunning = false;
+					yield break;
+				}
 			}
 		} else if (id == "banter") {
 			nodeList = root.SelectNodes("//dialogueEntries/dialogue[@id='banter']/dialogue");
