@@ -227,10 +227,17 @@ public class component_LOD_module : MonoBehaviour
         }
         else if (distance >= LOD1_Distance && distance < LOD2_Distance && current_LOD != LOD_LEVEL.LOD1)
         {
-            // Moving to LOD1 only applies the LOD1 lists. Coming down from LOD2, the LOD2 entries
-            // stay as LOD2 left them.
+            // Moving to LOD1 applies the LOD1 lists. Coming down from LOD2, the LOD2 entries
+            // are first put back as they were before LOD2.
             previous_LOD = current_LOD;
             current_LOD = LOD_LEVEL.LOD1;
+            if (previous_LOD == LOD_LEVEL.LOD2)
+            {
+                foreach (MonoBehaviour comp in disable_componentsLOD2) comp.enabled = true;
+                foreach (MonoBehaviour comp in enable_componentsLOD2) comp.enabled = false;
+                foreach (Renderer comp in disable_renderersLOD2) comp.enabled = true;
+                foreach (Renderer comp in enable_renderersLOD2) comp.enabled = false;
+            }
             //lower the current lods on the list
             foreach (MonoBehaviour comp in disable_componentsLOD1)
             {
