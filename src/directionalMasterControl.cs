@@ -117,7 +117,11 @@ public class directionalMasterControl : MonoBehaviour {
 		}
 		
 		if(startMove)
+		{
+			CancelInvoke("StopMove");
+			StopCoroutine("Move");
 			StartCoroutine("Move");
+		}
 	}
 	
 	IEnumerator Move()
