@@ -46,5 +46,6 @@ public class fuelbarupdate : MonoBehaviour
             yield return new WaitForSeconds(0.4f);
             fuelwarntext.enabled = true;
         }
+        fuelwarntext.enabled = false;
     }
 }
