@@ -107,7 +107,9 @@ public class laserfire : MonoBehaviour {
             SpaceHelperMethods.Play3dSound(hitSound, hit.transform);
 
             // send message back to who fired to say what was hit
-            firedFrom.GetComponent<ShipWeaponsControl>().HitObject(hit);
+            if (firedFrom != null){
+                firedFrom.GetComponent<ShipWeaponsControl>().HitObject(hit);
+            }
 
             Destroy(gameObject);
         }
