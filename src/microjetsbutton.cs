@@ -36,9 +36,6 @@ public class microjetsbutton : MonoBehaviour
     }
     void OnInputUp()
     {
-        if (!controller.outoffuel)
-        {
-            triggered = false;
-        }
+        triggered = false;
     }
 }
