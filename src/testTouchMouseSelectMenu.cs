@@ -68,6 +68,8 @@ public class testTouchMouseSelectMenu : MonoBehaviour
 					}
 				}
 				
+				currentHoverObj = newHoverObjec;
+				
 				// Enter is sent every frame the cursor rests on a menu object, not only on entry.
 				hit2.transform.gameObject.SendMessage("OnInputEnter", SendMessageOptions.DontRequireReceiver);
 			}
