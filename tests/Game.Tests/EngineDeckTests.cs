@@ -848,6 +848,11 @@ public class EngineDeckTests
 			Vector3 guard = GameObject.Find("Houn3").transform.position;
 			Runtime.Run(20);
 			Assert.NotEqual(guard, GameObject.Find("Houn3").transform.position);
+
+			// Standing in his view on the next try, Bik is caught again.
+			AO.Instance.AIWalkToPointNoYield(new Vector3(-3100f, 2f, 0f));
+			Assert.True(Runtime.RunUntil(() => SequenceController.Instance.sequenceRunning, 800));
+			Assert.Equal("GuardSeesBik", SequenceController.Instance.currentSequence);
 			Assert.True(errors.Count == 0, string.Join("\n", errors));
 		}
 		finally { Framework.Done(); }
