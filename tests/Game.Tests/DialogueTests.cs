@@ -121,6 +121,29 @@ public class DialogueTests
 		finally { Framework.Done(); }
 	}
 
+	// The ranger (Data/StreamingAssets/XML Files/Campsite/RangerCampsite_BikControl.xml) has one line and no
+	// entry for a second talk.
+	[Fact]
+	public void TalkingAgainToSomeoneWithNothingMoreToSayClosesTheBoxAndLeavesOthersToTalkTo()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Campsite(() => new GameObject("Ranger"));
+			AO.dialoguebox.startoverlay("Ranger", "start");
+			Assert.True(Says("Ranger: Move along."));
+			Click();
+			Assert.True(Runtime.RunUntil(() => !AO.dialoguebox.inDialogue, 10));
+
+			AO.dialoguebox.startoverlay("Ranger", "start");
+			Assert.True(Runtime.RunUntil(() => !AO.dialoguebox.inDialogue, 10));
+			AO.dialoguebox.startoverlay("Tatenen", "start");
+			Assert.True(Says("Tatenen: Welcome to the camp."));
+			Assert.Empty(errors);
+		}
+		finally { Framework.Done(); }
+	}
+
 	// Bik talks to the trader of the TradingPost level through his pop-up's talk verb (his lines are in
 	// Data/StreamingAssets/XML Files/TradingPost/TraderTradingPost_BikControl.xml) and clicks the opening line away.
 	static void TalkToTheTrader(string opening)
