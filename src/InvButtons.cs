@@ -91,7 +91,7 @@ public class InvButtons : MonoBehaviour {
 		
 		if(name == "InventoryInteractButton"){
 			if(IconInventory.selectedInv == null || Inventory.Instance.getCurrentInvMode != Inventory.InventoryModes.Use){
-				spFont.text = "Use an item with: \n" + Inventory.Instance.lastClickedWorldObject.objrealname;
+				spFont.text = "Use an item with: \n" + (Inventory.Instance.lastClickedWorldObject != null ? Inventory.Instance.lastClickedWorldObject.objrealname : string.Empty);
 			}else{
 				spFont.text = "Use "+IconInventory.selectedInv.realName + " with: \n" + Inventory.Instance.lastClickedWorldObject.objrealname;
 			}
@@ -144,7 +144,7 @@ public class InvButtons : MonoBehaviour {
 				Inventory.Instance.SetCurrentMode(Inventory.InventoryModes.Examine);
 			}
 			if(iconName == "mouseHand"){
-				spFont.text = "Use an item with: \n" + Inventory.Instance.lastClickedWorldObject.objrealname;
+				spFont.text = "Use an item with: \n" + (Inventory.Instance.lastClickedWorldObject != null ? Inventory.Instance.lastClickedWorldObject.objrealname : string.Empty);
 				Inventory.Instance.SetCurrentMode(Inventory.InventoryModes.Use);
 			}
 			if(iconName == "combineInv"){
