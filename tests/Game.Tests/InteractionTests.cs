@@ -276,7 +276,7 @@ static class TradingPost
 		return thing;
 	}
 
-	// Pointer-layer parts under the pointer camera: the menu bar's buttons (look verb, the held item's button) and the
+	// Pointer-layer parts under the pointer camera: the menu bar's buttons (look verb, the held item's button, the pack) and the
 	// zoomed views, with the noticeboard's poster; the cursor's item sprites.
 	static void Interface()
 	{
@@ -284,6 +284,7 @@ static class TradingPost
 		menus.transform.localPosition = new Vector3(0f, 0f, 20f);
 		MenuButton("buttonLook", menus.transform, -400f, "eye").AddComponent<mouseIcons>().iconName = "mouseLook";
 		MenuButton("buttonCurrentInv", menus.transform, -300f, "blank").AddComponent<CurrentInvItem>();
+		MenuButton("buttonInventory", menus.transform, -200f, "inventory").AddComponent<IconInventory>();
 
 		GameObject zoomed = new GameObject("ZoomedViewObjects");
 		zoomed.AddComponent<ZoomedViewObjectsDefaultSetup>();

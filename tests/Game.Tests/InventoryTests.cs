@@ -66,6 +66,27 @@ public class InventoryTests
 	}
 
 	[Fact]
+	public void ThePackButtonOpensTheInventoryWithNoObjectChosenAndItsUseButtonStillWorks()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			TradingPost.Load("wrench", "coin");
+			TradingPost.Click("buttonInventory");
+			Assert.True(Runtime.RunUntil(() => Inventory.Instance.iMode && !AO.waiting, 10));
+			Assert.Equal(0f, Time.timeScale);
+			Assert.Equal("Use an item with: \n", Description().text);
+			TradingPost.Click("InventoryLookButton");
+			Assert.Equal(Inventory.InventoryModes.Examine, Inventory.Instance.getCurrentInvMode);
+			TradingPost.Click("InventoryInteractButton");
+			Assert.Equal(Inventory.InventoryModes.Use, Inventory.Instance.getCurrentInvMode);
+			Assert.Equal("mouseHand", AO.cursor.GetMouseCursor());
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
 	public void UsingTheWrenchOnTheCrateClosesTheInventoryAndBikAnswers()
 	{
 		List<string> errors = Framework.Errors();
