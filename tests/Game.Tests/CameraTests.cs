@@ -107,6 +107,28 @@ public class CameraTests
 		finally { Framework.Done(); }
 	}
 
+	[Fact]
+	public void AClickOnADisabledAreaTriggerLeavesBikWhereHeIs()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Outpost.Load(() =>
+			{
+				Areas();
+				MoveTo("MoveToAttic", -80f, 0f, At(-300f, 100f, AO.FacingDir.Top)).triggerEnabled = false;
+			});
+			Vector3 start = Outpost.Bik.transform.position;
+			Outpost.Click(Outpost.At(GameObject.Find("MoveToAttic")));
+			Runtime.Run(60);
+
+			Assert.Equal(0f, Outpost.Distance(Outpost.Bik, start));
+			Assert.Equal("mousePointer", AO.cursor.GetMouseCursor());
+			Assert.Empty(errors);
+		}
+		finally { Framework.Done(); }
+	}
+
 	// A gate across the floor at x 60 that limits the camera to x 0..1000 when Bik first walks through it, and
 	// lifts the limits the next time.
 	static void Gate()
