@@ -132,6 +132,36 @@ public class SequenceTests
 		finally { Framework.Done(); }
 	}
 
+	[Fact]
+	public void TheFastForwardButtonKeepsToTheScreenCornerWhenTheWindowNarrows()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Outpost.Load(() =>
+			{
+				ClickTrigger("Console", 60f, 0f, "repairs");
+				Outpost.Box("Crate", -60f, 0f);
+				Framework.Sprite("Beacon", null, "beacon");
+			});
+			Screen.SetResolution(1280, 720, false);
+			Runtime.Run(2);
+			Outpost.Click(Outpost.At(GameObject.Find("Console")));
+			Assert.False(FastForward.Instance.hidden);
+			Screen.SetResolution(1024, 768, false);
+			Runtime.Run(2);
+			Vector3 button = AO.pCam.WorldToScreenPoint(FastForward.Instance.transform.position);
+			Assert.InRange(button.x, 924f, 1024f);
+			Assert.InRange(button.y, 0f, 100f);
+			Outpost.Point(button);
+			Outpost.Press(true);
+			Assert.Equal(2.5f, Time.timeScale);
+			Outpost.Press(false);
+			Assert.Empty(errors);
+		}
+		finally { Framework.Done(); }
+	}
+
 	// What the jump to the credits looks up: the ship's exterior with its cutscene stars, the exterior camera, the
 	// starfields and scan lines of the ship view, the music players, and the credits roller with its line prefab.
 	static void CreditsScene()
