@@ -113,6 +113,25 @@ public class InputTests
 	}
 
 	[Fact]
+	public void TheStickHeldIntoACornerKeepsTheCursorInsideTheScreen()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Outpost.Load(Inputs);
+			Outpost.Point(Outpost.Floor(0f, 0f));
+			Input.SetAxis("Joy1 Axis 1", 1f);
+			Input.SetAxis("Joy1 Axis 2", 1f);
+			Runtime.Run(300);
+			// Pushed right and down for five seconds, the cursor stops 2 pixels inside the bottom-right corner.
+			Assert.InRange(CustomCursor.ScreenPos.x, Screen.width - 3f, Screen.width - 1f);
+			Assert.InRange(CustomCursor.ScreenPos.y, 1f, 3f);
+			Assert.Empty(errors);
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
 	public void AOneFingerTapWalksBikThereAndHidesTheCursorButATwoFingerTouchDoesNothing()
 	{
 		List<string> errors = Framework.Errors();
