@@ -476,6 +476,31 @@ public class EngineDeckTests
 		finally { Framework.Done(); }
 	}
 
+	[Fact]
+	public void TheMagLifterPressedAgainWithinItsStopDelayMovesOnAtItsSpeedThroughTheNewHold()
+	{
+		try
+		{
+			List<string> errors = Deck(LiftBay, typeof(StartMagLiftCon));
+			Transform lifter = GameObject.Find("Mag Lifter").transform;
+			SequenceController.Instance.StartSequence("StartMagLiftCon");
+			Assert.True(Runtime.RunUntil(() => !SequenceController.Instance.sequenceRunning && !AO.waiting, 600));
+
+			// Let go and pressed again three frames later, it keeps moving at 1 + its speed until the stop delay after
+			// the second release.
+			float x = lifter.position.x;
+			Hold(GameObject.Find("LiftControls/Buttons/Left"), 20);
+			Runtime.Run(3);
+			Input.SetMouseButton(0, true);
+			Runtime.Run(20);
+			Input.SetMouseButton(0, false);
+			Runtime.Run(20);
+			Assert.Equal(x - 76f * (20 + 1 + 3 + 20 + 8) * Runtime.FrameTime, lifter.position.x, 0);
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
 	// The ship's lift: the lift-controls panel (on the pointer layer) with its open animation and its three buttons,
 	// the navigation computer whose blip they play, the ship's flags, and the lift the player clicked.
 	static void ShipLift()
