@@ -150,10 +150,10 @@ public class SpaceSeqTimeLine : MonoBehaviour {
 	
 	IEnumerator RunTimeLine()
 	{
+		totalTime = 0f;
 		foreach(SeqQue seq in sequenceQue)
 		{
-			// totalTime is never cleared, so calling BeginTimeLine again adds the queue on top of
-			// the old total.
+			// totalTime is cleared at the start of each run, so it holds only this run's total.
 			totalTime += seq.runInSeconds;
 		}
 		
