@@ -504,6 +504,21 @@ public class ArcadeTests
 	}
 
 	[Fact]
+	public void TheFireKeyStillFiresTheBlasterWhileTheOpeningHidesTheReticle()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Space(errors, 0, 60f, f => { });
+			Assert.Null(TargetReticle.Instance);
+			Press(KeyCode.Space);
+			Assert.NotNull(GameObject.Find("Briberio_projectile"));
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally { Framework.Done(); }
+	}
+
+	[Fact]
 	public void MissilesFromAFighterDestroyTheShipAndItsDeathStopsTheTimelineBeforeItStartsTheSpawner()
 	{
 		List<string> errors = Framework.Errors();
