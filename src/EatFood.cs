@@ -8,7 +8,7 @@ public class EatFood : DefaultEventSequence
 		yield return null;
 		
 		AO.player.GetComponent<SpriteTranslator>().
-			ChangeSpriteColorOverTime( new Color( 0, 223, 255, 255 ), 1f );
+			ChangeSpriteColorOverTime( new Color32( 0, 223, 255, 255 ), 1f );
 		
 		yield return new WaitForSeconds(1f);
 	}
