@@ -178,9 +178,11 @@ public class EffectsTests
 			RunFor(0.6f);
 			Assert.InRange(grab.scale.x, 1.01f, 1.05f);
 
+			Assert.True(ScanLines.Instance.AreScanLinesOn());
 			Time.timeScale = 0f;
 			Runtime.Step();
 			Assert.False(grab.enabled);
+			Assert.False(ScanLines.Instance.AreScanLinesOn());
 			Assert.Equal(new Vector2(1f, 1f), grab.scale);
 			Assert.Equal(new Vector3(0f, 5f, 0f), fx.transform.localPosition);
 
