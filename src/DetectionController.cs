@@ -315,7 +315,7 @@ public class DetectionController : MonoBehaviour
 		
 		// Moves the distance past the field length so Update's cleared trigger fires and the
 		// mini-map marker shows the end.
-		ThirdPersonBriberioController.Instance.distancetraveled = (int)12001;
+		ThirdPersonBriberioController.Instance.distancetraveled = 12001;
 		if (ThirdPersonBriberioController.Instance.speed < 921)
 			ThirdPersonBriberioController.Instance.speed = 921;
 		// A down then an up one frame apart taps the accelerate button once.
