@@ -41,7 +41,7 @@ public class SpaceCameraController : MonoBehaviour {
 		{
 			_rotating = true;
 			// The constant converts degrees to radians, so turnRate is degrees per second.
-			Vector3 newDir = Vector3.RotateTowards(trans.forward, targetDir, (0.0174532924f * turnRate) * Time.deltaTime, 1f);
+			Vector3 newDir = Vector3.RotateTowards(trans.forward, targetDir, (Mathf.Deg2Rad * turnRate) * Time.deltaTime, 1f);
         	trans.rotation = Quaternion.LookRotation(newDir);
 		}
 		else

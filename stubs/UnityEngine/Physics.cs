@@ -216,7 +216,7 @@ namespace UnityEngine
 			if (isKinematic || asleep) return;
 			if (useGravity) velocity += gravity * dt;
 			transform.position += velocity * dt;
-			if (spin != Vector3.zero) transform.Rotate(spin * (57.29578f * dt));
+			if (spin != Vector3.zero) transform.Rotate(spin * (Mathf.Rad2Deg * dt));
 		}
 	}
 }
