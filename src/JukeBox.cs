@@ -207,10 +207,10 @@ public class JukeBox : MonoBehaviour
 	/// </summary>
 	bool HasAchieved( int num )
 	{
-		List<Achievements.Achievement> foo = Achievements.Instance.GetAchievementList();
-		foreach(Achievements.Achievement bar in foo)
+		List<Achievements.Achievement> achievementList = Achievements.Instance.GetAchievementList();
+		foreach(Achievements.Achievement achievement in achievementList)
 		{
-			if( bar.id == num ) return bar.achieved;
+			if( achievement.id == num ) return achievement.achieved;
 		}
 		
 		return false;

@@ -138,7 +138,7 @@ public class ObjectstatesUFOInternal : MonoBehaviour {
 		unit3 = boolSaves["unit3"];
 		unit4 = boolSaves["unit4"];
 		GameObject.Find("Room2Bak").GetComponent<PowerUnitWatcherJSTranslater>().toggleOnLoad();
-		GameObject ugh = GameObject.Find("Room2Bak");
+		GameObject room2Bak = GameObject.Find("Room2Bak");
 		if (SceneStatesController.Instance.GetState() == "RoomsEnterRoom2") {
 			if (powerOn) {
 				GameObject.Find("PowerAnimation").animation.Play();
@@ -149,7 +149,7 @@ public class ObjectstatesUFOInternal : MonoBehaviour {
 			}
 		}
 		if (!powerOn) {
-			ugh.GetComponent<PowerUnitWatcherCsharp>().PowerDisabled();
+			room2Bak.GetComponent<PowerUnitWatcherCsharp>().PowerDisabled();
 		}
 		if(boolSaves.ContainsKey("usedProbeArm")) {
 			usedProbeArm = boolSaves["usedProbeArm"];
