@@ -11,7 +11,7 @@ public class AirlockOpened : DefaultEventSequence {
 		// The door opens alongside the walk rather than before it, so Tatenen starts moving at
 		// once.
 		StartCoroutine(AO.controlcenter.GetComponent<UFOInternalFunctions>().OpenDoor());
-		((CameraFollowGeneric) GameObject.Find("Main Camera").GetComponent<CameraFollowGeneric>()).enabled = true;
+		GameObject.Find("Main Camera").GetComponent<CameraFollowGeneric>().enabled = true;
 		// Camera follow is re-enabled first so the view tracks the walk.
 		yield return StartCoroutine(AO.Instance.NPCWalkToPoint(new Vector3(-58.8f, 2f, -32.8f), "Tatenen"));
 	}

@@ -135,7 +135,7 @@ public class SpaceSeqTimeLine : MonoBehaviour {
 		// required.
 		string[] names = seq.ToString().Split('_');
 		
-		currentRunningSeq = sequenceDictionary[ names[0] ] as SpaceSeqPoolBase;
+		currentRunningSeq = sequenceDictionary[ names[0] ];
 		
 		currentRunningSeq.StartSeq( names[1] );
 		

@@ -147,7 +147,7 @@ public class asteroidspawner : MonoBehaviour
             return;
         }
 
-        ((SpriteTranslator)aster.transform.Find("object").GetComponent<SpriteTranslator>()).scale = Vector2.zero;
+        aster.transform.Find("object").GetComponent<SpriteTranslator>().scale = Vector2.zero;
 
         // The child "object" has just had its scale set to zero so that Start regrows it from
         // nothing.

@@ -52,7 +52,7 @@ public class menuSystemVer2 : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        ((MainMenuEx2d)MainMenuEx2d.Instance).transform.localPosition += new Vector3(4000, 0, 0);
+        MainMenuEx2d.Instance.transform.localPosition += new Vector3(4000, 0, 0);
         BuildFileLists();
 		// Above 768 pixels tall the layout is designed at half resolution and ScaleRes doubles it,
 		// e.g. 1920x1080 lays out in 960x540 with scale 2.
@@ -70,7 +70,7 @@ public class menuSystemVer2 : MonoBehaviour
 
     void OnDisable()
     {
-        ((MainMenuEx2d)MainMenuEx2d.Instance).transform.localPosition -= new Vector3(4000, 0, 0);
+        MainMenuEx2d.Instance.transform.localPosition -= new Vector3(4000, 0, 0);
     }
 
     
