@@ -126,10 +126,10 @@ public class AO : MonoBehaviour {
   public void AIWalkToPointNoYield(Vector3 walkToPoint)
   {
     AO.mouseTarget.transform.position = walkToPoint;
-    CharacterWalkingAnimation component = AO.player.GetComponent<CharacterWalkingAnimation>();
+    CharacterWalkingAnimation characterWalkingAnimation = AO.player.GetComponent<CharacterWalkingAnimation>();
     AngleToTarget angleToTarget = AO.player.GetComponent<AngleToTarget>();
     AIFollowNew aiFollowNew = AO.player.GetComponent<AIFollowNew>();
-    component.enabled = true;
+    characterWalkingAnimation.enabled = true;
     aiFollowNew.target = AO.mouseTarget.transform;
     angleToTarget.target = AO.mouseTarget.transform;
     aiFollowNew.StartAIMoving();
@@ -198,8 +198,7 @@ public class AO : MonoBehaviour {
   public void ChangeColors(string name)
   {
     GameObject obj = GameObject.Find("Menus");
-    changeInterfaceColors component = obj.GetComponent<changeInterfaceColors>();
-    component.ChangeInterface(name);
+    obj.GetComponent<changeInterfaceColors>().ChangeInterface(name);
   }
 
   public static IEnumerator ChangeGlobalMusic(string clipName, float volume, float fadeintime, bool loop)
@@ -370,15 +369,13 @@ public class AO : MonoBehaviour {
 
   public static void ChangeSprite(GameObject spriteObject, string newSpriteName)
   {
-    SpriteTranslator component = spriteObject.GetComponent<SpriteTranslator>();
-    component.SetSprite(newSpriteName);
+    spriteObject.GetComponent<SpriteTranslator>().SetSprite(newSpriteName);
   }
 
   public void ChangeSpriteScaleOverTime(Vector2 newScale, float time, string spriteName)
   {
     GameObject obj = GameObject.Find(spriteName);
-    SpriteTranslator component = obj.GetComponent<SpriteTranslator>();
-    component.ChangeSpriteScaleOverTime(newScale, time);
+    obj.GetComponent<SpriteTranslator>().ChangeSpriteScaleOverTime(newScale, time);
   }
 
   public void clear(string character)
@@ -387,14 +384,12 @@ public class AO : MonoBehaviour {
 
   public void DisableCameraFollow()
   {
-    CameraFollowGeneric component = Camera.main.GetComponent<CameraFollowGeneric>();
-    component.enabled = false;
+    Camera.main.GetComponent<CameraFollowGeneric>().enabled = false;
   }
 
   public void DisableCameraLimit()
   {
-    CameraFollowGeneric component = Camera.main.GetComponent<CameraFollowGeneric>();
-    component.limit = false;
+    Camera.main.GetComponent<CameraFollowGeneric>().limit = false;
   }
 
   public void DisablePlayerCharacterWalking()
@@ -407,8 +402,7 @@ public class AO : MonoBehaviour {
   public static void DisableSpriteObject(string obj)
   {
     GameObject obj2 = GameObject.Find(obj);
-    SpriteTranslator component = obj2.GetComponent<SpriteTranslator>();
-    component.enabled = false;
+    obj2.GetComponent<SpriteTranslator>().enabled = false;
     obj2.collider.enabled = false;
   }
 
@@ -420,16 +414,14 @@ public class AO : MonoBehaviour {
   {
     GameObject obj = GameObject.Find(obstacleName);
     obj.transform.position = new Vector3(obj.transform.position.x, 1000f, obj.transform.position.z);
-    DynamicGridObstacleRenvevikVer component = obj.GetComponent<DynamicGridObstacleRenvevikVer>();
-    component.ManualUpdateNOMove();
+    obj.GetComponent<DynamicGridObstacleRenvevikVer>().ManualUpdateNOMove();
   }
 
   public static void EnableGridObstacle(string obstacleName)
   {
     GameObject obj = GameObject.Find(obstacleName);
     obj.transform.position = new Vector3(obj.transform.position.x, 0f, obj.transform.position.z);
-    DynamicGridObstacleRenvevikVer component = obj.GetComponent<DynamicGridObstacleRenvevikVer>();
-    component.ManualUpdateNOMove();
+    obj.GetComponent<DynamicGridObstacleRenvevikVer>().ManualUpdateNOMove();
   }
 
   /// <summary>
@@ -438,24 +430,20 @@ public class AO : MonoBehaviour {
   public static void DisableCharacter(string characterName)
   {
     GameObject obj = GameObject.Find(characterName);
-    AIFollowNew component = obj.GetComponent<AIFollowNew>();
-    component.ForceMoveAvoid();
+    obj.GetComponent<AIFollowNew>().ForceMoveAvoid();
     obj.collider.enabled = false;
-    SpriteTranslator component2 = obj.GetComponent<SpriteTranslator>();
-    component2.enabled = false;
+    obj.GetComponent<SpriteTranslator>().enabled = false;
   }
 
   public static void DisableCharacterWalkingAni(string character)
   {
     GameObject obj = GameObject.Find(character);
-    CharacterWalkingAnimation component = obj.GetComponent<CharacterWalkingAnimation>();
-    component.enabled = false;
+    obj.GetComponent<CharacterWalkingAnimation>().enabled = false;
   }
 
   public static void DisableActiveObject()
   {
-    SpriteTranslator component = InteractionDialogue.activeObject.GetComponent<SpriteTranslator>();
-    component.enabled = false;
+    InteractionDialogue.activeObject.GetComponent<SpriteTranslator>().enabled = false;
     InteractionDialogue.activeObject.collider.enabled = false;
   }
 
@@ -474,22 +462,18 @@ public class AO : MonoBehaviour {
   {
     GameObject obj = GameObject.Find(characterName);
     obj.collider.enabled = true;
-    SpriteTranslator component = obj.GetComponent<SpriteTranslator>();
-    component.enabled = true;
-    Interactor component2 = obj.GetComponent<Interactor>();
-    component2.enabled = true;
+    obj.GetComponent<SpriteTranslator>().enabled = true;
+    obj.GetComponent<Interactor>().enabled = true;
   }
 
   public void EnableCameraFollow()
   {
-    CameraFollowGeneric component = Camera.main.GetComponent<CameraFollowGeneric>();
-    component.enabled = true;
+    Camera.main.GetComponent<CameraFollowGeneric>().enabled = true;
   }
 
   public void EnableCameraLimit()
   {
-    CameraFollowGeneric component = Camera.main.GetComponent<CameraFollowGeneric>();
-    component.limit = true;
+    Camera.main.GetComponent<CameraFollowGeneric>().limit = true;
   }
 
   public void EnablePlayerCharacterWalking()
@@ -503,20 +487,17 @@ public class AO : MonoBehaviour {
   public static void EnableCharacterWalkingAni(string character)
   {
     GameObject obj = GameObject.Find(character);
-    CharacterWalkingAnimation component = obj.GetComponent<CharacterWalkingAnimation>();
-    component.enabled = true;
+    obj.GetComponent<CharacterWalkingAnimation>().enabled = true;
   }
 
   public static void EndZoomedObject(string objName)
   {
-    ZoomedInteractionToggle component = GameObject.Find(objName).GetComponent<ZoomedInteractionToggle>();
-    AO.instance.StartCoroutine(component.Off());
+    AO.instance.StartCoroutine(GameObject.Find(objName).GetComponent<ZoomedInteractionToggle>().Off());
   }
 
   public static void EndZoomedObjectImmidiate(string objName)
   {
-    ZoomedInteractionToggle component = GameObject.Find(objName).GetComponent<ZoomedInteractionToggle>();
-    component.ImmidiateOff();
+    GameObject.Find(objName).GetComponent<ZoomedInteractionToggle>().ImmidiateOff();
   }
 
   /// <summary>
@@ -558,8 +539,7 @@ public class AO : MonoBehaviour {
   public void FadeInSprite(string ObjectName, float alphaValue, float time)
   {
     GameObject obj = GameObject.Find(ObjectName);
-    SpriteTranslator component = obj.GetComponent<SpriteTranslator>();
-    component.FadeInSprite(alphaValue, time);
+    obj.GetComponent<SpriteTranslator>().FadeInSprite(alphaValue, time);
   }
 
   public void FadingTextLine(string text)
@@ -600,8 +580,7 @@ public class AO : MonoBehaviour {
   public void FadeOutSprite(string ObjectName, float time)
   {
     GameObject obj = GameObject.Find(ObjectName);
-    SpriteTranslator component = obj.GetComponent<SpriteTranslator>();
-    component.FadeOutSprite(time);
+    obj.GetComponent<SpriteTranslator>().FadeOutSprite(time);
   }
 
   public void Face(string objOrChar, AO.FacingDir direction)
@@ -620,8 +599,7 @@ public class AO : MonoBehaviour {
   /// </summary>
   public AO.FacingDir GetCharacterFacingDir(GameObject Character)
   {
-    CharacterWalkingAnimation component = Character.GetComponent<CharacterWalkingAnimation>();
-    switch (component.currentFacing) {
+    switch (Character.GetComponent<CharacterWalkingAnimation>().currentFacing) {
       case "up":
         return AO.FacingDir.Top;
       case "down":
@@ -698,13 +676,12 @@ public class AO : MonoBehaviour {
     if (gameObject == null || targetObj == null) {
       return;
     }
-    AngleToTarget component = gameObject.GetComponent<AngleToTarget>();
-    component.target = targetObj.transform;
+    AngleToTarget angleToTarget = gameObject.GetComponent<AngleToTarget>();
+    angleToTarget.target = targetObj.transform;
     // Update is called directly so the new facing applies this frame instead of on the next engine
     // update.
-    component.Update();
-    CharacterWalkingAnimation component2 = gameObject.GetComponent<CharacterWalkingAnimation>();
-    component2.StopAndFaceAuto();
+    angleToTarget.Update();
+    gameObject.GetComponent<CharacterWalkingAnimation>().StopAndFaceAuto();
     // When the player turns toward something, it also becomes the active interaction object.
     if (gameObject.tag == "Player") {
       InteractionDialogue.SetActiveObject(targetObj);
@@ -1079,12 +1056,12 @@ public class AO : MonoBehaviour {
     GameObject npcTarget = GameObject.Find(NPCName + "Target");
     npcTarget.transform.position = walkToPoint;
     GameObject npc = GameObject.Find(NPCName);
-    CharacterWalkingAnimation component = npc.GetComponent<CharacterWalkingAnimation>();
-    AIFollowNew component2 = npc.GetComponent<AIFollowNew>();
-    component.enabled = true;
-    component2.target = npcTarget.transform;
+    CharacterWalkingAnimation characterWalkingAnimation = npc.GetComponent<CharacterWalkingAnimation>();
+    AIFollowNew aiFollowNew = npc.GetComponent<AIFollowNew>();
+    characterWalkingAnimation.enabled = true;
+    aiFollowNew.target = npcTarget.transform;
     npc.GetComponent<AngleToTarget>().target = npcTarget.transform;
-    component2.StartAIMoving();
+    aiFollowNew.StartAIMoving();
   }
 
   public static void Play2dExplosion(Vector3 pos, bool sound, Vector2 scale)
@@ -1172,13 +1149,13 @@ public class AO : MonoBehaviour {
   /// </summary>
   public void PlayCharacterAnim(GameObject character, string ani)
   {
-    AngleToTarget component2 = character.GetComponent<AngleToTarget>();
-    CharacterWalkingAnimation component3 = character.GetComponent<CharacterWalkingAnimation>();
-    SpriteAnimationTranslator component4 = character.GetComponent<SpriteAnimationTranslator>();
-    component2.enabled = false;
-    component3.enabled = false;
-    component4.enabled = true;
-    component4.PlayAnim(ani);
+    AngleToTarget angleToTarget = character.GetComponent<AngleToTarget>();
+    CharacterWalkingAnimation characterWalkingAnimation = character.GetComponent<CharacterWalkingAnimation>();
+    SpriteAnimationTranslator spriteAnimationTranslator = character.GetComponent<SpriteAnimationTranslator>();
+    angleToTarget.enabled = false;
+    characterWalkingAnimation.enabled = false;
+    spriteAnimationTranslator.enabled = true;
+    spriteAnimationTranslator.PlayAnim(ani);
   }
 
   /// <summary>
@@ -1262,8 +1239,7 @@ public class AO : MonoBehaviour {
 
   public void PlaySpriteAnimation(GameObject obj, string animation)
   {
-    SpriteAnimationTranslator component = obj.GetComponent<SpriteAnimationTranslator>();
-    component.PlayAnim(animation);
+    obj.GetComponent<SpriteAnimationTranslator>().PlayAnim(animation);
   }
 
   public void PlaySpriteAnimation(string obj, string animation)
@@ -1274,15 +1250,13 @@ public class AO : MonoBehaviour {
   public static void PutOnGearItem(string characterName, string itemName)
   {
     GameObject obj = GameObject.Find(characterName);
-    CharacterGearDisplay component = obj.transform.Find("GearItem").GetComponent<CharacterGearDisplay>();
-    component.NewGearItem(itemName);
+    obj.transform.Find("GearItem").GetComponent<CharacterGearDisplay>().NewGearItem(itemName);
   }
 
   public static void TakeOffGearItem(string characterName)
   {
     GameObject obj = GameObject.Find(characterName);
-    CharacterGearDisplay component = obj.transform.Find("GearItem").GetComponent<CharacterGearDisplay>();
-    component.TurnOffGearItem();
+    obj.transform.Find("GearItem").GetComponent<CharacterGearDisplay>().TurnOffGearItem();
   }
 
   /// <summary>
@@ -1328,12 +1302,12 @@ public class AO : MonoBehaviour {
 
   public void SetNewCameraFollowConstraints(float rightMax, float leftMax, float topMax, float bottomMax, bool limitMovement)
   {
-    CameraFollowGeneric component = Camera.main.GetComponent<CameraFollowGeneric>();
-    component.RightMax = rightMax;
-    component.LeftMax = leftMax;
-    component.TopMax = topMax;
-    component.BottomMax = bottomMax;
-    component.limit = limitMovement;
+    CameraFollowGeneric cameraFollowGeneric = Camera.main.GetComponent<CameraFollowGeneric>();
+    cameraFollowGeneric.RightMax = rightMax;
+    cameraFollowGeneric.LeftMax = leftMax;
+    cameraFollowGeneric.TopMax = topMax;
+    cameraFollowGeneric.BottomMax = bottomMax;
+    cameraFollowGeneric.limit = limitMovement;
   }
 
   /// <summary>
@@ -1347,8 +1321,7 @@ public class AO : MonoBehaviour {
       for (int i = 0; i < array.Length; i++) {
         string name = array[i];
         GameObject stateObj = GameObject.Find(name);
-        Interactor component = stateObj.GetComponent<Interactor>();
-        component.objectState = newState;
+        stateObj.GetComponent<Interactor>().objectState = newState;
       }
     } else {
       GameObject stateObj = GameObject.Find(ObjectName);
@@ -1356,21 +1329,18 @@ public class AO : MonoBehaviour {
         UnityEngine.Debug.Log("Error in XML " + ObjectName);
         return;
       }
-      Interactor component2 = stateObj.GetComponent<Interactor>();
-      component2.objectState = newState;
+      stateObj.GetComponent<Interactor>().objectState = newState;
     }
   }
 
   public static int GetObjectState(string objectName)
   {
-    Interactor component = GameObject.Find(objectName).GetComponent<Interactor>();
-    return component.objectState;
+    return GameObject.Find(objectName).GetComponent<Interactor>().objectState;
   }
 
   public static int GetObjectState(GameObject obj)
   {
-    Interactor component = obj.GetComponent<Interactor>();
-    return component.objectState;
+    return obj.GetComponent<Interactor>().objectState;
   }
 
   public static void TurnOnSprite(string ObjectName)
@@ -1571,11 +1541,9 @@ public class AO : MonoBehaviour {
   public static void StartZoomedObject(string objName, bool withInteractionMenus)
   {
     if (withInteractionMenus) {
-      ZoomedInteractionToggle component = GameObject.Find(objName).GetComponent<ZoomedInteractionToggle>();
-      AO.instance.StartCoroutine(component.ToggleWithInteraction());
+      AO.instance.StartCoroutine(GameObject.Find(objName).GetComponent<ZoomedInteractionToggle>().ToggleWithInteraction());
     } else {
-      ZoomedInteractionToggle component2 = GameObject.Find(objName).GetComponent<ZoomedInteractionToggle>();
-      AO.instance.StartCoroutine(component2.Toggle());
+      AO.instance.StartCoroutine(GameObject.Find(objName).GetComponent<ZoomedInteractionToggle>().Toggle());
     }
   }
 
@@ -1589,30 +1557,27 @@ public class AO : MonoBehaviour {
       return;
     }
     Transform characterTrans = GameObject.Find(Character).transform;
-    AIFollowNew component = characterTrans.GetComponent<AIFollowNew>();
-    component.ForceStop();
+    characterTrans.GetComponent<AIFollowNew>().ForceStop();
   }
 
   public void StopCharacterAnim(GameObject character)
   {
-    SpriteAnimationTranslator component = character.GetComponent<SpriteAnimationTranslator>();
-    CharacterWalkingAnimation component2 = character.GetComponent<CharacterWalkingAnimation>();
-    AngleToTarget component3 = character.GetComponent<AngleToTarget>();
-    component.StopAnimation();
-    component2.StopAndFaceAuto();
-    component3.enabled = true;
+    SpriteAnimationTranslator spriteAnimationTranslator = character.GetComponent<SpriteAnimationTranslator>();
+    CharacterWalkingAnimation characterWalkingAnimation = character.GetComponent<CharacterWalkingAnimation>();
+    AngleToTarget angleToTarget = character.GetComponent<AngleToTarget>();
+    spriteAnimationTranslator.StopAnimation();
+    characterWalkingAnimation.StopAndFaceAuto();
+    angleToTarget.enabled = true;
   }
 
   public void StopCharacterAutoWalkAnimation(GameObject character)
   {
-    CharacterWalkingAnimation component = character.GetComponent<CharacterWalkingAnimation>();
-    component.allowAutoWalkingAnimation = false;
+    character.GetComponent<CharacterWalkingAnimation>().allowAutoWalkingAnimation = false;
   }
 
   public void StartCharacterAutoWalkingAnimation(GameObject character)
   {
-    CharacterWalkingAnimation component = character.GetComponent<CharacterWalkingAnimation>();
-    component.allowAutoWalkingAnimation = true;
+    character.GetComponent<CharacterWalkingAnimation>().allowAutoWalkingAnimation = true;
   }
 
   public void StopPlayerCharacterMoving()
@@ -1637,8 +1602,7 @@ public class AO : MonoBehaviour {
 
   public void StopSpriteAnimation(GameObject obj)
   {
-    SpriteAnimationTranslator component = obj.GetComponent<SpriteAnimationTranslator>();
-    component.StopAnimation();
+    obj.GetComponent<SpriteAnimationTranslator>().StopAnimation();
   }
 
   public void StopSpriteAnimation(string obj)
@@ -1725,16 +1689,16 @@ public class AO : MonoBehaviour {
     }
     if (on) {
       if (character.GetComponent<CharacterWalkingAnimation>() != null) {
-        CharacterWalkingAnimation component = character.GetComponent<CharacterWalkingAnimation>();
-        if (component.currentFacing == "down") {
+        CharacterWalkingAnimation characterWalkingAnimation = character.GetComponent<CharacterWalkingAnimation>();
+        if (characterWalkingAnimation.currentFacing == "down") {
           this.temptalkobj = character.transform.Find("TalkingContainer/Talking");
           this.temptalkobj.gameObject.animation.Play();
         }
-        if (component.currentFacing == "right") {
+        if (characterWalkingAnimation.currentFacing == "right") {
           this.temptalkobj = character.transform.Find("TalkingContainer/TalkingRight");
           this.temptalkobj.gameObject.animation.Play();
         }
-        if (component.currentFacing == "left") {
+        if (characterWalkingAnimation.currentFacing == "left") {
           this.temptalkobj = character.transform.Find("TalkingContainer/TalkingLeft");
           this.temptalkobj.gameObject.animation.Play();
         }
@@ -1753,16 +1717,13 @@ public class AO : MonoBehaviour {
   {
     Transform talking = talkObjTrans.Find("TalkingContainer/Talking");
     talking.gameObject.animation.Stop();
-    SpriteTranslator component = talking.GetComponent<SpriteTranslator>();
-    component.enabled = false;
+    talking.GetComponent<SpriteTranslator>().enabled = false;
     Transform talkingRight = talkObjTrans.Find("TalkingContainer/TalkingRight");
     talkingRight.gameObject.animation.Stop();
-    SpriteTranslator component2 = talkingRight.GetComponent<SpriteTranslator>();
-    component2.enabled = false;
+    talkingRight.GetComponent<SpriteTranslator>().enabled = false;
     Transform talkingLeft = talkObjTrans.Find("TalkingContainer/TalkingLeft");
     talkingLeft.gameObject.animation.Stop();
-    SpriteTranslator component3 = talkingLeft.GetComponent<SpriteTranslator>();
-    component3.enabled = false;
+    talkingLeft.GetComponent<SpriteTranslator>().enabled = false;
   }
 
   /// <summary>
@@ -1786,8 +1747,7 @@ public class AO : MonoBehaviour {
     }
     this.followingList.Add(followObject);
     GameObject follower = GameObject.Find(obj1);
-    AIFollowNew component = follower.GetComponent<AIFollowNew>();
-    component.StartFollowMode(obj2);
+    follower.GetComponent<AIFollowNew>().StartFollowMode(obj2);
   }
 
   /// <summary>
@@ -1807,8 +1767,7 @@ public class AO : MonoBehaviour {
     }
     if (GameObject.Find(obj) != null) {
       GameObject follower = GameObject.Find(obj);
-      AIFollowNew component = follower.GetComponent<AIFollowNew>();
-      component.EndFollowMode();
+      follower.GetComponent<AIFollowNew>().EndFollowMode();
     }
   }
 
