@@ -52,6 +52,8 @@ public class SpriteShadow : MonoBehaviour {
 	public void StartShadow()
 	{
 		sp.enabled = true;
+		// A shadow already running is restarted rather than updated twice.
+		CancelInvoke("ProcessShadow");
 		InvokeRepeating("ProcessShadow", updateFrequency, updateFrequency );
 	}
 	

@@ -82,8 +82,7 @@ public class SpriteShadowCaster : MonoBehaviour {
 			
 			if( child.name == "AniShadow" ){
 				SpriteShadow shadow = child.GetComponent<SpriteShadow>();
-				// Disabling first runs OnDisable, so a running shadow is stopped before it starts again.
-				shadow.enabled = false;
+				// Enabled again, so the next TurnOffShadows runs its OnDisable.
 				shadow.enabled = true;
 				shadow.StartShadow();
 			}
