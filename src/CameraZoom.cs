@@ -3,10 +3,6 @@ using System.Collections;
 
 public class CameraZoom : MonoBehaviour 
 {
-	/// <summary>
-	/// ZoomCamera steps through these by declaration order, not by size. Reordering the entries
-	/// changes which level comes next.
-	/// </summary>
 	public enum CameraZoomLevels
 	{
 		close,
@@ -180,8 +176,8 @@ public class CameraZoom : MonoBehaviour
 		
 		if(cam.orthographic == true)
 		{
-			// Indexes by enum name order. Stepping past either end wraps to close or far.
-			string[] levels = System.Enum.GetNames(typeof(CameraZoomLevels));
+			// Steps through the levels from the largest size to the smallest; each end stays put.
+			string[] levels = { "far", "regularMinus", "regular", "regularPlus", "close" };
 			int currentIndex = System.Array.IndexOf(levels, currentZoomLevel.ToString());
 			if(amount < 0)
 			{

@@ -172,4 +172,29 @@ public class CameraTests
 		}
 		finally { Framework.Done(); }
 	}
+
+	[Fact]
+	public void EachZoomInStepMakesTheViewSmallerDownToCloseAndEachZoomOutStepLargerUpToFar()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Outpost.Load(() => { });
+			float size = AO.camera2d.orthographicSize;
+			foreach (float amount in new[] { -1f, 1f })
+			{
+				for (int step = 0; step < 5; step++)
+				{
+					CameraZoom.Instance.ZoomCamera(AO.camera2d, amount);
+					EffectsTests.RunFor(0.6f);
+					Assert.True(amount < 0f ? AO.camera2d.orthographicSize <= size : AO.camera2d.orthographicSize >= size);
+					size = AO.camera2d.orthographicSize;
+				}
+				Assert.Equal(amount < 0f ? CameraZoom.CameraZoomLevels.close : CameraZoom.CameraZoomLevels.far, CameraZoom.Instance.currentZoomLevel);
+			}
+			Assert.Equal(768f / 2f, size, 3);
+			Assert.Empty(errors);
+		}
+		finally { Framework.Done(); }
+	}
 }
