@@ -168,7 +168,11 @@ public class SoundEffects : MonoBehaviour {
 			return;
 		}
 		
-		// Fades to 0 over fadeOutTime, then destroys the object one second later.
+		// Fades to 0 over fadeOutTime, then destroys the object one second later. It leaves the
+		// tracked list now, so a later volume change does not reach the destroyed source.
+		if (instance != null) {
+			instance.ClipsPlaying.Remove(checkTemp.audio);
+		}
 		iTween.AudioTo(checkTemp, 0,1, fadeOutTime);
 		Destroy(checkTemp, fadeOutTime+1);
 	}
