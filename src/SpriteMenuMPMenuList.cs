@@ -37,11 +37,11 @@ public class SpriteMenuMPMenuList {
         }
 
         /// <summary>
-        /// This constructor leaves size at 0, which gives a text button a zero font scale.
+        /// This constructor gives a text button the font's own scale, 1.
         /// </summary>
         public MenuButton(string id, string DisplayText, MenuType buttonType)
         {
-                 
+            size = 1;
            ID = id;
            type = buttonType;
            MenuDisplayText = DisplayText;
@@ -82,6 +82,7 @@ public class SpriteMenuMPMenuList {
                 case MenuButton.MenuType.TextButton:
                     button.AddComponent<SpriteMenuMPButtonText>();
                     btn = button.GetComponent<SpriteMenuMPButtonText>();
+                    button.GetComponent<SpriteMenuMPButtonText>().SetDisplayText(ba.MenuDisplayText);
                     break;
                 // Unknown types fall back to a text button and log an error.
                 default:

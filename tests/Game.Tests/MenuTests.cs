@@ -94,6 +94,20 @@ public class MenuTests : System.IDisposable
 	}
 
 	[Fact]
+	public void TheSpriteMenusTextButtonsShowTheirLabelsAtTheFontsOwnSize()
+	{
+		Menus.Load(Menus.Level);
+		GameObject menu = new GameObject("SpriteMainMenu");
+		menu.AddComponent<SpriteMenuMainMenu>();
+		Runtime.Step();
+		SpriteFontTranslator label = menu.transform.Find("MainMenu").GetComponent<SpriteFontTranslator>();
+		Assert.Equal("Main Menu", label.text);
+		Assert.Equal(new Vector2(1f, 1f), label.scale);
+		Assert.Equal(4, menu.transform.childCount);
+		NoErrors();
+	}
+
+	[Fact]
 	public void ThePauseMenuLoadsAChosenSaveAndQuitsToTheTitle()
 	{
 		Menus.Load(Menus.Level);
