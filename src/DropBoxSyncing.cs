@@ -371,7 +371,12 @@ public class DropBoxSyncing : MonoBehaviour
             }
         }
 
-        // Assumes the remote folder holds at least one file.
+        // With no file in the remote folder the download ends at once.
+        if (filesToDownload.Count == 0)
+        {
+            SuccessDownloadOneFile(0, null);
+            return;
+        }
         FileInfo fInfo = new FileInfo(filesToDownload[0]);
 
         client.DownloadFile(ROOT.app_folder, filesToDownload[0], tempDir + "/" + fInfo.Name, SuccessDownloadOneFile, FailDownload);
@@ -383,7 +388,7 @@ public class DropBoxSyncing : MonoBehaviour
         currentFile++;
         // Once the count is reached, desktop builds copy only .sav and achList files into the save
         // directory, overwriting existing ones, then delete every temporary file.
-        if (currentFile == filesToDownload.Count)
+        if (currentFile >= filesToDownload.Count)
         {
             if (pcOrMac)
             {

@@ -299,7 +299,7 @@ public class MenuTests : System.IDisposable
 	}
 
 	[Fact]
-	public void AnUploadWithNothingToSendOrAFailedLastFileGivesTheButtonsBack()
+	public void AnUploadOrDownloadWithNothingToSendOrAFailedLastFileGivesTheButtonsBack()
 	{
 		string save = Menus.Load(Menus.Title);
 		Menus.Click("Extras");
@@ -311,6 +311,13 @@ public class MenuTests : System.IDisposable
 		Menus.Click("DBConfirmYesUp");
 		Assert.Equal("Uploads Successful", Status());
 		Assert.True(Shown("DBUploadButton"));
+
+		Directory.CreateDirectory(Boxit.BoxitClient.RemoteFolder + "/Bik Save Games/Old");
+		Menus.Click("DBDownloadButton");
+		Menus.Click("DBConfirmYes");
+		Runtime.Run(2);
+		Assert.Equal("Downloads Successful", Status());
+		Assert.True(Shown("DBDownloadButton"));
 
 		File.WriteAllText(save + "/deck.sav", "deck");
 		Menus.Click("DBUploadButton");
