@@ -31,6 +31,8 @@ public class BackgroundMusic : MonoBehaviour {
 	bool bgmTwoPlaying = false;
 	static bool glbPlaying = false;
 	static float glbLocalVolume = 0;
+	// Counts the global tracks started, so a fade-out can tell that a new one came during its wait.
+	static int glbTracksStarted = 0;
 	
 	List<BackgroundMusicObj> backgroundMusicObjects = new List<BackgroundMusicObj>(); 
 	/// <summary>
@@ -360,6 +362,7 @@ public class BackgroundMusic : MonoBehaviour {
 		bgMusic.audio.loop = loop;
 		bgMusic.audio.timeSamples = 0;
 		glbPlaying = true;
+		glbTracksStarted++;
 		glbLocalVolume = volume;
 		bgMusic.audio.Play();
 		
@@ -385,8 +388,11 @@ public class BackgroundMusic : MonoBehaviour {
 		iTween.Stop(bgMusic);
 		
 		iTween.AudioTo(bgMusic,0,1,time);
+		int tracksStarted = glbTracksStarted;
 		//wait until music fade
 		yield return new WaitForSeconds(time+0.5f);
+		// A track started during the wait is left playing.
+		if(glbTracksStarted != tracksStarted) yield break;
 		
 		glbPlaying = false;
 		bgMusic.audio.clip = null;

@@ -132,6 +132,38 @@ public class AudioTests
 	}
 
 	[Fact]
+	public void AGlobalTrackStartedWhileTheLastOneFadesOutPlaysOnAndALoneFadeOutEndsIt()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Level();
+			GlobalVariablesHolder.Instance.StartCoroutine(BackgroundMusic.Instance.ChangeGlobalMusic("Music/SETIntro", 0.8f, 0.5f, true));
+			EffectsTests.RunFor(0.6f);
+			BackgroundMusic.FadeOutGlobalMusic(1f);
+			EffectsTests.RunFor(0.5f);
+			GlobalVariablesHolder.Instance.StartCoroutine(BackgroundMusic.Instance.ChangeGlobalMusic("Music/Credits", 0.8f, 0.5f, true));
+			EffectsTests.RunFor(1.5f);
+			AudioSource global = GlobalVariablesHolder.Instance.audio;
+			Assert.True(BackgroundMusic.GlbPlaying);
+			Assert.True(global.isPlaying);
+			Assert.Equal("Credits", global.clip.name);
+			Assert.Equal(0.8f, global.volume, 3);
+
+			BackgroundMusic.FadeOutGlobalMusic(0.5f);
+			EffectsTests.RunFor(1.1f);
+			Assert.False(BackgroundMusic.GlbPlaying);
+			Assert.Null(GlobalVariablesHolder.Instance.GetComponent<AudioSource>());
+			Assert.True(errors.Count == 0, string.Join("\n", errors));
+		}
+		finally
+		{
+			Scene.SetStatic(typeof(BackgroundMusic), "glbPlaying", false);
+			Framework.Done();
+		}
+	}
+
+	[Fact]
 	public void AMissingClipPlaysNothingWhereAShippedOnePlaysForItsLength()
 	{
 		List<string> errors = Framework.Errors();
