@@ -1386,7 +1386,7 @@ public class SequenceController : MonoBehaviour
 			{
             	runnewseq = seqToRun;
 			}
-			else
+			else if (seqToRun != string.Empty)
 			{
 				yield return StartCoroutine(StartInnerSequence(seqToRun));
 			}

@@ -82,6 +82,33 @@ public class SequenceTests
 		finally { Framework.Done(); }
 	}
 
+	[Fact]
+	public void AStateCheckRunsItsSequenceInsideOnlyWhenTheStateMatchesAndEitherWayGoesOn()
+	{
+		List<string> errors = Framework.Errors();
+		try
+		{
+			Outpost.Load(() =>
+			{
+				ClickTrigger("Console", 60f, 0f, "checkcrate");
+				Outpost.Box("Crate", -60f, 0f).AddComponent<Interactor>().objectState = 1;
+			});
+			Outpost.Click(Outpost.At(GameObject.Find("Console")));
+			Assert.True(Runtime.RunUntil(() => !Seq.sequenceRunning, 20));
+			Assert.False(AO.dialoguebox.deactiveQuestionsContains("askalarm"));
+			Assert.True(AO.dialoguebox.deactiveQuestionsContains("askcrate"));
+			Assert.Equal("mousePointer", AO.cursor.GetMouseCursor());
+
+			GameObject.Find("Crate").GetComponent<Interactor>().objectState = 2;
+			Outpost.Click(Outpost.At(GameObject.Find("Console")));
+			Assert.True(Runtime.RunUntil(() => !Seq.sequenceRunning, 20));
+			Assert.True(AO.dialoguebox.deactiveQuestionsContains("askalarm"));
+			Assert.Equal("checkcrate", Seq.currentSequence);
+			Assert.Empty(errors);
+		}
+		finally { Framework.Done(); }
+	}
+
 	// Runs the repairs, holding the fast-forward button once it shows if asked; gives the frames it took.
 	static int Repairs(bool fastForward)
 	{
