@@ -49,6 +49,7 @@ public class MenuInputField : MonoBehaviour
 		spFont.color = Color.white;
 		// Focusing always clears the current text and puts the caret back at the left edge (-123).
 		spFont.text = string.Empty;
+		currentChar = 0;
 		placeInd.localPosition = new Vector3(-123, placeInd.localPosition.y, placeInd.localPosition.z);
 		placeInd.GetComponent<SpriteFontTranslator>().enabled = true;
 		
