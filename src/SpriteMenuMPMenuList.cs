@@ -82,7 +82,7 @@ public class SpriteMenuMPMenuList {
                 case MenuButton.MenuType.TextButton:
                     button.AddComponent<SpriteMenuMPButtonText>();
                     btn = button.GetComponent<SpriteMenuMPButtonText>();
-                    button.GetComponent<SpriteMenuMPButtonText>().SetDisplayText(ba.MenuDisplayText);
+                    ((SpriteMenuMPButtonText)btn).SetDisplayText(ba.MenuDisplayText);
                     break;
                 // Unknown types fall back to a text button and log an error.
                 default:
